@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Soldier type that relies entirely on the base constructor.
+/// </summary>
+public class Medic : Soldier
+{
+    public Medic() : base()
+    {
+
+    }
+}
