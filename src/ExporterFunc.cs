@@ -1,3 +1,4 @@
+using LitJson;
 /// <summary>
 /// The non-generic form has no modifier and is internal. Both forms write obj to writer.
 /// </summary>
