@@ -96,7 +96,7 @@ public class AllianceEventPanel : MonoBehaviour{
 	void StartOpenEffect(){
 		foreach (UIShowEffect effect in effects)
 		{
-			effect.Show(true,null);
+			effect.Show(true,null,null);
 		}
 		
 		TweenAlpha tweenAlpha=TweenAlpha.Begin(midPartTr.gameObject,0.4f,1f);

@@ -114,7 +114,7 @@ public class AllianceList : MonoBehaviour {
     AllianceMainPanel.allianceListTr.gameObject.SetActive(false);
     AllianceMainPanel.allianceCreationTr.gameObject.SetActive(false);
     AllianceMainPanel.allianceListInfoTr.gameObject.SetActive(true);
-    allianceInfo.ApplyTransforms(transform);
+    allianceInfo.ApplyTransforms(transform, null, null);
 
     Transform target = (Transform)args;
     allianceInfo.UpdateView(target.GetComponent<AllianceItem>().Alliance);

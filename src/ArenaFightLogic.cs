@@ -102,7 +102,7 @@ public class ArenaFightLogic : FightLogic
     // 函数大约在每秒调用60次
     public override void HeartBeat()
     {
-        if (stage == FightStage.loading)
+        if (stage == FightStage.invalid)
         {
             return;
         }
@@ -139,7 +139,7 @@ public class ArenaFightLogic : FightLogic
 
     protected virtual void UIBtnClickCb(FightCommonUI.ButtonFlag flag)
     {
-        if (flag == FightCommonUI.ButtonFlag.exit)
+        if (flag == FightCommonUI.ButtonFlag.reutrnhome)
         {
             ReqEndFight();
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using common;
 using NewbieGuide;
 
 public class BaseMissionGuide

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using DataTable;
 
 public class BuildingBase : MonoBehaviour
 {
@@ -123,10 +122,10 @@ public class BuildingBase : MonoBehaviour
 
     Dictionary<CapacityType, int> resources = new Dictionary<CapacityType, int>
         {
-            {CapacityType.Food      , 0},
-            {CapacityType.Iron      , 0},
-            {CapacityType.Oil       , 0},
-            {CapacityType.Gold      , 0},
+            {CapacityType.Mineral   , 0},
+            {CapacityType.Gas       , 0},
+            {CapacityType.DarkMatter, 0},
+            {CapacityType.Population, 0},
         };
     public Dictionary<CapacityType, int> Resources
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonMacro;
 
 /// <summary>
 /// Shared UI texts, server field keys and building type ids.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ClientServerCommon;
 public class BuildingUtil
 {
     static Quaternion rot = Quaternion.identity;

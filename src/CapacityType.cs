@@ -8,4 +8,8 @@ public enum CapacityType : byte
 	Gas = 2,
 	DarkMatter = 3,
 	Population = 4,
+	// The server's names for the same three resources (its keys "cash", "mine", "dark").
+	Cash = Mineral,
+	Mine = Gas,
+	Dark = DarkMatter,
 }

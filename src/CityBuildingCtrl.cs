@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using cn.com.bribetra.soldenor.common;
 using Random = UnityEngine.Random;
 
 public class CityBuildingCtrl : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GameMessageProto;
 
 /// <summary>
 /// Discount packages are keyed by int ids 1 to 10. Lookups must pass an int, since a long or string

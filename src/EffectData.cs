@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GameMessageProto;
 
 /// <summary>
 /// Effect table keyed by string ids such as "e001". Each entry holds an asset "path" and a float

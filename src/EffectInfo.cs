@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GameMessageProto;
 
 public class EffectInfo  {
     public static string GetPath(string effectId)

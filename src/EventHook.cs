@@ -1,4 +1,3 @@
-using Nw;
 using NewbieGuide;
 
 public class EventHook : UnityEngine.MonoBehaviour 

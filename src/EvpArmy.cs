@@ -45,7 +45,7 @@ public class EvpArmy : MonoBehaviour
 	{
 	    if (soldier == null)
 	        return false;
-		if (soldier.side == Side.Invader)
+		if (soldier.side == Side.defenseSide)
 			return false;
 		// Soldiers younger than two seconds of real time cannot be selected by any path that goes
 		// through this check.

@@ -103,7 +103,7 @@ public class EvpFightLogic : FightLogic
 
     public override void HeartBeat()
     {
-        if (stage == FightStage.loading)
+        if (stage == FightStage.invalid)
         {
             return;
         }

@@ -150,7 +150,7 @@ public class ExerciseLogic : FightLogic
     {
         switch (flag)
         {
-            case FightCommonUI.ButtonFlag.back:
+            case FightCommonUI.ButtonFlag.reutrnhome:
                 FightCtrl.StaticExitFight();
                 break;
             case FightCommonUI.ButtonFlag.autoai:

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 using UnityEngine;
-using Protocol;
 using ProtoBuf;
-using Zenvalor.Buffer;
 
 
 public class FightLogic
@@ -26,7 +24,7 @@ public class FightLogic
 	protected int attackSoldierAmount;
 	protected int score = 0;
 	
-	public FightStage stage = FightStage.init;
+	public FightStage stage = FightStage.invalid;
 	protected float jy = 0;
 	
 	protected float lastDeployTime = 0;
@@ -452,7 +450,7 @@ public class FightLogic
 
 	public virtual bool IsFighting()
 	{
-		return (stage != FightStage.init && stage != FightStage.end);
+		return (stage != FightStage.invalid && stage != FightStage.end);
 	}
 
 	public virtual void AddRobCash(int cash)
@@ -786,7 +784,7 @@ public class FightLogic
 	protected virtual void UIBtnClickCb(FightCommonUI.ButtonFlag flag)
 	{
 		UtilLog.LogNormal("UIBtnClickCb:~~~~~~~"+flag);
-		if (flag == FightCommonUI.ButtonFlag.exit) {
+		if (flag == FightCommonUI.ButtonFlag.reutrnhome) {
 			if (FightGuide.OnSkipGuide ())
 				return; 
 			ReqEndFight();

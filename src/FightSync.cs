@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Buffers battle events and sends them to the server in one batch. Each event is a list whose

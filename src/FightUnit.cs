@@ -135,7 +135,7 @@ public class FightUnit : MonoBehaviour
 
         string thisTypeId = tmpArr[0];
 
-        if (TargetLimitData.GetValueByKey(thisTypeId, targetTypeId) > 0f)
+        if (System.Convert.ToSingle(TargetLimitData.GetValueByKey(thisTypeId, targetTypeId)) > 0f)
         {
             return true;
         }
@@ -148,7 +148,7 @@ public class FightUnit : MonoBehaviour
         string[] tmpArr = StrId.Split('_');
         string thisType = tmpArr[0];
         // The check uses the fixed key "s002" regardless of which building is the target.
-        if (TargetLimitData.GetValueByKey(thisType, "s002") > 0f)
+        if (System.Convert.ToSingle(TargetLimitData.GetValueByKey(thisType, "s002")) > 0f)
         {
             return true;
         }

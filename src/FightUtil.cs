@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ClientServerCommon;
 using UnityEngine;
 
 /// <summary>

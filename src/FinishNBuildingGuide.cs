@@ -80,7 +80,7 @@ public class FinishNBuildingGuide : BaseMissionGuide
     private void ExecuteCreate()
     {
         UtilLog.LogNormal("ExecuteCreate");
-        BaseMissionGuide guide = new CreateBuildingGuide(MissionId, this, false, StartStep);
+        BaseMissionGuide guide = new CreateBuildingGuide(MissionId, this, IsDaily, StartStep);
         guide.Start();
     }
 

@@ -107,7 +107,7 @@ public class GoldenCompassCtr : MonoBehaviour
 			gItem.SetItemValue(icons, (string)iconInfo[0]);
 		
 			//可能要从DB取
-			object[] atlasList = LoginRewardData.GetValueByKey(rewardId, "iconAtlas");
+			object[] atlasList = (object[])LoginRewardData.GetValueByKey(rewardId, "iconAtlas");
 			string atlasName = atlasList[0].ToString();
 			
 			//暂时按照名字加载
@@ -115,7 +115,7 @@ public class GoldenCompassCtr : MonoBehaviour
 			sprite.atlas = atlas.GetComponent<UIAtlas>();
 			
 			//可能要从DB取
-			object[] sprList = LoginRewardData.GetValueByKey(rewardId, "iconName");
+			object[] sprList = (object[])LoginRewardData.GetValueByKey(rewardId, "iconName");
 			string sprName = sprList[0].ToString();
 			sprite.spriteName = sprName;
 			
@@ -195,7 +195,7 @@ public class GoldenCompassCtr : MonoBehaviour
 				UISprite sprite = tenItems[i].GetComponent<UISprite>();
 				
 				//可能要从DB取
-				object[] atlasList = LoginRewardData.GetValueByKey(rewardId, "iconAtlas");
+				object[] atlasList = (object[])LoginRewardData.GetValueByKey(rewardId, "iconAtlas");
 				string atlasName = atlasList[0].ToString();
 				
 				//暂时按照名字加载
@@ -203,7 +203,7 @@ public class GoldenCompassCtr : MonoBehaviour
 				sprite.atlas = atlas.GetComponent<UIAtlas>();
 				
 				//可能要从DB取
-				object[] sprList = LoginRewardData.GetValueByKey(rewardId, "iconName");
+				object[] sprList = (object[])LoginRewardData.GetValueByKey(rewardId, "iconName");
 				string sprName = sprList[0].ToString();
 				sprite.spriteName = sprName;
 				

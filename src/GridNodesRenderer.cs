@@ -23,10 +23,10 @@ public class GridNodesRenderer : MonoBehaviour
 
     private readonly Dictionary<PathGridWeight, Color> _weightColors = new Dictionary<PathGridWeight, Color>()
             {
-                {PathGridWeight.Zero, Color.red},
-                {PathGridWeight.One, new Color(1,0.5647059f,0.5647059f)},
-                {PathGridWeight.Two, new Color(1,0.7411765f,0.7411765f)},
-                {PathGridWeight.Three, Color.green}
+                {PathGridWeight.Block, Color.red},
+                {PathGridWeight.FalloffOne, new Color(1,0.5647059f,0.5647059f)},
+                {PathGridWeight.FalloffTwo, new Color(1,0.7411765f,0.7411765f)},
+                {PathGridWeight.FalloffThree, Color.green}
             };
 
     public static GridNodesRenderer Instance

@@ -112,8 +112,8 @@ public class GuideUtil
     private static void Init2DGuideArrow()
     {
         var path = "/UIRoot/Camera/Stretch/StretchPanel/GuideIndicatorArrow";
-        var name = path.GetChildName();
-        guide2DArrow = UIManager.GetOrCreateUI(path.GetParentPath(), name, string.Format("UI/Guide/{0}", "UI_huangjiantou"));
+        var name = UtilString.GetChildName(path);
+        guide2DArrow = UIManager.GetOrCreateUI(UtilString.GetParentPath(path), name, string.Format("UI/Guide/{0}", "UI_huangjiantou"));
         guide2DArrow.gameObject.SetActive(false);
     }
 
@@ -169,8 +169,8 @@ public class GuideUtil
         // The frame counter makes each self-managed arrow's path unique, so GetOrCreateUI builds a
         // new object instead of returning one handed out earlier.
         var newPath = "/UIRoot/Camera/Stretch/StretchPanel/" + string.Format("Arrow_{0}", frameCount++);
-        var name = newPath.GetChildName();
-        Transform go = UIManager.GetOrCreateUI(newPath.GetParentPath(), name, string.Format("UI/Guide/{0}", "UI_huangjiantou"));
+        var name = UtilString.GetChildName(newPath);
+        Transform go = UIManager.GetOrCreateUI(UtilString.GetParentPath(newPath), name, string.Format("UI/Guide/{0}", "UI_huangjiantou"));
         go.parent = uiElement.transform;
         UtilUnity.SetLayerRecursive(go, uiElement.transform.gameObject.layer);
         
@@ -201,8 +201,8 @@ public class GuideUtil
         // The shared counter gives each self-managed frame its own name, so repeated calls never
         // reuse a frame the caller still owns.
         var newPath = "/UIRoot/Camera/Stretch/StretchPanel/" + string.Format("Frame_{0}", frameCount++);
-        var name = newPath.GetChildName();        
-        Transform go = UIManager.GetOrCreateUI(newPath.GetParentPath(), name, string.Format("UI/Guide/{0}", "GuideIndicator"));
+        var name = UtilString.GetChildName(newPath);        
+        Transform go = UIManager.GetOrCreateUI(UtilString.GetParentPath(newPath), name, string.Format("UI/Guide/{0}", "GuideIndicator"));
         go.parent = uiElement.transform;
         go.localScale = Vector3.one;
         UtilUnity.SetLayerRecursive(go, uiElement.transform.gameObject.layer);
@@ -290,8 +290,8 @@ public class GuideUtil
     public static Transform PutGuideParticleOnUi(Transform uiElement)
     {
         var path = "/UIRoot/Camera/Stretch/StretchPanel/GuideIndicatorParticle";
-        var name = path.GetChildName();
-        Transform go = UIManager.GetOrCreateUI(path.GetParentPath(), name, string.Format("UI/Guide/{0}", name));
+        var name = UtilString.GetChildName(path);
+        Transform go = UIManager.GetOrCreateUI(UtilString.GetParentPath(path), name, string.Format("UI/Guide/{0}", name));
         go.parent = uiElement.transform;
         go.localPosition = Vector3.zero;
         UtilUnity.SetLayerRecursive(go, uiElement.transform.gameObject.layer);
@@ -397,8 +397,8 @@ public class GuideUtil
     private static void Init2DGuide()
     {
         var path = "/UIRoot/Camera/Stretch/StretchPanel/GuideIndicator";
-        var name = path.GetChildName();
-        guide2D = UIManager.GetOrCreateUI(path.GetParentPath(), name, string.Format("UI/Guide/{0}", name));
+        var name = UtilString.GetChildName(path);
+        guide2D = UIManager.GetOrCreateUI(UtilString.GetParentPath(path), name, string.Format("UI/Guide/{0}", name));
         sprite2d = guide2D.Find("Bg").GetComponent<UISprite>();
         // Depth 250 keeps the frame drawn above the panels of the controls it is placed on.
         guide2D.GetComponent<UIPanel>().depth = 250;
@@ -408,8 +408,8 @@ public class GuideUtil
     private static void Init2DGuideParticle()
     {
         var path = "/UIRoot/Camera/Stretch/StretchPanel/GuideIndicatorParticle";
-        var name = path.GetChildName();
-        guide2DParticle = UIManager.GetOrCreateUI(path.GetParentPath(), name, string.Format("UI/Guide/{0}", name));        
+        var name = UtilString.GetChildName(path);
+        guide2DParticle = UIManager.GetOrCreateUI(UtilString.GetParentPath(path), name, string.Format("UI/Guide/{0}", name));        
         gt0 = guide2DParticle.Find("UI_trail 0").GetComponent<GuideTweener>();
         gt1 = guide2DParticle.Find("UI_trail 1").GetComponent<GuideTweener>();
         ps0 = guide2DParticle.Find("UI_trail 0").GetComponent<ParticleSystem>();

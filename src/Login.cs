@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MiniJSON;
-using protocol;
 
 
 public class LoginedServerInfo
@@ -264,6 +263,11 @@ public class Login : MonoBehaviour
 	public static bool IsSolsavoLogin()
 	{
 		return (Config.chanelId == ConfigDef.ChanelId.SolsaVo);
+	}
+
+	public static bool IsTongrenLogin()
+	{
+		return (Config.chanelId == ConfigDef.ChanelId.TongRen);
 	}
 
 	public static void OnSetLoginType()

@@ -83,7 +83,7 @@ public class LoginActivity : MonoBehaviour
 
         // The alliance badge counts up to two rewards, first-rank-level and today's, and only
         // while the vanguard exists.
-        if (AllianceVanguardMgr.Instance != null && AllianceVanguardMgr.Instance.State != AllianceVanguardMgr.VanguardState.NOT_EXIST)
+        if (AllianceVanguardMgr.Instance != null && AllianceVanguardMgr.Instance.State != AllianceVanguardMgr.ActivityState.NotActive)
         {
             int newCount = 0;
             if (AllianceVanguardMgr.Instance.CanFirstRankLevelRewardPicked)
@@ -674,7 +674,7 @@ public class LoginActivity : MonoBehaviour
             // as -1 adds nothing.
             count += (SevenDaysEvent.Instance == null || !SevenDaysEvent.Instance.IsEnable) ? 0 : Mathf.Clamp(SevenDaysEvent.Instance.UnFinish, 0, 5);
         }
-        if (IsActivityShow(ActivityID.Alliance) && AllianceVanguardMgr.Instance != null && AllianceVanguardMgr.Instance.State != AllianceVanguardMgr.VanguardState.NOT_EXIST)
+        if (IsActivityShow(ActivityID.Alliance) && AllianceVanguardMgr.Instance != null && AllianceVanguardMgr.Instance.State != AllianceVanguardMgr.ActivityState.NotActive)
         {
             if (AllianceVanguardMgr.Instance.CanFirstRankLevelRewardPicked)
             {

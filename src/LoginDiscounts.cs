@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Common;
 using UnityEngine;
-using UI.PropertyUI;
 
 public class LoginDiscounts
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
-using UI.PropertyUI;
 using System.Collections.Generic;
 using System;
-using Common;
 using NewbieGuide;
 
 

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using Google.Protobuf;
-using Lang;
+using System;
 
 
 public partial class LoginRewardData : ScriptableObject {
@@ -13,6 +12,27 @@ public partial class LoginRewardData : ScriptableObject {
 	static Dictionary<object, object> data;
 
 	public LoginRewardData() {
+	}
+
+	public static Dictionary<object, object> GetData()
+	{
+		return data;
+	}
+	
+	/// <summary>
+	/// Any failure, such as an unknown id, a missing key or a non-dictionary entry, yields null.
+	/// </summary>
+	public static object GetValueByKey( object id, object key )
+	{
+		try
+		{
+			var dic = ( Dictionary<object, object> )data[ id ];
+			return dic[ key ];
+		}
+		catch ( Exception ex )
+		{
+			return null;
+		}
 	}
 
 

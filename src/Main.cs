@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SolteDor.Utils;
-using SolteDor;
 using NewbieGuide;
 
 public class Main : MonoBehaviour

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using common;
 
 /// <summary>
 /// Static-only panel controller for the main quest; the panel is built lazily on the first Open and

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GameItem;
 
 /// <summary>
 /// Tutorial battle: attackers come from a soldier-type-to-count table, defenders and scenery from

@@ -57,7 +57,7 @@ public class NoBulletBuildWeapon : BuildWeapon {
         // Damage type 2 is splash: units near the target take damage, and the single-target hit
         // below is skipped.
         if (owner.damageType == 2) {
-            var objs = AoeHelper.GetAffectedUnit(Side.AttackSide,
+            var objs = AoeHelper.GetAffectedUnit((int)Side.attackSide,
                 component.moveWay == MoveWay.MoveAir ? 1 : 0, owner.damageAffectRange, component.transform.position);
             HandleAoeDamage(objs);
         } else {

@@ -99,7 +99,7 @@ public class PVEFightLogic : FightLogic
 	/// </summary>
 	public override void HeartBeat ()
 	{	
-		if (stage == FightStage.none) {
+		if (stage == FightStage.invalid) {
 			return;
 		}
 	}

@@ -319,7 +319,7 @@ public class PVPFightLogic : FightLogic
 	
 	public override void HeartBeat ()
 	{	
-		if ( stage == FightStage.none)
+		if ( stage == FightStage.invalid)
 		{
 			return;
 		}

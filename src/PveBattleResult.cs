@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Mogo.Util;
 
 /// <summary>
 /// Static controller for the single PvE result panel; all state lives in static fields, so only one

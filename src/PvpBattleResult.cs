@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Mogo.Util;
 
 /// <summary>
 /// Static controller for the PvP result panel; mirrors the PvE one but shows destruction share,

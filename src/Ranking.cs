@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Proto;
-using Net;
-using DataTable;
-using UnityUtils;
 using UnityEngine;
 
 /// <summary>

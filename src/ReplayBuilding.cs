@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Proto;
 using UnityEngine;
-using ProtoInner;
 
 public class ReplayBuilding : MonoBehaviour
 {
@@ -26,7 +24,7 @@ public class ReplayBuilding : MonoBehaviour
     /// Holds a DamageType value cast to byte; Init replaces it with the value from the building
     /// data.
     /// </summary>
-    public int damageType = (byte)DamageType.DamageSingle;
+    public int damageType = (byte)DamageType.Single;
     public float damageAffectRange;
     public float AoePercent;
     public Transform TargetPoint;
@@ -211,7 +209,7 @@ public class ReplayBuilding : MonoBehaviour
             ReplaySoldier soldier = Target.parent.GetComponent<ReplaySoldier>();
             if (soldier != null)
             {
-                if (damageType ==  (byte)DamageType.DamageAoe)
+                if (damageType ==  (byte)DamageType.Area)
                 {
                     // Splash area is centred on the soldier; the second argument picks air (1) or
                     // ground (0) units to match the target.

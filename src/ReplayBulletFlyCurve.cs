@@ -1,6 +1,4 @@
-using Proto;
 using UnityEngine;
-using ProtoInner;
 
 //BulletGameObject飞行,导弹类型的弹道的飞行脚本，修正类型使其MonoBehaviour化
 public class ReplayBulletFlyCurve : MonoBehaviour

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Proto;
-using ProtoInner;
 
 //BulletGameObject飞行，直线从当前点移动到目标点
 public class ReplayBulletFlyStraight : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommonMacro;
+using static CommonMacro;
 
 /// <summary>
 /// 能量容器类。

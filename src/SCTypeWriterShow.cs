@@ -1,11 +1,6 @@
 using UnityEngine;
 
 
-public enum DialogSide
-{
-    Left, Right
-}
-
 public class SCTypeWriterShow : MonoBehaviour
 {
     public const string DialogShowPrefab = "UI/Panels/DialogShow";

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using protocol;
 using System.Collections;
 using System.Collections.Generic;
 

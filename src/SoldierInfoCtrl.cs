@@ -23,7 +23,7 @@ public class SoldierInfoCtrl : MonoBehaviour
     /// The panel is built once and reused; later calls only refresh the labels and swap the
     /// callback. Also opens the weapon popup for the soldier's type.
     /// </summary>
-    public static void Open(string soldierId, CloseCallBack callback, object args)
+    public static void Open(string soldierId, CloseCallBack callback, object args = null)
     {
         MainInfo.JustActive();
         BuildingMenu.Hide();

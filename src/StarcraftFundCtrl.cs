@@ -111,7 +111,7 @@ public class StarcraftFundCtrl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ignores taps before data arrives. Noset shows the membership hint; only Canbuy sends a
+	/// Ignores taps before data arrives. UnReach shows the membership hint; only Canbuy sends a
 	/// purchase, and other states do nothing.
 	/// </summary>
 	private void OnPurchaseClick(object args)
@@ -120,7 +120,7 @@ public class StarcraftFundCtrl : MonoBehaviour
 		{
 			return;
 		}
-		if (StarcraftFundDataStore.Data.State == StarcraftFundState.Noset)
+		if (StarcraftFundDataStore.Data.State == StarcraftFundState.UnReach)
 		{
 			TinyTip.ShowTips("需达到VIP等级2才能购买");
 			return;

@@ -42,7 +42,7 @@ public class StarcraftFundDataStore : MonoBehaviour
 			StarcraftFundItemData starcraftFundItemData = new StarcraftFundItemData
 			{
 				Id = Convert.ToInt32(current.Key),
-				State = ((StarcraftFundDataStore.Data.State != StarcraftFundState.Buyed) ? StarcraftFundItemState.Default : ((StarcraftFundItemState)Convert.ToInt32(list[0]))),
+				State = ((StarcraftFundDataStore.Data.State != StarcraftFundState.Buyed) ? StarcraftFundItemState.UnFinish : ((StarcraftFundItemState)Convert.ToInt32(list[0]))),
 				Fund = Convert.ToInt32(list[1]),
 				Level = Convert.ToInt32(list[2])
 			};

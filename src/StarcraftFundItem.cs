@@ -38,7 +38,7 @@ public class StarcraftFundItem : MonoBehaviour
 			TinyTip.ShowTips("您已经领取过啦");
 			return;
 		}
-		if (this.starcraftFundItemData.State == StarcraftFundItemState.Default)
+		if (this.starcraftFundItemData.State == StarcraftFundItemState.UnFinish)
 		{
 			TinyTip.ShowTips(string.Format("主基地需达到{0}级", this.starcraftFundItemData.Level));
 			return;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using TutoialLib;
 
 /// <summary>
 /// Static controller for the tabbed guide panel; all state is static, so only one guide panel

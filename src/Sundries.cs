@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.nucleus.jalvedor.sgzz.protocol.city;
 
 /// <summary>
 /// An obstacle on the city map with a removal countdown; mInfo.state holds the removal start

@@ -139,7 +139,7 @@ public class TaskCtrl
 			string id ;
 			foreach (var i in temp) 
 			{
-				id = i.GetJsonString();
+				id = UtilMath.GetJsonString(i);
 				if(achieveData.ContainsKey(id))
 				{
 					achieveData.Remove(id);
@@ -167,7 +167,7 @@ public class TaskCtrl
 			KeyValuePair<string,object> entry = (KeyValuePair<string,object>)item;
 			List<object> value = (List<object>)entry.Value;
 			string missionId = entry.Key;
-			if (value[0].GetJsonInt() == 1) 
+			if (UtilMath.GetJsonInt(value[0]) == 1) 
 			{
 				return missionId;
 			}

@@ -184,7 +184,7 @@ public class TeachFightLogic : FightLogic
 
     protected override void UIBtnClickCb(FightCommonUI.ButtonFlag flag)
     {
-        if (flag == FightCommonUI.ButtonFlag.retreat)
+        if (flag == FightCommonUI.ButtonFlag.reutrnhome)
         {
             // Retreat ends the fight at once and shows the local result; no request goes to a
             // server.

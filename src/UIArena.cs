@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Loader;
 
 public class UIArena {		
 	/// <summary>

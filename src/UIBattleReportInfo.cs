@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ParameterPool;
 
 /// <summary>
 /// Only constants and a static table are declared here. Nothing here requires this class to be

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using protocol;
 /// <summary>
 /// Path constants and click handlers for the building shop panel; each PATH is the full hierarchy
 /// path built from its parent's PATH plus its NAME.

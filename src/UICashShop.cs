@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using protocol;
 /// <summary>
 /// Path constants and click handlers for the cash shop panel, built the same way as the building
 /// shop's.

@@ -141,7 +141,7 @@ public class UIEventManager
 
     #region 点击
     //注册点击事件
-    public static void RegisterClickEvent(string fullName, UIEventCallback callback, object args, int callCnt)
+    public static void RegisterClickEvent(string fullName, UIEventCallback callback, object args = null, int callCnt = -1)
     {
         RegisterEvent(fullName, EVENT_CLICK, callback, args, callCnt);
     }

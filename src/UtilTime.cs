@@ -78,7 +78,7 @@ public static class UtilTime
 	
 	public static DateTime GetServerDateTime(int time)
 	{
-		int timestamp = TimeManager.GetServerTime(time);
+		int timestamp = time;
 		DateTime dt = baseDateTime.AddSeconds(timestamp + 8 * 3600);
 		
 		return dt;

@@ -5,7 +5,7 @@ public static class UtilUnity
 	/// <summary>
 	/// Built from the leaf upward with a leading slash, as in "/Root/Child".
 	/// </summary>
-	public static string GetFullPath(Transform tr)
+	public static string GetFullPath(this Transform tr)
 	{
 		string path = string.Empty;
 		for (Transform parent = tr; parent != null; parent=parent.parent)
@@ -16,7 +16,7 @@ public static class UtilUnity
 		return (path);
 	}
 	
-	public static void SetLayerRecursive(Transform tr, int layer)
+	public static void SetLayerRecursive(this Transform tr, int layer)
 	{
 		if (tr == null)
 		{

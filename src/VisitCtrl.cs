@@ -190,7 +190,7 @@ public class VisitCtrl : MonoBehaviour {
   /// </summary>
   IEnumerator _StartVisit () {
     yield return 0;
-    Main.ClearSceneMain ();
+    Main.ClearSceneMain (false);
     _OnEnable ();
     yield return 0;
     var list = ( List<object> )_json;

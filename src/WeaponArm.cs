@@ -103,7 +103,7 @@ public class WeaponArm : WeaponSubSystem {
       
       // An empty slot shows its lock state, a filled one its icon with both state markers hidden.
       var weapon = weaponUserData.FindWeaponByPos(curUseType, i);
-      if (Weapon.IsNull(weapon)) {
+      if (WeaponDataStructure.Weapon.IsNull(weapon)) {
         SetOpenState(i, HaveOpenPos(i));
       }
       else {
@@ -137,11 +137,11 @@ public class WeaponArm : WeaponSubSystem {
       }
       else {
         var weapon = weaponUserData.FindWeaponByPos(curUseType, i);
-        if (Weapon.IsNull(weapon)) {
+        if (WeaponDataStructure.Weapon.IsNull(weapon)) {
           descText.text = "可装配";   //开启未装配
         }
         else {          
-          descText.text = WeaponSystem.GetWeaponDesc(weapon, including_leader: false);
+          descText.text = WeaponSystem.GetWeaponDesc(weapon, withName: false);
         }
       }
     }
@@ -207,13 +207,13 @@ public class WeaponArm : WeaponSubSystem {
     }    
   }
 
-  private void OnChoosedWeapon(Weapon weapon, object param) {
+  private void OnChoosedWeapon(WeaponDataStructure.Weapon weapon, object param) {
     var pos = (int)param;
     UtilLog.LogDebug("ON CHOOSE WEAPON :" + weapon.serverID + "," + pos);
     // A null choice means remove: the weapon now in this slot, if any, is taken off.
-    if (Weapon.IsNull(weapon)) { //卸下
+    if (WeaponDataStructure.Weapon.IsNull(weapon)) { //卸下
       var old = WeaponSystem.GetWeaponData().FindWeaponByPos(curUseType, pos);
-        if (!Weapon.IsNull(old)) {
+        if (!WeaponDataStructure.Weapon.IsNull(old)) {
         WeaponRpc.C2STakeOffWeapon(old.serverID);
       }
       return;
@@ -221,15 +221,15 @@ public class WeaponArm : WeaponSubSystem {
     WeaponRpc.C2SPutOnWeapon(weapon.serverID, pos);
   }
 
-  private List<Weapon> GetCanArmWeapons(int pos) {
+  private List<WeaponDataStructure.Weapon> GetCanArmWeapons(int pos) {
     var wud = WeaponSystem.GetWeaponData();
     var libWeapon = wud.GetLibWeaponTable();
-    var weapons = new List<Weapon>(libWeapon.Values);    
+    var weapons = new List<WeaponDataStructure.Weapon>(libWeapon.Values);    
     if (weapons.Count <= 0) {
       return weapons;
     }
     // The weapon in the slot being filled is left out, so it cannot block its own replacement.
-    var armedWeapons = new List<Weapon>(wud.GetArmedWeapons(curUseType).Values);
+    var armedWeapons = new List<WeaponDataStructure.Weapon>(wud.GetArmedWeapons(curUseType).Values);
     //移除当前位置的武器，以便比较影响可装配类型
     for (int i = armedWeapons.Count - 1; i >= 0; --i) {
       if (armedWeapons[i].pos == pos) {
@@ -303,7 +303,7 @@ public class WeaponArm : WeaponSubSystem {
       return;
     }
     var weapons = GetCanArmWeapons(pos);        
-    WeaponSystem.SortWeapon(weapons);
+    WeaponSystem.SortWeapon(weapons, false);
     WeaponChoose.Show(OnChoosedWeapon, param, true, weapons);
   }  
 }

@@ -1,9 +1,5 @@
 using System;
-using com.game;
-using com.u3d.bases.debug;
-using Data;
 using UnityEngine;
-using LuaInterface;
 using System.Collections.Generic;
 using NewbieGuide;
 using WeaponDataStructure;
@@ -27,10 +23,10 @@ public sealed class WeaponChoose : WeaponSubSystem
     /// Stays Weapon.Null until an item is clicked, so confirming without a choice passes
     /// Weapon.Null to the callback.
     /// </summary>
-    private Weapon choosedWeapon = Weapon.Null;
-    private List<Weapon> weaponList;
+    private WeaponDataStructure.Weapon choosedWeapon = WeaponDataStructure.Weapon.Null;
+    private List<WeaponDataStructure.Weapon> weaponList;
 
-    private Action<Weapon, object> chooseCallback;
+    private Action<WeaponDataStructure.Weapon, object> chooseCallback;
     private object chooseArgs;
 
     private bool canDragShowPage = true;
@@ -219,7 +215,7 @@ public sealed class WeaponChoose : WeaponSubSystem
         if (nullFirst)
         {
             // Changes the list the caller passed in, not a copy.
-            weaponList.Insert(0, Weapon.Null);
+            weaponList.Insert(0, WeaponDataStructure.Weapon.Null);
         }
         int maxCount = weaponList.Count;
         maxPage = maxCount / PAGE_SIZE;
@@ -258,7 +254,7 @@ public sealed class WeaponChoose : WeaponSubSystem
         int end = Math.Min(start + PAGE_SIZE, weaponList.Count);
         for (int i = start; i < end; ++i)
         {
-            Weapon weapon = weaponList[i];
+            WeaponDataStructure.Weapon weapon = weaponList[i];
             // Items are named through GetWeaponGoName so OnChooseWeapon can find the clicked item
             // again by the same name.
             string go = WeaponSystem.GetWeaponGoName(weapon);
@@ -300,7 +296,7 @@ public sealed class WeaponChoose : WeaponSubSystem
 
     private void OnChooseWeapon(object param)
     {
-        Weapon wpn = param == null ? Weapon.Null : (Weapon) param;
+        WeaponDataStructure.Weapon wpn = param == null ? WeaponDataStructure.Weapon.Null : (WeaponDataStructure.Weapon) param;
         this.choosedWeapon = wpn;
 
         // put the select weapon item.
@@ -317,7 +313,7 @@ public sealed class WeaponChoose : WeaponSubSystem
 
     #endregion
 
-    private void SetCallback(Action<Weapon, object> cb, object args)
+    private void SetCallback(Action<WeaponDataStructure.Weapon, object> cb, object args)
     {
         chooseCallback = cb;
         chooseArgs = args;
@@ -327,7 +323,7 @@ public sealed class WeaponChoose : WeaponSubSystem
     /// Only one chooser exists at once; any open one is closed before the new one is built. The
     /// callback is set after Open, which does not call it.
     /// </summary>
-    public static void Show(Action<Weapon, object> cb, object args, bool nullFirst, List<Weapon> weaponList)
+    public static void Show(Action<WeaponDataStructure.Weapon, object> cb, object args, bool nullFirst, List<WeaponDataStructure.Weapon> weaponList)
     {
         if (instance != null)
         {

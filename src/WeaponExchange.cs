@@ -1,6 +1,3 @@
-using com.game;
-using com.u3d.bases.debug;
-using Data;
 using UnityEngine;
 using System.Collections.Generic;
 using WeaponDataStructure;

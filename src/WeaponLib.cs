@@ -1,7 +1,4 @@
 using System;
-using com.game;
-using com.u3d.bases.debug;
-using Data;
 using UnityEngine;
 using System.Collections.Generic;
 using WeaponDataStructure;
@@ -15,7 +12,7 @@ public class WeaponLib : WeaponSubSystem
 
     private int maxPage = 1;
     private int curPage = 1;
-    private List<Weapon> weaponList;
+    private List<WeaponDataStructure.Weapon> weaponList;
     private bool canDragShowPage = true;
     private Transform dragListener;
     private GameObject tmpDragger;
@@ -104,7 +101,7 @@ public class WeaponLib : WeaponSubSystem
     /// Example: 61 weapons give 61 / 30 = 2 with a remainder, so maxPage is 3; an empty table still
     /// gets one page.
     /// </summary>
-    private void GenPageInfo(Dictionary<string, Weapon> weaponTable)
+    private void GenPageInfo(Dictionary<string, WeaponDataStructure.Weapon> weaponTable)
     {
         curPage = 0;
         maxPage = weaponTable.Count/PAGE_SIZE;
@@ -119,7 +116,7 @@ public class WeaponLib : WeaponSubSystem
 
         // Copied into a list so the weapons have a stable sorted order that page indices can refer
         // to.
-        weaponList = new List<Weapon>();
+        weaponList = new List<WeaponDataStructure.Weapon>();
         foreach (var item in weaponTable.Values)
         {
             weaponList.Add(item);
@@ -150,7 +147,7 @@ public class WeaponLib : WeaponSubSystem
         int end = Math.Min(start + PAGE_SIZE, weaponList.Count);
         for (int i = start; i < end; ++i)
         {
-            Weapon weapon = weaponList[i];
+            WeaponDataStructure.Weapon weapon = weaponList[i];
             // Items are named by serverID, which the click handler uses to find the item again.
             Transform item = UIManager.GetOrCreateUI(parentFullPath, weapon.serverID, "UI/Weapon/WeaponItem");
 
@@ -231,7 +228,7 @@ public class WeaponLib : WeaponSubSystem
         {
             return;
         }
-        Weapon weapon = weaponList[index];
+        WeaponDataStructure.Weapon weapon = weaponList[index];
         // put the select weapon item.
         Transform item = panelTr.Find("Weapons/" + name);
         Transform selectFrame = panelTr.Find("SelectFrame");

@@ -1,6 +1,3 @@
-using com.game;
-using com.u3d.bases.debug;
-using Data;
 using UnityEngine;
 using System.Collections.Generic;
 using WeaponDataStructure;
@@ -33,7 +30,7 @@ public class WeaponMerge : WeaponSubSystem
     /// <summary>
     /// Maps slot to chosen weapon; null until the first choice is made.
     /// </summary>
-    private Dictionary<int, Weapon> mergeTable;
+    private Dictionary<int, WeaponDataStructure.Weapon> mergeTable;
 
     #endregion
 
@@ -114,7 +111,7 @@ public class WeaponMerge : WeaponSubSystem
             else
             {
                 ShowAddIcon(i, false);
-                Weapon weapon = mergeTable[i];
+                WeaponDataStructure.Weapon weapon = mergeTable[i];
                 ShowIconAtPos(weapon.id, i);
             }
         }
@@ -155,7 +152,7 @@ public class WeaponMerge : WeaponSubSystem
     /// Removes weapons already placed in any slot, walking backwards so RemoveAt does not skip
     /// entries.
     /// </summary>
-    private void FilterWeapon(List<Weapon> weapons)
+    private void FilterWeapon(List<WeaponDataStructure.Weapon> weapons)
     {
         if (mergeTable == null || mergeTable.Count <= 0)
         {
@@ -181,7 +178,7 @@ public class WeaponMerge : WeaponSubSystem
     private void OnClickAddTarget(object param)
     {
         var data = WeaponSystem.GetWeaponData();
-        List<Weapon> weaponList = new List<Weapon>(data.GetLibWeaponTable().Values);
+        List<WeaponDataStructure.Weapon> weaponList = new List<WeaponDataStructure.Weapon>(data.GetLibWeaponTable().Values);
         if (weaponList == null || weaponList.Count <= 0)
         {
             ShowTips("您没有可以合成的武器");
@@ -198,7 +195,7 @@ public class WeaponMerge : WeaponSubSystem
     private void OnClickAddMerge(object param)
     {
         var data = WeaponSystem.GetWeaponData();
-        List<Weapon> weaponList = new List<Weapon>(data.GetLibWeaponTable().Values);
+        List<WeaponDataStructure.Weapon> weaponList = new List<WeaponDataStructure.Weapon>(data.GetLibWeaponTable().Values);
         if (weaponList == null || weaponList.Count <= 0)
         {
             ShowTips("您没有可以合成的武器");
@@ -211,15 +208,15 @@ public class WeaponMerge : WeaponSubSystem
         WeaponChoose.Show(OnChooseMerge, param, true, weaponList);
     }
 
-    private void OnChooseMerge(Weapon weapon, object args)
+    private void OnChooseMerge(WeaponDataStructure.Weapon weapon, object args)
     {
         int pos = (int) args;
         if (mergeTable == null)
         {
-            mergeTable = new Dictionary<int, Weapon>();
+            mergeTable = new Dictionary<int, WeaponDataStructure.Weapon>();
         }
         // Choosing the empty entry clears the slot.
-        if (Weapon.IsNull(weapon))
+        if (WeaponDataStructure.Weapon.IsNull(weapon))
         {
             mergeTable.Remove(pos);
         }
@@ -344,7 +341,7 @@ public class WeaponMerge : WeaponSubSystem
         }
 
         Quality tgtQlt = WeaponSystem.GetWeaponQuality(target.id);
-        List<Weapon> weaponList = new List<Weapon>(WeaponSystem.GetWeaponData().GetLibWeaponTable().Values);
+        List<WeaponDataStructure.Weapon> weaponList = new List<WeaponDataStructure.Weapon>(WeaponSystem.GetWeaponData().GetLibWeaponTable().Values);
         for (int i = weaponList.Count - 1; i >= 0; --i)
         {
             if (weaponList[i].serverID == target.serverID)
@@ -362,7 +359,7 @@ public class WeaponMerge : WeaponSubSystem
         // Materials are added in sorted order until the target's exp would reach the cap.
         WeaponSystem.SortWeapon(weaponList, true);
         int totalExp = target.exp;
-        foreach (Weapon weapon in weaponList)
+        foreach (WeaponDataStructure.Weapon weapon in weaponList)
         {
             Quality mtQlt = WeaponSystem.GetWeaponQuality(weapon.id);
             // Orange weapons, and anything above the target's quality, are never used as material.

@@ -524,7 +524,7 @@ public class WeaponResearch : WeaponSubSystem {
     /// Plays a 2 s effect and then shows up to five gained parts one at a time. It is a no-op for a
     /// null or empty list, or while the panel is closed.
     /// </summary>
-    public void ShowItemGot(List<Weapon> weapons, bool isPictureResearch) {
+    public void ShowItemGot(List<WeaponDataStructure.Weapon> weapons, bool isPictureResearch) {
         if (panelTr == null || weapons == null || weapons.Count <= 0) {
             return;
         }
@@ -561,14 +561,14 @@ public class WeaponResearch : WeaponSubSystem {
     /// </summary>
     private void IterItemGot(object param) {
         List<object> pair = (List<object>) param;
-        List<Weapon> weapons = (List<Weapon>) pair[0];
+        List<WeaponDataStructure.Weapon> weapons = (List<WeaponDataStructure.Weapon>) pair[0];
         Transform parent = (Transform) pair[1];
         if (weapons == null || weapons.Count <= 0 || parent == null ||
             !parent.gameObject.active) {
             ClearShowItemGot();
             return;
         }
-        Weapon weapon = weapons[0];
+        WeaponDataStructure.Weapon weapon = weapons[0];
         weapons.RemoveAt(0);
         // Items are keyed by serverID, so a duplicate id reuses the same UI item.
         Transform item = UIManager.GetOrCreateUI(UtilUnity.GetFullPath(parent),

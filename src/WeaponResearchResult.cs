@@ -36,7 +36,7 @@ public class WeaponResearchResult : MonoBehaviour
         {
             UIManager.DestoryUI(child);
         }
-        List<Weapon> weaponList = result.gotWeapons;
+        List<WeaponDataStructure.Weapon> weaponList = result.gotWeapons;
         // Sorts result.gotWeapons in place, so the ModifyResult kept in sLastResult also holds the
         // sorted order.
         WeaponSystem.SortWeapon(weaponList, false);                     //将武器按照从数值降序排列
@@ -49,7 +49,7 @@ public class WeaponResearchResult : MonoBehaviour
         weaponsGrid.repositionNow = true;
         for (int i = 0; i < minCnt; i++)
         {
-            Weapon weapon = weaponList[i];
+            WeaponDataStructure.Weapon weapon = weaponList[i];
             GameObject build = WeaponSystem.CreateQualityFrame(WeaponSystem.GetWeaponQuality(weapon.id));//背景色
             build.transform.parent = weaponsTranstrom;
             build.transform.localPosition = new Vector3(0, 0, 0);

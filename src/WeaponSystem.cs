@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using WeaponDataStructure;
-using RedAlert;
 
 /// <summary>
 /// Static front end for the weapon screen: owns the panel transform, the active tab's sub-system
@@ -207,7 +206,7 @@ public class WeaponSystem
 	
 	private static Transform lastSheetTr = null;
 
-    #region Weapon Desc UI Panel Event
+    #region WeaponDataStructure.Weapon Desc UI Panel Event
 
     public static void OnClickDesc(UIEventSender evtSender)
     {
@@ -286,7 +285,7 @@ public class WeaponSystem
 	/// Ascending order: quality, then exp, then id. Returns only -1, 0 or 1; the subtraction of
 	/// ints is fine for table quality values and exp counts.
 	/// </summary>
-	private static int CompareAesc(Weapon w1, Weapon w2)
+	private static int CompareAesc(WeaponDataStructure.Weapon w1, WeaponDataStructure.Weapon w2)
 	{
 		DataRow d1 = sortQueryRows[w1.id];
 		DataRow d2 = sortQueryRows[w2.id];
@@ -310,7 +309,7 @@ public class WeaponSystem
 	/// <summary>
 	/// Descending is ascending with the arguments swapped, so id ties also reverse.
 	/// </summary>
-	private static int CompareDesc(Weapon w1, Weapon w2)
+	private static int CompareDesc(WeaponDataStructure.Weapon w1, WeaponDataStructure.Weapon w2)
 	{
 		return CompareAesc(w2,w1);
 	}
@@ -320,7 +319,7 @@ public class WeaponSystem
 	/// Sorts in place. Every weapon id in the list must have a row in the weapon table, or the
 	/// comparer throws on the missing key.
 	/// </summary>
-	public static void SortWeapon(List<Weapon> weaponList, bool aesc)
+	public static void SortWeapon(List<WeaponDataStructure.Weapon> weaponList, bool aesc)
 	{
 		//先生成排序需要的列
 		string[] primaryKeys = new string[weaponList.Count];
@@ -328,7 +327,7 @@ public class WeaponSystem
 		{
 			primaryKeys[i] = weaponList[i].id;
 		}
-		DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+		TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         DataTable orderQueryTable = weaponTable.GetMultiRow(primaryKeys);
 		// Duplicate ids in the list map to the same row, which is harmless since their keys are
 		// equal.
@@ -363,7 +362,7 @@ public class WeaponSystem
         {
             return string.Empty;
         }
-        DataTable qualityTable = DataManager.GetTable<TablePicture>();
+        TablePicture qualityTable = DataManager.GetTable<TablePicture>();
         string name = qualityTable.GetCell<string>("" + (int)quality, "iconName");
         return name;
     }
@@ -470,7 +469,7 @@ public class WeaponSystem
     /// Builds the bonus text for one weapon. withName adds coloured name, combat score, level and
     /// exp; otherwise only the affected unit and bonus. An empty id returns the cancel label.
     /// </summary>
-    public static string GetWeaponDesc(Weapon weapon, bool withName)
+    public static string GetWeaponDesc(WeaponDataStructure.Weapon weapon, bool withName)
     {
         string weaponID = weapon.id;
         if (string.IsNullOrEmpty(weaponID))
@@ -478,7 +477,7 @@ public class WeaponSystem
             return "取消";
         }
 		
-        DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+        TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         DataRow weaponRow = weaponTable.GetRow(weaponID);
 		
         string desc = (string)weaponRow["desc"];
@@ -486,7 +485,7 @@ public class WeaponSystem
         Quality quality = (Quality)qualityVal;
         int buffID = (int)weaponRow["buffId"];
 
-        DataTable buffTable = DataManager.GetTable<TableBuff>();
+        TableBuff buffTable = DataManager.GetTable<TableBuff>();
         DataRow buffRow = buffTable.GetRow(buffID);
 
         FuncType funcType = (FuncType)(int)buffRow["buff_effect"];
@@ -688,10 +687,10 @@ public class WeaponSystem
         {
             return FuncType.None;
         }
-        DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+        TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         int buffID = weaponTable.GetCell<int>(weaponID,"buffId");
 
-        DataTable buffTable = DataManager.GetTable<TableBuff>();
+        TableBuff buffTable = DataManager.GetTable<TableBuff>();
         int funcType = buffTable.GetCell<int>(buffID,"buff_effect");
 
         return (FuncType)funcType;
@@ -703,7 +702,7 @@ public class WeaponSystem
         {
             return UseType.None;
         }
-        DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+        TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         return (UseType)weaponTable.GetCell<int>(weaponID, "type");
     }
 
@@ -713,7 +712,7 @@ public class WeaponSystem
         {
             return Quality.None;
         }
-        DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+        TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         // Quality is read as a string and converted, so the cell must hold a numeric value.
         string tmp = weaponTable.GetCell<string>(weaponID,"quanlity");
         return (Quality)Convert.ToInt32(tmp);
@@ -728,13 +727,13 @@ public class WeaponSystem
         {
             return "xiexiapeijian";
         }
-        DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+        TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         return weaponTable.GetCell<string>(weaponID,"iconName");
     }
 
-    public static string GetWeaponGoName(Weapon weapon)
+    public static string GetWeaponGoName(WeaponDataStructure.Weapon weapon)
     {
-        if (Weapon.IsNull(weapon))
+        if (WeaponDataStructure.Weapon.IsNull(weapon))
             return "_NULL_WEAPON";
 
         return weapon.serverID;
@@ -744,15 +743,15 @@ public class WeaponSystem
     /// Returns every affected type in the buff, unlike GetWeaponDesc which uses only the first;
     /// each entry must be a string or the cast in the loop throws.
     /// </summary>
-    public static List<string> GetWeaponAffectSoldiers(Weapon weapon)
+    public static List<string> GetWeaponAffectSoldiers(WeaponDataStructure.Weapon weapon)
     {
         List<string> affecteds = new List<string>();
-        if (Weapon.IsNull(weapon))
+        if (WeaponDataStructure.Weapon.IsNull(weapon))
             return affecteds;
 
         string weaponID = weapon.id;
 
-        DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+        TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
         DataRow weaponRow = weaponTable.GetRow(weaponID);
 
         string desc = (string)weaponRow["desc"];
@@ -760,7 +759,7 @@ public class WeaponSystem
         Quality quality = (Quality)qualityVal;
         int buffID = (int)weaponRow["buffId"];
 
-        DataTable buffTable = DataManager.GetTable<TableBuff>();
+        TableBuff buffTable = DataManager.GetTable<TableBuff>();
         DataRow buffRow = buffTable.GetRow(buffID);
 
         FuncType funcType = (FuncType)(int)buffRow["buff_effect"];
@@ -800,7 +799,7 @@ public class WeaponSystem
 	public static string GetWeaponInfoFromSoldierTypeOrBuildingType(string type,ref int score)
 	{
 		string desc = string.Empty;
-        Dictionary<WeaponDataStructure.UseType, Dictionary<string, Weapon>> armInstallTable = GetWeaponData().GetArmedWeaponTable();
+        Dictionary<WeaponDataStructure.UseType, Dictionary<string, WeaponDataStructure.Weapon>> armInstallTable = GetWeaponData().GetArmedWeaponTable();
 		
         foreach (var item in armInstallTable.Values)
         {
@@ -813,7 +812,7 @@ public class WeaponSystem
                     continue;
                 }
 				int level = UtilString.GetLevelFromId(weaponID);
-                DataTable weaponTable = DataManager.GetTable<TableWeapon>();
+                TableWeapon weaponTable = DataManager.GetTable<TableWeapon>();
                 DataRow weaponRow = weaponTable.GetRow(weaponID);
 
                 string weaponDesc = (string)weaponRow["desc"];
@@ -821,7 +820,7 @@ public class WeaponSystem
                 Quality quality = (Quality)qualityVal;
                 int buffID = (int)weaponRow["buffId"];
 
-                DataTable buffTable = DataManager.GetTable<TableBuff>();
+                TableBuff buffTable = DataManager.GetTable<TableBuff>();
                 DataRow buffRow = buffTable.GetRow(buffID);
 
                 FuncType funcType = (FuncType)(int)buffRow["buff_effect"];

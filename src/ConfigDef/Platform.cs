@@ -32,9 +32,6 @@ namespace ConfigDef
     // 渠道编号
     public enum ChanelId
     {
-        /// <summary>
-        /// 1033 has no member, so casting 1033 gives an unnamed value.
-        /// </summary>
         WanDouJia = 1000,
         KuaiYong = 1001,
         TongRen = 1002,
@@ -68,6 +65,7 @@ namespace ConfigDef
         HaoDong = 1030,
         DangLe = 1031,
         YouYi = 1032,
+        SolsaVo = 1033,
 
         AiSi = 1034,//爱思
         CoolPad = 1035,
@@ -116,6 +114,7 @@ namespace ConfigDef
         HaoDong = 1030,
         DangLe = 1031,
         YouYi = 1032,
+        SolsaVo = 1033,
 
         AiSi = 1034,//爱思
         CoolPad = 1035,

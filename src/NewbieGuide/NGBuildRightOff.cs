@@ -1,4 +1,3 @@
-using Datas;
 using UnityEngine;
 
 namespace NewbieGuide

@@ -1,6 +1,7 @@
 // Stand-in for the Unity SQLite kit (SqliteDatabase, DataTable, DataRow) that the game's DataManager
 // and TableBase read. It hands the real work to Microsoft.Data.Sqlite. Cells come back as the kit
-// gives them: INTEGER as int, REAL as double, TEXT as string, NULL as null.
+// gives them: INTEGER as int, REAL as double, TEXT as string, NULL as null. The data file can ship
+// as SQL text (Database.sql), from which the database file is made on first open.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +34,9 @@ public class SqliteDatabase
 
     /// <summary>
     /// A bare file name is looked up in the persistent data folder; when it is not there yet, it is
-    /// copied from the streaming assets, as the kit does on a device.
+    /// copied from the streaming assets, as the kit does on a device. The data file ships as SQL
+    /// text (Database.sql beside where Database.db would be); with no Database.db shipped, the
+    /// persistent copy is made by running that script, and made again when the script is newer.
     /// </summary>
     public SqliteDatabase(string dbName)
     {
@@ -42,12 +45,38 @@ public class SqliteDatabase
         {
             path = Path.Combine(UnityEngine.Application.persistentDataPath, dbName);
             string shipped = Path.Combine(UnityEngine.Application.streamingAssetsPath, dbName);
+            string script = Path.ChangeExtension(shipped, ".sql");
             if (!File.Exists(path) && File.Exists(shipped))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.Copy(shipped, path);
             }
+            else if (!File.Exists(shipped) && File.Exists(script)
+                && (!File.Exists(path) || File.GetLastWriteTimeUtc(path) < File.GetLastWriteTimeUtc(script)))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                Build(path, File.ReadAllText(script));
+            }
         }
+    }
+
+    /// <summary>
+    /// Runs the script into a new file; a script that fails leaves no database file behind.
+    /// </summary>
+    private static void Build(string file, string sql)
+    {
+        string temp = file + ".tmp";
+        File.Delete(temp);
+        using (SqliteConnection c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = temp, Pooling = false }.ToString()))
+        {
+            c.Open();
+            using (SqliteCommand command = c.CreateCommand())
+            {
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+        File.Move(temp, file, true);
     }
 
     private void Open()

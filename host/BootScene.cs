@@ -1,0 +1,40 @@
+// The boot scene's roots, built as the engine would load them from the scene file: the UI roots
+// and cameras that the scripts find by absolute path, and Main, whose Awake and Start set up the
+// resident modules and start the version check.
+using UnityEngine;
+
+public static class BootScene
+{
+    public static GameObject Build()
+    {
+        BuildUIRoot("UIRoot");
+        BuildUIRoot("TopUIRoot");
+        GameObject mainCamera = new GameObject("MainCamera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+        mainCamera.AddComponent<MainCamera>();
+        Child(mainCamera, "FrontCamera").AddComponent<Camera>().enabled = false;
+        Child(new GameObject("3dUiRoot"), "3dUiPanel").AddComponent<UIPanel>();
+        new GameObject("StaticShow");
+        new GameObject("SoldierParent");
+        GameObject main = new GameObject("Main");
+        main.AddComponent<Main>();
+        return main;
+    }
+
+    static void BuildUIRoot(string name)
+    {
+        GameObject root = new GameObject(name);
+        GameObject camera = Child(root, "Camera");
+        camera.AddComponent<Camera>().orthographic = true;
+        camera.AddComponent<UICamera>();
+        Child(Child(camera, "Stretch"), "StretchPanel").AddComponent<UIPanel>();
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine's RaycastHit: where a ray met a collider.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        internal Collider m_Collider;
+        internal Vector3 m_Point;
+        internal Vector3 m_Normal;
+        internal float m_Distance;
+
+        public Collider collider { get { return m_Collider; } }
+        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
+        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
+        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
+    }
+}

@@ -1,0 +1,207 @@
+// The home base's rules through its classes as the game joins them: the building shop's number
+// limit and resource check, the mass point's position scaling, and missions pushed by the server.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
+
+public class HomeBaseTests : IDisposable
+{
+    private readonly string dir = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
+
+    public HomeBaseTests()
+    {
+        Player.Reset();
+        Directory.CreateDirectory(dir);
+        // Level 1 of the light laser (shop good s3001) costs 5000 minerals and 100 gas.
+        using (SqliteConnection c = new SqliteConnection("Data Source=" + Path.Combine(dir, DataManager.DATA_BASE_FILE_NAME)))
+        {
+            c.Open();
+            SqliteCommand cmd = c.CreateCommand();
+            cmd.CommandText = "create table building (ID text, Cost text, Size integer, ResourceId text);"
+                + "insert into building values ('b1016_01', '[5000, 100, 0, 0]', 2, 'b1016');";
+            cmd.ExecuteNonQuery();
+        }
+        SqliteConnection.ClearAllPools();
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", dir);
+        DataManager.InitDatabase();
+    }
+
+    public void Dispose()
+    {
+        Player.Reset();
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", null);
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(dir, true);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    static void BuildUIRoot(string name)
+    {
+        GameObject camera = Child(new GameObject(name), "Camera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+        Child(Child(camera, "Stretch"), "StretchPanel").AddComponent<UIPanel>();
+    }
+
+    /// <summary>
+    /// A home base at home level 1 with the given light lasers, and a player holding the minerals.
+    /// </summary>
+    static CityBuildingCtrl StartBase(int lasers, int mineral)
+    {
+        BuildUIRoot("UIRoot");
+        BuildUIRoot("TopUIRoot");
+        Child(new GameObject("3dUiRoot"), "3dUiPanel");
+        new GameObject("AudioManager").AddComponent<AudioManager>();
+        new GameObject("TimeManager").AddComponent<TimeManager>();
+        GameObject camera = new GameObject("MainCamera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<MainCamera>();
+        GameObject ground = new GameObject("Ground");
+        ground.tag = "BuildArea";
+        ground.AddComponent<BuildingArea>();
+        UserData user = new GameObject("UserData").AddComponent<UserData>();
+        user.Mineral = mineral;
+        user.Gas = 1000;
+        CityBuildingCtrl ctrl = new GameObject("CityBuildingCtrl").AddComponent<CityBuildingCtrl>();
+
+        BuildingBase home = new GameObject("home").AddComponent<BuildingBase>();
+        home.Type = "b1001";
+        home.Level = 1;
+        ctrl.TypedBuildings["b1001"] = new List<BuildingBase>() { home };
+        if (lasers > 0)
+        {
+            ctrl.TypedBuildings["b1016"] = new List<BuildingBase>();
+            for (int i = 0; i < lasers; i++)
+            {
+                BuildingBase laser = new GameObject("laser").AddComponent<BuildingBase>();
+                laser.Type = "b1016";
+                laser.Level = 1;
+                ctrl.TypedBuildings["b1016"].Add(laser);
+            }
+        }
+        return ctrl;
+    }
+
+    static string TipText()
+    {
+        return UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label").GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void ShopRefusesABuildingPastTheHomeLevelsLimit()
+    {
+        StartBase(1, 100000);
+
+        // A level 1 home allows one light laser; the next one comes with a level 3 home.
+        Assert.False(BuildingShop.CreatNewBuilding(new ArrayList() { "s3001", null }));
+        Assert.Equal("需要主基地 3 级!", TipText());
+        Player.Frames(3);
+        Assert.Null(CityBuildingCtrl.GetSelectedBuilding());
+    }
+
+    [Fact]
+    public void ShopRefusesABuildingWithoutTheResourcesAndOffersGold()
+    {
+        StartBase(0, 1000);
+
+        Assert.False(BuildingShop.CreatNewBuilding(new ArrayList() { "s3001", null }));
+        // 4000 minerals are missing: the dialog offers them for gold instead.
+        Transform msg = UIManager.GetUITransformForAnyRoot("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/Msg");
+        Assert.Contains("补足资源", msg.GetComponent<UILabel>().text);
+        Player.Frames(3);
+        Assert.Null(CityBuildingCtrl.GetSelectedBuilding());
+    }
+
+    [Fact]
+    public void ShopPlacesAnUnconfirmedBuildingWhenAllowedAndPaid()
+    {
+        StartBase(0, 100000);
+
+        Assert.True(BuildingShop.CreatNewBuilding(new ArrayList() { "s3001", null }));
+        Player.Frames(2);
+        BuildingBase placed = CityBuildingCtrl.GetSelectedBuilding();
+        Assert.NotNull(placed);
+        Assert.True(placed.IsUnconfirmed);
+        Assert.Equal("b1016", placed.Type);
+    }
+
+    static List<string> ShownMenuButtons()
+    {
+        List<string> shown = new List<string>();
+        foreach (Transform button in UIManager.GetUITransform("/UIRoot/Camera/Stretch/StretchPanel/BuildingMenu/Container"))
+        {
+            if (button.gameObject.activeSelf)
+            {
+                shown.Add(button.name);
+            }
+        }
+        shown.Sort();
+        return shown;
+    }
+
+    [Fact]
+    public void TheMenuOfASelectedBuildingFollowsItsState()
+    {
+        CityBuildingCtrl ctrl = StartBase(1, 100000);
+        BuildingBase laser = ctrl.TypedBuildings["b1016"][0];
+
+        CityBuildingCtrl.SetSelectedBuidlingLogic(laser);
+        Assert.Equal(new List<string>() { "btn01", "btn27" }, ShownMenuButtons());
+
+        // Upgrading: info, move, cancel, speed up and finish now.
+        laser.State = BuildingState.Upgrading;
+        BuildingMenu.Refresh();
+        Assert.Equal(new List<string>() { "btn03", "btn04", "btn27", "btn29", "btn30" }, ShownMenuButtons());
+        Assert.Equal("/UIRoot/Camera/Stretch/StretchPanel/BuildingMenu/Container/btn04/Main", UtilUnity.GetFullPath(BuildingMenu.FinishImmediatelyButton));
+
+        // Deselecting hides the buttons once the delay and their hide effect are over.
+        CityBuildingCtrl.DeselectBuildings();
+        Player.Frames(15);
+        Assert.Empty(ShownMenuButtons());
+    }
+
+    [Fact]
+    public void MassPointPositionsGoToTheServerScaledByTenAndBack()
+    {
+        Int2 scaled = MassPointCtrl.Pos2ScaledInt2(new Vector3(12.5f, 0.2f, 3.04f));
+        Assert.Equal(125, scaled.x);
+        Assert.Equal(30, scaled.y);
+
+        Vector3 pos = MassPointCtrl.ScaledInt2ToPos(new Int2(125, -37));
+        Assert.Equal(12.5f, pos.x, 3);
+        Assert.Equal(-3.7f, pos.z, 3);
+        Assert.Equal(scaled, MassPointCtrl.Pos2ScaledInt2(MassPointCtrl.ScaledInt2ToPos(scaled)));
+    }
+
+    [Fact]
+    public void AMissionUpdateReachesMissionCtrlsList()
+    {
+        BuildUIRoot("TopUIRoot");
+        MissionCtrl missions = new GameObject("MissionCtrl").AddComponent<MissionCtrl>();
+        Assert.False(missions.AreMissionsAllFinished());
+
+        RpcDispatch.s2cRpcTab[RpcDispatch.RPC_CLIENT_UPDATE_MISSION](new List<object>()
+        {
+            new Dictionary<string, object>() { { "1006", new List<object>() { 0L, 1L, 3L } } },
+        });
+
+        TaskEntity task = missions.Missions["1006"];
+        Assert.Equal(TaskEntity.MissionState.Unfinish, task.State);
+        Assert.Equal(1, task.CurrentProgress);
+        Assert.Equal(3, task.TargetAmount);
+        Assert.Same(task, missions.GetCurrentTask());
+
+        RpcDispatch.s2cRpcTab[RpcDispatch.RPC_CLIENT_DELETE_MISSION](new List<object>() { "1006" });
+        Assert.True(missions.AreMissionsAllFinished());
+    }
+}
