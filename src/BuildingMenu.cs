@@ -176,7 +176,7 @@ public class BuildingMenu : MonoBehaviour
 	/// </summary>
 	public static void Refresh()
 	{
-		if (menuTr == null || !menuTr.gameObject.activeSelf)
+		if (menuTr == null || shownIds.Count == 0)
 		{
 			return;
 		}

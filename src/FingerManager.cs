@@ -120,8 +120,7 @@ public class FingerManager : MonoBehaviour
             Finger finger = fingers.Find(f => f.id == touch.fingerId);
             if (finger == null)
             {
-                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
-                    continue;
+                // A touch may begin and end within one frame: it still goes down, then up.
                 finger = new Finger();
                 finger.id = touch.fingerId;
                 finger.startPos = touch.position;

@@ -89,11 +89,12 @@ public class MassPointCtrl
 	/// soldierFightInfo lists the soldiers standing in the base by server id, each as a map of
 	/// type, level, hp, state and pos ([x, y] scaled by ten). Soldiers back from a fight are
 	/// spawned at their position, known ones get their hp, and soldiers no longer listed (gone to
-	/// fight or dead) are removed.
+	/// fight or dead) are removed. Only the home base shows them: in a fight or a visited base the
+	/// soldiers in view are not the home's.
 	/// </summary>
 	public static void CheckUpdateSoldier(Dictionary<string, object> soldierFightInfo)
 	{
-		if (soldierFightInfo == null)
+		if (soldierFightInfo == null || Main.GetSceneType() != SceneType.MainCity)
 		{
 			return;
 		}

@@ -20,8 +20,12 @@ public class HomeBaseTests : IDisposable
         {
             c.Open();
             SqliteCommand cmd = c.CreateCommand();
-            cmd.CommandText = "create table building (ID text, Cost text, Size integer, ResourceId text);"
-                + "insert into building values ('b1016_01', '[5000, 100, 0, 0]', 2, 'b1016');";
+            // The defence tab's goods: s3001 is the light laser (b1016).
+            cmd.CommandText = "create table building (ID text, Cost text, Size integer, ResourceId text, Name text, CostTime integer);"
+                + "insert into building values ('b1016_01', '[5000, 100, 0, 0]', 2, 'b1016', 'laser', 60),"
+                + " ('b1009_01', '[800, 0, 0, 0]', 2, 'b1009', 'b1009', 60), ('b1017_01', '[900, 0, 0, 0]', 2, 'b1017', 'b1017', 60),"
+                + " ('b1018_01', '[900, 0, 0, 0]', 2, 'b1018', 'b1018', 60), ('b1019_01', '[900, 0, 0, 0]', 2, 'b1019', 'b1019', 60),"
+                + " ('b1021_01', '[900, 0, 0, 0]', 2, 'b1021', 'b1021', 60);";
             cmd.ExecuteNonQuery();
         }
         SqliteConnection.ClearAllPools();
@@ -107,6 +111,22 @@ public class HomeBaseTests : IDisposable
         Assert.Equal("需要主基地 3 级!", TipText());
         Player.Frames(3);
         Assert.Null(CityBuildingCtrl.GetSelectedBuilding());
+    }
+
+    [Fact]
+    public void AShopRowShowsItsLimitAndAClickOnItAsksToBuy()
+    {
+        StartBase(1, 100000);
+        BuildingShop.OpenDefendBuildingShop();
+
+        Transform row = BuildingShop.GetItemTransformByGoodId("s3001");
+        Assert.Equal("/UIRoot/Camera/Stretch/StretchPanel/BuildingShopPanel/MidPart/ContentLists/ScrollParent/s3001", UtilUnity.GetFullPath(row));
+        Assert.Equal("[FF0000]1/1[-]", row.Find("Front/Count").GetComponent<UILabel>().text);
+        Assert.True(row.Find("Front/Lock").gameObject.activeSelf);
+        Assert.Equal("需要主基地 3 级", row.Find("Front/Lock/Label").GetComponent<UILabel>().text);
+
+        UICamera.Click(row.gameObject);
+        Assert.Equal("需要主基地 3 级!", TipText());
     }
 
     [Fact]

@@ -1,14 +1,12 @@
-// Purchases started from the game's own pay code, answered by the platform billing stand-in.
+// Purchases and sign-ins started from the game's own code, answered by the platform SDK stand-ins.
+using System;
 using System.Reflection;
 using UnityEngine;
 
 public class PlatformTests
 {
-    /// <summary>
-    /// A scene with the modules a click sounds through and the dialog root, then the VIP panel's click handler for a charge item (the
-    /// panel registers it on each item), which asks for confirmation in a dialog.
-    /// </summary>
-    static void ClickVipChargeItem(string goodId)
+    /// <summary>A scene with the modules that clicks, dialogs and the loading panel use, and the top UI root.</summary>
+    static void Scene()
     {
         Player.Reset();
         new GameObject("AssetManager").AddComponent<AssetManager>();
@@ -21,6 +19,15 @@ public class PlatformTests
             t.parent = parent;
             parent = t;
         }
+    }
+
+    /// <summary>
+    /// The VIP panel's click handler for a charge item (the panel registers it on each item),
+    /// which asks for confirmation in a dialog.
+    /// </summary>
+    static void ClickVipChargeItem(string goodId)
+    {
+        Scene();
         typeof(VipCtrl).GetMethod("BuyRmbGood", BindingFlags.NonPublic | BindingFlags.Static)
             .Invoke(null, new object[] { goodId });
     }
@@ -56,5 +63,40 @@ public class PlatformTests
         UICamera.Click(AlertDialog.CancelButton.gameObject);
 
         Assert.Equal("a001", ThirdPlatformPay.GoodId);
+    }
+
+    /// <summary>The login button on an SDK channel, with the Login module in the scene.</summary>
+    static void ClickSdkLogin(string account)
+    {
+        Scene();
+        new GameObject("Login").AddComponent<Login>();
+        Environment.SetEnvironmentVariable("PLATFORM_ACCOUNT", account);
+        try
+        {
+            Login.OnLoginBtClick();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PLATFORM_ACCOUNT", null);
+        }
+    }
+
+    [Fact]
+    public void SdkSignInGoesOnToTheThirdPlatformCheck()
+    {
+        ClickSdkLogin("tester");
+
+        Assert.Equal(Login.LoginState.WaitVerify, Login.state);
+        Assert.Equal("tester", ThirdPlatformLogin.Account);
+    }
+
+    [Fact]
+    public void FailedSdkSignInOffersToSignInAgain()
+    {
+        Login.state = Login.LoginState.NotVerify;
+        ClickSdkLogin("");
+
+        Assert.Equal(Login.LoginState.NotVerify, Login.state);
+        Assert.Equal("登陆失败！", UIManager.GetUITransformForAnyRoot(UIAlertDialog.PATH_ALERTDIALOG_MSG).GetComponent<UILabel>().text);
     }
 }

@@ -15,12 +15,6 @@ public class BetterList<T>
         }
     }
 
-    public T this[int i]
-    {
-        get { return buffer[i]; }
-        set { buffer[i] = value; }
-    }
-
     void AllocateMore()
     {
         T[] newList = (buffer != null) ? new T[System.Math.Max(buffer.Length << 1, 32)] : new T[32];

@@ -13,23 +13,12 @@ public class EventDelegate
     string mMethodName;
     Callback mCachedCallback;
 
-    /// <summary>Removed from its list after it has run once.</summary>
-    public bool oneShot = false;
-
-    public EventDelegate() { }
-
     public EventDelegate(Callback call) { mCachedCallback = call; }
 
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         mTarget = target;
         mMethodName = methodName;
-    }
-
-    /// <summary>A callback, or a script that still exists with a method name.</summary>
-    public bool isValid
-    {
-        get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
     }
 
     /// <summary>Calls the delegate, or the named method of the target script (public or not);
@@ -55,36 +44,16 @@ public class EventDelegate
         return false;
     }
 
-    /// <summary>Runs every delegate of the list in order; one-shot ones are removed after running.
-    /// A delegate may change the list while it runs.</summary>
+    /// <summary>Runs the delegates of the list in order. One may remove itself or others from the
+    /// list while it runs; those after it that are still in the list run.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
         for (int i = 0; i < list.Count; )
         {
             EventDelegate del = list[i];
-            if (del != null)
-            {
-                del.Execute();
-                if (i >= list.Count) break;
-                if (list[i] != del) continue;
-                if (del.oneShot)
-                {
-                    list.RemoveAt(i);
-                    continue;
-                }
-            }
-            ++i;
+            if (del != null) del.Execute();
+            if (i < list.Count && list[i] == del) ++i;
         }
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list == null) return false;
-        foreach (EventDelegate del in list)
-        {
-            if (del != null && del.isValid) return true;
-        }
-        return false;
     }
 }

@@ -4,21 +4,14 @@ using UnityEngine;
 
 public class SpringPosition : MonoBehaviour
 {
-    public delegate void OnFinished();
-
-    /// <summary>The spring whose onFinished is running.</summary>
-    public static SpringPosition current;
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
-    public bool ignoreTimeScale = false;
-    public OnFinished onFinished;
 
     float mThreshold = 0f;
 
     void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float delta = Time.deltaTime;
         Transform t = transform;
         // Close enough means within a thousandth of the squared distance at the start.
         if (mThreshold == 0f) mThreshold = (target - t.localPosition).sqrMagnitude * 0.001f;
@@ -27,12 +20,6 @@ public class SpringPosition : MonoBehaviour
         {
             t.localPosition = target;
             enabled = false;
-            if (onFinished != null)
-            {
-                current = this;
-                onFinished();
-                current = null;
-            }
         }
     }
 
@@ -43,7 +30,6 @@ public class SpringPosition : MonoBehaviour
         if (sp == null) sp = go.AddComponent<SpringPosition>();
         sp.target = pos;
         sp.strength = strength;
-        sp.onFinished = null;
         if (!sp.enabled)
         {
             sp.mThreshold = 0f;

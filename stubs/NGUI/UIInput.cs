@@ -1,14 +1,12 @@
 // Stands in for the NGUI toolkit's UIInput: a text field. It holds the typed text in value and
 // shows it on its label, or the label's own first text (the hint, such as "enter text here") while
-// the value is empty. Setting a different value runs onChange.
+// the value is empty. Setting a different value runs onChange, also when an onChange handler sets
+// it (the handler runs again, nested).
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    /// <summary>The field whose onChange is running.</summary>
-    public static UIInput current;
-
     /// <summary>The label showing the text (the first label below the field when unset).</summary>
     public UILabel label;
     public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -32,12 +30,7 @@ public class UIInput : MonoBehaviour
             if (mValue == value) return;
             mValue = value;
             UpdateLabel();
-            if (current == null && EventDelegate.IsValid(onChange))
-            {
-                current = this;
-                try { EventDelegate.Execute(onChange); }
-                finally { current = null; }
-            }
+            EventDelegate.Execute(onChange);
         }
     }
 

@@ -1,16 +1,11 @@
 // Stands in for the NGUI toolkit's UIProgressBar: a value from 0 to 1 shown by how much of its
 // foreground widget is drawn (a Filled sprite by its fill amount, any other widget by the part of
-// its rectangle from the left). Changing the value runs onChange.
-using System.Collections.Generic;
+// its rectangle from the left).
 using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
-    /// <summary>The bar whose onChange is running.</summary>
-    public static UIProgressBar current;
-
     public UIWidget foregroundWidget;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     protected float mValue = 1f;
 
@@ -23,12 +18,6 @@ public class UIProgressBar : MonoBehaviour
             if (mValue == val) return;
             mValue = val;
             ForceUpdate();
-            if (current == null && EventDelegate.IsValid(onChange))
-            {
-                current = this;
-                try { EventDelegate.Execute(onChange); }
-                finally { current = null; }
-            }
         }
     }
 

@@ -24,9 +24,6 @@ public abstract class UITweener : MonoBehaviour
         PingPong,
     }
 
-    /// <summary>The tween whose finish callbacks are running.</summary>
-    public static UITweener current;
-
     public Method method = Method.Linear;
     public Style style = Style.Once;
     /// <summary>Counts real time (Time.unscaledDeltaTime) rather than game time.</summary>
@@ -56,12 +53,6 @@ public abstract class UITweener : MonoBehaviour
             }
             return mAmountPerDelta;
         }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
     }
 
     protected virtual void Update()
@@ -110,37 +101,18 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    /// <summary>Runs onFinished (one-shot delegates are dropped, others stay for the next run) and
-    /// sends callWhenFinished to eventReceiver.</summary>
+    /// <summary>Runs onFinished and sends callWhenFinished to eventReceiver.</summary>
     void Finish()
     {
-        if (current != null) return;
-        current = this;
-        try
+        EventDelegate.Execute(onFinished);
+        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
         {
-            if (onFinished != null)
-            {
-                List<EventDelegate> running = onFinished;
-                onFinished = new List<EventDelegate>();
-                EventDelegate.Execute(running);
-                foreach (EventDelegate del in running)
-                {
-                    if (del != null && !del.oneShot && !onFinished.Contains(del)) onFinished.Add(del);
-                }
-            }
-            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-            {
-                eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-        finally
-        {
-            current = null;
+            eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
         }
     }
 
     /// <summary>Applies the eased factor to the tweened value.</summary>
-    public void Sample(float factor, bool isFinished)
+    protected void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
         if (method == Method.EaseIn)
@@ -186,8 +158,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void PlayForward() { Play(true); }
 
-    public void PlayReverse() { Play(false); }
-
     /// <summary>Back to the start of the current direction (the delay counts again).</summary>
     public void ResetToBeginning()
     {
@@ -199,7 +169,7 @@ public abstract class UITweener : MonoBehaviour
     protected abstract void OnUpdate(float factor, bool isFinished);
 
     /// <summary>The tween of type T on go (added if missing), restarted forward as a Once tween of
-    /// the given duration with no eventReceiver; a zero duration jumps to the end at once.</summary>
+    /// the given duration with no eventReceiver.</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>();

@@ -72,14 +72,8 @@ public class UIWidget : UIRect
         set { mDepth = value; }
     }
 
-    public Pivot pivot
-    {
-        get { return mPivot; }
-        set { mPivot = value; }
-    }
-
     /// <summary>Where the pivot sits in the rectangle: (0,0) bottom-left to (1,1) top-right.</summary>
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
+    protected Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
     /// <summary>The drawn area in local coordinates: (left, bottom, right, top).</summary>
     public virtual Vector4 drawingDimensions

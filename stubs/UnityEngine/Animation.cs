@@ -34,7 +34,7 @@ namespace UnityEngine
         public AnimationClip clip
         {
             get { return m_Clip; }
-            set { m_Clip = value; }
+            set { m_Clip = value; if (value != null && Find(value.name) == null) AddClip(value, value.name); }
         }
 
         public AnimationState this[string name] { get { return Find(name); } }

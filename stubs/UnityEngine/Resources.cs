@@ -4,7 +4,8 @@
 //
 // View format, one line per node:   path: Type Type(field=value,...)
 // "." is the root; intermediate nodes of a path are made empty; a GameObject/Transform/Component
-// field takes a path relative to the root; other values are parsed to the field's type.
+// field takes a path relative to the root; an art field (clip, texture, material) a blank one of
+// that name; other values are parsed to the field's type.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -152,6 +153,13 @@ namespace UnityEngine
                 return go.GetComponent(type);
             }
             if (type == typeof(string)) return text;
+            if (typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                // art named in a view (a clip, a texture, a material) is a blank placeholder of that name
+                Object art = (Object)Activator.CreateInstance(type);
+                art.name = text;
+                return art;
+            }
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type == typeof(Vector3) || type == typeof(Vector2))
             {
