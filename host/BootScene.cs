@@ -1,6 +1,6 @@
 // The boot scene's roots, built as the engine would load them from the scene file: the UI roots
-// and cameras that the scripts find by absolute path, and Main, whose Awake and Start set up the
-// resident modules and start the version check.
+// and cameras that the scripts find by absolute path (the main camera carries the gesture reader),
+// and Main, whose Awake and Start set up the resident modules and start the version check.
 using UnityEngine;
 
 public static class BootScene
@@ -13,6 +13,7 @@ public static class BootScene
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
         mainCamera.AddComponent<MainCamera>();
+        mainCamera.AddComponent<FingerManager>();
         Child(mainCamera, "FrontCamera").AddComponent<Camera>().enabled = false;
         Child(new GameObject("3dUiRoot"), "3dUiPanel").AddComponent<UIPanel>();
         new GameObject("StaticShow");

@@ -266,7 +266,9 @@ public class BuildingShop : MonoBehaviour
 		{
 			dragCamera.draggableCamera = isDragDisabled ? null : scrollCamerTr.GetComponent<UIDraggableCamera>();
 		}
+		// The row and its buy button both buy; the guides point at the button.
 		UIEventManager.RegisterClickEvent(UtilUnity.GetFullPath(itemTr), OnItemClicked, new ArrayList() { goodId, itemTr }, -1);
+		UIEventManager.RegisterClickEvent(UtilUnity.GetFullPath(itemTr.Find("GetBtn")), OnItemClicked, new ArrayList() { goodId, itemTr }, -1);
 	}
 
 	static void SetCostLabel(Transform costTr, int cost, int have)

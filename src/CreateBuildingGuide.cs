@@ -5,8 +5,8 @@ using UnityEngine;
 /// 引导建造一个建筑：主界面建造按钮 → 商店分页 → 商品 → 确认放置；服务器建好该类建筑后结束，
 /// 由上一层引导接着执行。
 /// Guides to building one building of the mission's type (or of the type given): the main create
-/// button, the shop tab of the good, the good's row, then the confirm button of the placed
-/// building; it finishes when the server reports a new building of the type.
+/// button, the shop tab of the good, the buy button of the good's row, then the confirm button of
+/// the placed building; it finishes when the server reports a new building of the type.
 /// </summary>
 public class CreateBuildingGuide : UiMissionGuide
 {
@@ -74,7 +74,7 @@ public class CreateBuildingGuide : UiMissionGuide
 		Transform item = BuildingShop.GetItemTransformByGoodId(goodId);
 		if (item != null && item.gameObject.activeInHierarchy)
 		{
-			PointAtUi(item);
+			PointAtUi(item.Find("GetBtn"));
 			return;
 		}
 		switch (BuildShopInfo.GetGoodTypeKey(goodId))

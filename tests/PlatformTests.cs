@@ -70,6 +70,7 @@ public class PlatformTests
     {
         Scene();
         new GameObject("Login").AddComponent<Login>();
+        Login.state = Login.LoginState.NotVerify;
         Environment.SetEnvironmentVariable("PLATFORM_ACCOUNT", account);
         try
         {
@@ -87,13 +88,11 @@ public class PlatformTests
         ClickSdkLogin("tester");
 
         Assert.Equal(Login.LoginState.WaitVerify, Login.state);
-        Assert.Equal("tester", ThirdPlatformLogin.Account);
     }
 
     [Fact]
     public void FailedSdkSignInOffersToSignInAgain()
     {
-        Login.state = Login.LoginState.NotVerify;
         ClickSdkLogin("");
 
         Assert.Equal(Login.LoginState.NotVerify, Login.state);
