@@ -16,6 +16,8 @@ public class CreateBuildingGuide : UiMissionGuide
 	/// Set once the placed building is confirmed; only the server's new building moves on then.
 	/// </summary>
 	private bool isWaitingCreated;
+	private int placeTries;
+	const int MAX_PLACE_TRIES = 10;
 
 	public CreateBuildingGuide(string missionId, BaseMissionGuide parent, bool isDaily, int step, string buildingType = null)
 		: base(missionId, parent, isDaily, step)
@@ -93,6 +95,15 @@ public class CreateBuildingGuide : UiMissionGuide
 
 	protected override void OnWaitedClick(Transform transform)
 	{
+		// The shop places the building a frame or more after the buy click.
+		if (transform.name == "GetBtn")
+		{
+			placeTries = 0;
+			WaitingTransformToBeClicked = null;
+			GuideUtil.Clear();
+			TimeManager.RunAfterFrame(2, WaitPlaced, null);
+			return;
+		}
 		if (transform == BuildingHud.BuildingCreateBtn)
 		{
 			// A refused confirm (occupied ground, full queue) leaves the building unconfirmed, so
@@ -104,6 +115,21 @@ public class CreateBuildingGuide : UiMissionGuide
 			return;
 		}
 		ExecuteLater();
+	}
+
+	void WaitPlaced(object args)
+	{
+		if (!IsRunning)
+		{
+			return;
+		}
+		BuildingBase placed = CityBuildingCtrl.GetSelectedBuilding();
+		if ((placed == null || !placed.IsUnconfirmed) && ++placeTries < MAX_PLACE_TRIES)
+		{
+			TimeManager.RunAfterFrame(2, WaitPlaced, null);
+			return;
+		}
+		Execute();
 	}
 
 	void CheckConfirmed(object args)

@@ -20,12 +20,15 @@ public class HomeBaseTests : IDisposable
         {
             c.Open();
             SqliteCommand cmd = c.CreateCommand();
-            // The defence tab's goods: s3001 is the light laser (b1016).
-            cmd.CommandText = "create table building (ID text, Cost text, Size integer, ResourceId text, Name text, CostTime integer);"
-                + "insert into building values ('b1016_01', '[5000, 100, 0, 0]', 2, 'b1016', 'laser', 60),"
-                + " ('b1009_01', '[800, 0, 0, 0]', 2, 'b1009', 'b1009', 60), ('b1017_01', '[900, 0, 0, 0]', 2, 'b1017', 'b1017', 60),"
-                + " ('b1018_01', '[900, 0, 0, 0]', 2, 'b1018', 'b1018', 60), ('b1019_01', '[900, 0, 0, 0]', 2, 'b1019', 'b1019', 60),"
-                + " ('b1021_01', '[900, 0, 0, 0]', 2, 'b1021', 'b1021', 60);";
+            // Every shop good's level-1 building costs 900 minerals; the light laser (s3001, b1016)
+            // costs 5000 minerals and 100 gas.
+            cmd.CommandText = "create table building (ID text, Cost text, Size integer, ResourceId text, Name text, CostTime integer);";
+            foreach (object good in BuildShopData.GetData().Keys)
+            {
+                string type = BuildShopInfo.GetBuildType((string)good);
+                cmd.CommandText += string.Format("insert into building values ('{0}_01', '{1}', 2, '{0}', '{0}', 60);",
+                    type, type == "b1016" ? "[5000, 100, 0, 0]" : "[900, 0, 0, 0]");
+            }
             cmd.ExecuteNonQuery();
         }
         SqliteConnection.ClearAllPools();
@@ -76,6 +79,7 @@ public class HomeBaseTests : IDisposable
         UserData user = new GameObject("UserData").AddComponent<UserData>();
         user.Mineral = mineral;
         user.Gas = 1000;
+        user.ProductTotalList = 1;
         CityBuildingCtrl ctrl = new GameObject("CityBuildingCtrl").AddComponent<CityBuildingCtrl>();
 
         BuildingBase home = new GameObject("home").AddComponent<BuildingBase>();
@@ -188,6 +192,50 @@ public class HomeBaseTests : IDisposable
         CityBuildingCtrl.DeselectBuildings();
         Player.Frames(15);
         Assert.Empty(ShownMenuButtons());
+    }
+
+    [Fact]
+    public void ABuildMissionGuidesThroughTheShopToTheConfirmButton()
+    {
+        CityBuildingCtrl ctrl = StartBase(0, 100000);
+        GameObject infoPanel = new GameObject("InfoPanel");
+        infoPanel.transform.parent = UIManager.GetUITransform("/UIRoot/Camera/Stretch/StretchPanel");
+        GameObject createBtn = new GameObject("CreateBtn");
+        createBtn.transform.parent = infoPanel.transform;
+        createBtn.AddComponent<BoxCollider>();
+        createBtn.AddComponent<UIEventSender>();
+
+        // Mission 1003: have one fusion research building (b1014, good s2007 of the army tab).
+        BaseMissionGuide.StartGuide("1003");
+        Assert.IsType<CreateBuildingGuide>(BaseMissionGuide.Instance);
+        Assert.Same(createBtn.transform, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
+
+        UICamera.Click(createBtn);
+        Player.Frames(3);
+        Transform armyTab = UIManager.GetUITransform(UIBuildingShop.PATH_BUILDING_ARMY_BTN);
+        Assert.Same(armyTab, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
+
+        UICamera.Click(armyTab.gameObject);
+        Player.Frames(3);
+        Transform buy = BuildingShop.GetItemTransformByGoodId("s2007").Find("GetBtn");
+        Assert.Same(buy, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
+
+        UICamera.Click(buy.gameObject);
+        Player.Frames(3);
+        Assert.Equal("b1014", CityBuildingCtrl.GetSelectedBuilding().Type);
+        Assert.Same(BuildingHud.BuildingCreateBtn, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
+
+        // The server's new building ends the sub-guide; the mission's guide then points at it.
+        UICamera.Click(BuildingHud.BuildingCreateBtn.gameObject);
+        BuildingBase built = new GameObject("b1014").AddComponent<BuildingBase>();
+        built.Type = "b1014";
+        built.State = BuildingState.Upgrading;
+        built.Hud3D = built.transform;
+        ctrl.TypedBuildings["b1014"] = new List<BuildingBase>() { built };
+        BaseMissionGuide.Instance.OnNewBuildingCreated("b1014");
+        Assert.IsType<FinishNBuildingGuide>(BaseMissionGuide.Instance);
+        Assert.Same(built.transform, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
+        BaseMissionGuide.Instance.Stop();
     }
 
     [Fact]

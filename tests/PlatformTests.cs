@@ -98,4 +98,16 @@ public class PlatformTests
         Assert.Equal(Login.LoginState.NotVerify, Login.state);
         Assert.Equal("登陆失败！", UIManager.GetUITransformForAnyRoot(UIAlertDialog.PATH_ALERTDIALOG_MSG).GetComponent<UILabel>().text);
     }
+
+    [Fact]
+    public void BackKeyGoesThroughTheSdkToTheGamesQuitDialog()
+    {
+        Player.Reset();
+        BootScene.Build();
+        Player.Frames(2);
+        Main.IsQuitDialogOpening = false;
+        Input.SetKeyDown(KeyCode.Escape);
+        Player.Frame();
+        Assert.True(Main.IsQuitDialogOpening);
+    }
 }

@@ -45,7 +45,9 @@ public class UICamera : MonoBehaviour
         }
         finally
         {
+            // the finger has lifted: a touch screen keeps no hover
             currentTouch = null;
+            hoveredObject = null;
         }
     }
 }

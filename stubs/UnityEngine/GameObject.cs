@@ -220,7 +220,7 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
             {
                 if (c.m_Destroyed || !(c is MonoBehaviour mb)) continue;
-                MethodInfo m = Player.FindMethod(c.GetType(), methodName, value);
+                MethodInfo m = Player.FindMethod(c.GetType(), methodName, value, true);
                 if (m == null) continue;
                 any = true;
                 try

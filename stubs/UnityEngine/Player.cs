@@ -212,14 +212,15 @@ namespace UnityEngine
         }
 
         /// <summary>The instance method of that name (any access, declared on the type or a base)
-        /// taking no argument, or one argument that accepts value.</summary>
-        internal static MethodInfo FindMethod(Type type, string name, object value)
+        /// taking no argument, or one argument that accepts value; a message (withStatic) also
+        /// reaches a static method of that name.</summary>
+        internal static MethodInfo FindMethod(Type type, string name, object value, bool withStatic = false)
         {
-            string key = type.FullName + "|" + type.Assembly.GetName().Name + "|" + name + "|" + (value == null ? "" : value.GetType().FullName);
+            string key = type.FullName + "|" + type.Assembly.GetName().Name + "|" + name + "|" + (value == null ? "" : value.GetType().FullName) + "|" + withStatic;
             if (s_Methods.TryGetValue(key, out MethodInfo found)) return found;
             MethodInfo none = null, one = null;
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly | (withStatic ? BindingFlags.Static : 0)))
                 {
                     if (m.Name != name || m.IsGenericMethodDefinition) continue;
                     ParameterInfo[] ps = m.GetParameters();

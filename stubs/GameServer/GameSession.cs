@@ -1,0 +1,572 @@
+// Game server stand-in: one client's TCP session. It takes the login ([1, [loginKey, versionCode,
+// version]]), heartbeats ([3, ""]) and the proxied calls ([2, [rpcId, args]]) and answers each call
+// with the pushes [2, [pushId, data, serverTime]] that the client's RpcDispatch handlers read,
+// worked out from the request and the player's state.
+using System;
+using System.Collections.Generic;
+
+internal sealed class GameSession
+{
+    // Message ids of the socket protocol (TcpRpc) and the call and push ids (RpcDispatch).
+    const int RPC_LOGIN = 1, RPC_WEB_PROXY = 2, RPC_HEARTBEAT = 3;
+    const int C_UPDATE_USERDATA = 1001, C_MOVE_BUILDING = 1002, C_UPDATE_BUILDING = 1003, C_UPDATE_TRAIN_INFO = 1004;
+    const int C_EMAIL_INFO = 1005, C_EMAIL_NEW_NUM = 1007, C_UPDATE_NEWBIE_GUIDE = 1012, C_PRODUCT_LIST = 1045;
+    const int C_BASE_DATA_CHANGE = 2007, C_SHOW_TINY_TIPS = 2034;
+
+    readonly GameServer server;
+    readonly Action<int, object> send;
+    Player player;
+
+    public GameSession(GameServer server, Action<int, object> send)
+    {
+        this.server = server;
+        this.send = send;
+    }
+
+    /// <summary>Handles one client message; false closes the connection.</summary>
+    public bool OnRpc(int rpcId, object data)
+    {
+        if (rpcId == RPC_LOGIN)
+            return OnLogin(data as List<object>);
+        if (rpcId == RPC_HEARTBEAT)
+            return true;
+        if (player == null)
+            return false;
+        if (rpcId == RPC_WEB_PROXY)
+        {
+            List<object> call = data as List<object>;
+            if (call == null || call.Count < 2)
+                return false;
+            lock (player)
+                OnCall(Convert.ToInt32(call[0]), call[1] as List<object> ?? new List<object>());
+            return true;
+        }
+        server.Write("! unhandled message " + rpcId);
+        return true;
+    }
+
+    bool OnLogin(List<object> args)
+    {
+        string account = args == null || args.Count == 0 ? null : server.accounts.AccountOfKey(args[0] as string);
+        if (account == null)
+        {
+            server.Write("! login with an unknown key");
+            return false;
+        }
+        player = server.accounts.GetOrCreatePlayer(account);
+        string tokenKey = Guid.NewGuid().ToString("N");
+        send(RPC_LOGIN, new List<object> { player.Uid.ToString(), GameServer.Now(), 0, tokenKey, "success", string.Empty });
+        return true;
+    }
+
+    void Push(int pushId, object data)
+    {
+        send(RPC_WEB_PROXY, new List<object> { pushId, data, GameServer.Now() });
+    }
+
+    void Tip(string text)
+    {
+        Push(C_SHOW_TINY_TIPS, new List<object> { text });
+    }
+
+    void OnCall(int rpcId, List<object> args)
+    {
+        int now = GameServer.Now();
+        switch (rpcId)
+        {
+            case 1027: // newbie guide step
+                Push(C_UPDATE_NEWBIE_GUIDE, new List<object> { new List<object> { player.GuideStep, player.GuideData } });
+                break;
+            case 1026: // store the guide step: [step, data]
+                player.GuideStep = Convert.ToInt32(args[0]);
+                player.GuideData = args[1] as Dictionary<string, object> ?? new Dictionary<string, object>();
+                break;
+            case 1001: // the home base
+                player.SettleUpgrades(now);
+                PushUserData();
+                PushProductList();
+                foreach (Building b in player.Buildings.Values)
+                    PushBuilding(b);
+                PushTrainInfo(now);
+                break;
+            case 1002: MoveBuilding(args); break;
+            case 1003: UpdateBuilding(args, now); break;
+            case 1004: CreateBuilding(args, now); break;
+            case 1005: UpgradeBuilding(args, now); break;
+            case 1006: CancelUpgrade(args); break;
+            case 1007: FinishUpgradeNow(args, now); break;
+            case 1008: Collect(args, now); break;
+            case 1012: Train(args, now); break;
+            case 1013: Untrain(args, now); break;
+            case 1014: FinishTrainNow(args, now); break;
+            case 1015: PushTrainInfo(now); break;
+            case 1019: Push(C_EMAIL_INFO, MailList()); break;
+            case 1020: ReadMail(args); break;
+            case 1022: PickMailAccessory(args); break;
+            case 1023: PushMailCounts(); break;
+            default:
+                server.Write("! no rule for call " + rpcId);
+                break;
+        }
+    }
+
+    // ---------------------------------------------------------------- pushes
+
+    void PushUserData()
+    {
+        Push(C_UPDATE_USERDATA, new List<object> { player.UserDataJson() });
+    }
+
+    void PushProductList()
+    {
+        Push(C_PRODUCT_LIST, new List<object> { player.UpgradingCount(), Player.BuildQueuePlaces });
+    }
+
+    void PushBuilding(Building b)
+    {
+        Push(C_UPDATE_BUILDING, new List<object> { b.Uid, b.ToJson() });
+    }
+
+    /// <summary>Amounts added to (or taken from) the resources, as the base data change push.</summary>
+    void PushChange(int mineral, int gas, int gold, int dark)
+    {
+        Dictionary<string, object> d = new Dictionary<string, object>();
+        d["cash"] = mineral;
+        d["mine"] = gas;
+        d["gold"] = gold;
+        d["dark"] = dark;
+        Push(C_BASE_DATA_CHANGE, new List<object> { d });
+    }
+
+    // ---------------------------------------------------------------- buildings
+
+    Building Find(List<object> args)
+    {
+        Building b;
+        if (args.Count == 0 || !player.Buildings.TryGetValue(Convert.ToString(args[0]), out b))
+        {
+            Tip("建筑不存在");
+            return null;
+        }
+        return b;
+    }
+
+    void MoveBuilding(List<object> args)
+    {
+        Building b = Find(args);
+        if (b == null)
+            return;
+        b.X = Convert.ToInt32(args[1]);
+        b.Y = Convert.ToInt32(args[2]);
+        Push(C_MOVE_BUILDING, new List<object> { b.Uid, b.X, b.Y });
+    }
+
+    /// <summary>The client asks when a countdown ends: the upgrade ends if its time is up.</summary>
+    void UpdateBuilding(List<object> args, int now)
+    {
+        Building b = Find(args);
+        if (b == null)
+            return;
+        if (b.Upgrading && b.UpgradeStart + b.UpgradeNeed <= now)
+        {
+            player.FinishUpgrade(b, now);
+            PushProductList();
+        }
+        PushBuilding(b);
+    }
+
+    /// <summary>Pays a cost [mineral, gas, gold, dark matter]; what mineral and gas are short of
+    /// may be paid in gold (1000 mineral or 150 gas a gold, rounded up) up to extraGold. False (and
+    /// a tip) when it cannot be paid.</summary>
+    bool Pay(int[] cost, int extraGold)
+    {
+        int lackMineral = Math.Max(0, cost[0] - player.Mineral);
+        int lackGas = Math.Max(0, cost[1] - player.Gas);
+        int lackGold = (lackMineral + 999) / 1000 + (lackGas + 149) / 150;
+        int gold = cost[2] + lackGold;
+        if (lackGold > extraGold || gold > player.Gold || cost[3] > player.Dark)
+        {
+            Tip("资源不足");
+            return false;
+        }
+        int mineral = cost[0] - lackMineral, gas = cost[1] - lackGas;
+        player.Mineral -= mineral;
+        player.Gas -= gas;
+        player.Gold -= gold;
+        player.Dark -= cost[3];
+        PushChange(-mineral, -gas, -gold, -cost[3]);
+        return true;
+    }
+
+    bool QueueFree()
+    {
+        if (player.UpgradingCount() < Player.BuildQueuePlaces)
+            return true;
+        Tip("建造队列已满");
+        return false;
+    }
+
+    int HomeLevel()
+    {
+        int level = 0;
+        foreach (Building b in player.Buildings.Values)
+            if (b.Type == "b1001")
+                level = Math.Max(level, b.Level);
+        return level;
+    }
+
+    /// <summary>[type, x, y, gold]: a new building of level 0 building up to level 1.</summary>
+    void CreateBuilding(List<object> args, int now)
+    {
+        string type = Convert.ToString(args[0]);
+        GameData.BuildingRow row = GameData.Row(type, 1);
+        if (row == null)
+        {
+            Tip("未知建筑");
+            return;
+        }
+        if (row.InfoLimit > HomeLevel())
+        {
+            Tip("主基地等级不足");
+            return;
+        }
+        if (!QueueFree() || !Pay(row.Cost, args.Count > 3 ? Convert.ToInt32(args[3]) : 0))
+            return;
+        Building b = player.AddBuilding(type, 0, Convert.ToInt32(args[1]), Convert.ToInt32(args[2]), now);
+        b.UpgradeStart = now;
+        b.UpgradeNeed = row.CostTime;
+        if (b.UpgradeNeed <= 0)
+            player.FinishUpgrade(b, now);
+        PushUserData();
+        PushProductList();
+        PushBuilding(b);
+    }
+
+    /// <summary>[uid, gold for missing resources]: starts the upgrade to the next level.</summary>
+    void UpgradeBuilding(List<object> args, int now)
+    {
+        Building b = Find(args);
+        if (b == null)
+            return;
+        GameData.BuildingRow next = GameData.Row(b.Type, b.Level + 1);
+        if (b.Upgrading || next == null)
+        {
+            Tip(b.Upgrading ? "建筑正在升级" : "已达到最高等级");
+            return;
+        }
+        if (next.InfoLimit > HomeLevel() && b.Type != "b1001")
+        {
+            Tip("主基地等级不足");
+            return;
+        }
+        if (!QueueFree() || !Pay(next.Cost, args.Count > 1 ? Convert.ToInt32(args[1]) : 0))
+            return;
+        b.UpgradeStart = now;
+        b.UpgradeNeed = next.CostTime;
+        if (b.UpgradeNeed <= 0)
+            player.FinishUpgrade(b, now);
+        PushProductList();
+        PushBuilding(b);
+    }
+
+    /// <summary>[uid]: stops the upgrade and gives its resource cost back.</summary>
+    void CancelUpgrade(List<object> args)
+    {
+        Building b = Find(args);
+        if (b == null || !b.Upgrading)
+            return;
+        int[] cost = GameData.Row(b.Type, b.Level + 1).Cost;
+        b.UpgradeStart = 0;
+        b.UpgradeNeed = 0;
+        player.Mineral += cost[0];
+        player.Gas += cost[1];
+        player.Gold += cost[2];
+        player.Dark += cost[3];
+        PushChange(cost[0], cost[1], cost[2], cost[3]);
+        PushProductList();
+        PushBuilding(b);
+    }
+
+    /// <summary>[uid]: ends the upgrade at once for a gold a started 300 seconds left.</summary>
+    void FinishUpgradeNow(List<object> args, int now)
+    {
+        Building b = Find(args);
+        if (b == null || !b.Upgrading)
+            return;
+        int left = Math.Max(0, b.UpgradeStart + b.UpgradeNeed - now);
+        if (!Pay(new[] { 0, 0, (left + 299) / 300, 0 }, 0))
+            return;
+        player.FinishUpgrade(b, now);
+        PushProductList();
+        PushBuilding(b);
+    }
+
+    /// <summary>[uid]: a mine's output since the last collect (whole intervals, at most its
+    /// capacity), as far as the storage holds it.</summary>
+    void Collect(List<object> args, int now)
+    {
+        Building b = Find(args);
+        if (b == null || b.Upgrading || b.Level <= 0)
+            return;
+        GameData.BuildingRow row = GameData.Row(b.Type, b.Level);
+        int perInterval = row.CashProducity + row.MineProducity;
+        if (row.Interval <= 0 || perInterval <= 0)
+            return;
+        int intervals = (now - b.LastCollect) / row.Interval;
+        if (intervals <= 0)
+        {
+            PushBuilding(b);
+            return;
+        }
+        int amount = Math.Min(intervals * perInterval, row.Capacity);
+        bool mineral = row.CashProducity > 0;
+        int have = mineral ? player.Mineral : player.Gas;
+        amount = Math.Max(0, Math.Min(amount, player.StorageOf(mineral ? 1 : 2) - have));
+        if (mineral)
+            player.Mineral += amount;
+        else
+            player.Gas += amount;
+        b.LastCollect = now;
+        PushChange(mineral ? amount : 0, mineral ? 0 : amount, 0, 0);
+        PushBuilding(b);
+    }
+
+    // ---------------------------------------------------------------- army
+
+    /// <summary>Seconds to train one soldier of a type: the game data has no soldier table for the
+    /// server, so each takes the same minute.</summary>
+    const int TrainSecondsPerSoldier = 60;
+
+    /// <summary>Moves the soldiers whose training time is up from the queues to the army.</summary>
+    void SettleTraining(int now)
+    {
+        foreach (KeyValuePair<string, List<KeyValuePair<string, int>>> q in player.TrainQueues)
+        {
+            List<KeyValuePair<string, int>> queue = q.Value;
+            int start = player.TrainStart[q.Key];
+            while (queue.Count > 0 && start + TrainSecondsPerSoldier <= now)
+            {
+                start += TrainSecondsPerSoldier;
+                AddSoldiers(queue[0].Key, 1);
+                queue[0] = new KeyValuePair<string, int>(queue[0].Key, queue[0].Value - 1);
+                if (queue[0].Value <= 0)
+                    queue.RemoveAt(0);
+            }
+            player.TrainStart[q.Key] = queue.Count > 0 ? start : now;
+        }
+    }
+
+    void AddSoldiers(string type, int n)
+    {
+        int have;
+        player.Army.TryGetValue(type, out have);
+        player.Army[type] = have + n;
+    }
+
+    /// <summary>The train info push that TrainArmyCtrl.UpdateTrainInfo reads.</summary>
+    void PushTrainInfo(int now)
+    {
+        SettleTraining(now);
+        Dictionary<string, object> queues = new Dictionary<string, object>();
+        foreach (Building b in player.Buildings.Values)
+        {
+            GameData.BuildingRow row = GameData.Row(b.Type, Math.Max(1, b.Level));
+            if (row == null || row.BuildType != 4)
+                continue;
+            List<object> list = new List<object>();
+            List<KeyValuePair<string, int>> queue;
+            if (player.TrainQueues.TryGetValue(b.Uid, out queue))
+                foreach (KeyValuePair<string, int> item in queue)
+                    list.Add(new List<object> { item.Key, item.Value });
+            int start;
+            player.TrainStart.TryGetValue(b.Uid, out start);
+            queues[b.Uid] = new Dictionary<string, object> { { "train_list", list }, { "train_start_tm", start } };
+        }
+        Dictionary<string, object> levels = new Dictionary<string, object>();
+        foreach (KeyValuePair<string, int> kv in player.SoldierLevels)
+            levels[kv.Key] = kv.Value;
+        Dictionary<string, object> army = new Dictionary<string, object>();
+        foreach (KeyValuePair<string, int> kv in player.Army)
+            army[kv.Key] = kv.Value;
+        Dictionary<string, object> d = new Dictionary<string, object>();
+        d["soldier_amount_map"] = army;
+        d["soldier_level_map"] = levels;
+        d["queue"] = queues;
+        d["soldier_zone"] = new Dictionary<string, object>();
+        d["soldier_fight_info"] = new Dictionary<string, object>();
+        Push(C_UPDATE_TRAIN_INFO, new List<object> { d });
+    }
+
+    Building MilitaryBuilding(List<object> args)
+    {
+        Building b = Find(args);
+        GameData.BuildingRow row = b == null ? null : GameData.Row(b.Type, Math.Max(1, b.Level));
+        if (row == null || row.BuildType != 4 || b.Level <= 0)
+        {
+            if (b != null)
+                Tip("该建筑不能训练部队");
+            return null;
+        }
+        return b;
+    }
+
+    /// <summary>[building uid, soldier type, number]: queues soldiers of a researched type.</summary>
+    void Train(List<object> args, int now)
+    {
+        Building b = MilitaryBuilding(args);
+        if (b == null)
+            return;
+        string type = Convert.ToString(args[1]);
+        int n = Convert.ToInt32(args[2]);
+        int level;
+        if (n <= 0 || !player.SoldierLevels.TryGetValue(type, out level) || level <= 0)
+        {
+            Tip("该兵种尚未研究");
+            return;
+        }
+        SettleTraining(now);
+        List<KeyValuePair<string, int>> queue;
+        if (!player.TrainQueues.TryGetValue(b.Uid, out queue))
+            player.TrainQueues[b.Uid] = queue = new List<KeyValuePair<string, int>>();
+        if (queue.Count == 0)
+            player.TrainStart[b.Uid] = now;
+        if (queue.Count > 0 && queue[queue.Count - 1].Key == type)
+            queue[queue.Count - 1] = new KeyValuePair<string, int>(type, queue[queue.Count - 1].Value + n);
+        else
+            queue.Add(new KeyValuePair<string, int>(type, n));
+        PushTrainInfo(now);
+    }
+
+    /// <summary>[building uid, soldier type, number]: takes queued soldiers off, the last first.</summary>
+    void Untrain(List<object> args, int now)
+    {
+        Building b = MilitaryBuilding(args);
+        List<KeyValuePair<string, int>> queue;
+        if (b == null || !player.TrainQueues.TryGetValue(b.Uid, out queue))
+            return;
+        SettleTraining(now);
+        string type = Convert.ToString(args[1]);
+        int n = Convert.ToInt32(args[2]);
+        for (int i = queue.Count - 1; i >= 0 && n > 0; i--)
+        {
+            if (queue[i].Key != type)
+                continue;
+            int take = Math.Min(n, queue[i].Value);
+            n -= take;
+            if (take == queue[i].Value)
+            {
+                queue.RemoveAt(i);
+                if (i == 0)
+                    player.TrainStart[b.Uid] = now;
+            }
+            else
+                queue[i] = new KeyValuePair<string, int>(type, queue[i].Value - take);
+        }
+        PushTrainInfo(now);
+    }
+
+    /// <summary>[building uid]: the whole queue done at once, a gold a started 300 seconds left.</summary>
+    void FinishTrainNow(List<object> args, int now)
+    {
+        Building b = MilitaryBuilding(args);
+        List<KeyValuePair<string, int>> queue;
+        if (b == null || !player.TrainQueues.TryGetValue(b.Uid, out queue) || queue.Count == 0)
+            return;
+        SettleTraining(now);
+        int left = -(now - player.TrainStart[b.Uid]);
+        foreach (KeyValuePair<string, int> item in queue)
+            left += item.Value * TrainSecondsPerSoldier;
+        if (!Pay(new[] { 0, 0, (Math.Max(0, left) + 299) / 300, 0 }, 0))
+            return;
+        foreach (KeyValuePair<string, int> item in queue)
+            AddSoldiers(item.Key, item.Value);
+        queue.Clear();
+        player.TrainStart[b.Uid] = now;
+        PushTrainInfo(now);
+    }
+
+    // ---------------------------------------------------------------- mail
+
+    /// <summary>A mail as the mail views read it; status 0 unread, 1 read, 2 attachment taken.</summary>
+    static Dictionary<string, object> MailJson(Mail m)
+    {
+        Dictionary<string, object> resource = new Dictionary<string, object>();
+        foreach (string key in new[] { "dark", "cash", "gold", "mine" })
+        {
+            int amount;
+            m.Accessory.TryGetValue(key, out amount);
+            resource[key] = m.AccessoryPicked ? 0 : amount;
+        }
+        Dictionary<string, object> d = new Dictionary<string, object>();
+        d["mailKey"] = m.Id.ToString();
+        d["type"] = 0;
+        d["status"] = m.AccessoryPicked ? 2 : m.Read ? 1 : 0;
+        d["create_time"] = m.Time;
+        d["expire_time"] = m.Time + 30 * 24 * 3600;
+        d["title"] = m.Title;
+        d["details"] = new Dictionary<string, object> { { "content", m.Content }, { "from", m.From } };
+        d["resource"] = resource;
+        d["accessory"] = new Dictionary<string, object>
+        {
+            { "soldierList", new List<object>() }, { "weaponList", new List<object>() }, { "pictureList", new List<object>() },
+        };
+        return d;
+    }
+
+    List<object> MailList()
+    {
+        List<object> list = new List<object>();
+        foreach (Mail m in player.Mails)
+            list.Add(MailJson(m));
+        return list;
+    }
+
+    Mail FindMail(List<object> args)
+    {
+        foreach (Mail m in player.Mails)
+            if (args.Count > 0 && m.Id.ToString() == Convert.ToString(args[0]))
+                return m;
+        Tip("邮件不存在");
+        return null;
+    }
+
+    void ReadMail(List<object> args)
+    {
+        Mail m = FindMail(args);
+        if (m == null)
+            return;
+        m.Read = true;
+        Push(C_EMAIL_INFO, new List<object> { MailJson(m) });
+        PushMailCounts();
+    }
+
+    void PickMailAccessory(List<object> args)
+    {
+        Mail m = FindMail(args);
+        if (m == null || m.AccessoryPicked)
+            return;
+        int v;
+        int mineral = m.Accessory.TryGetValue("cash", out v) ? v : 0;
+        int gas = m.Accessory.TryGetValue("mine", out v) ? v : 0;
+        int gold = m.Accessory.TryGetValue("gold", out v) ? v : 0;
+        int dark = m.Accessory.TryGetValue("dark", out v) ? v : 0;
+        player.Mineral += mineral;
+        player.Gas += gas;
+        player.Gold += gold;
+        player.Dark += dark;
+        m.Read = true;
+        m.AccessoryPicked = true;
+        PushChange(mineral, gas, gold, dark);
+        Push(C_EMAIL_INFO, new List<object> { MailJson(m) });
+    }
+
+    /// <summary>[unread mails, unread battle reports, mails held].</summary>
+    void PushMailCounts()
+    {
+        int unread = 0;
+        foreach (Mail m in player.Mails)
+            if (!m.Read)
+                unread++;
+        Push(C_EMAIL_NEW_NUM, new List<object> { unread, 0, player.Mails.Count });
+    }
+}
