@@ -7,6 +7,7 @@ public static class BootScene
 {
     public static GameObject Build()
     {
+        DataFile.Make();
         BuildUIRoot("UIRoot");
         BuildUIRoot("TopUIRoot");
         GameObject mainCamera = new GameObject("MainCamera");

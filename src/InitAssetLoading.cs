@@ -24,8 +24,7 @@ public class InitAssetLoading : MonoBehaviour
 			// The persistent copy is overwritten on every start, so any changes made to it earlier
 			// are replaced.
 			System.IO.File.WriteAllBytes (dstPath, www.bytes);
-		} else if (System.IO.File.Exists (srcPath)) {
-			// Copied only when a Database.db ships; otherwise the kit makes the copy from Database.sql.
+		} else {
 			System.IO.File.Copy (srcPath, dstPath, true);
 		}
 	

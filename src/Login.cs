@@ -636,8 +636,8 @@ public class Login : MonoBehaviour
 			ArrayList arr = new ArrayList();
 			arr.Add(address);
 			arr.Add(port);
-			Dns.BeginGetHostAddresses(address, new AsyncCallback(OnGetHost), arr);
 			state = LoginState.WaitGetHost;
+			Dns.BeginGetHostAddresses(address, new AsyncCallback(OnGetHost), arr);
 		}
 		else
 		{

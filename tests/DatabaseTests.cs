@@ -13,6 +13,7 @@ public class DatabaseTests : IDisposable
 
     public DatabaseTests()
     {
+        DataFile.Make();
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", dir);
         DataManager.InitDatabase();
     }
@@ -26,7 +27,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void FirstStartMakesTheDatabaseFromTheShippedSql()
+    public void FirstStartCopiesTheDatabaseMadeFromTheShippedSql()
     {
         Assert.True(File.Exists(Path.Combine(dir, DataManager.DATA_BASE_FILE_NAME)));
         TableBuilding buildings = DataManager.GetTable<TableBuilding>();

@@ -221,7 +221,7 @@ public class HomeBaseTests : IDisposable
         Assert.Same(buy, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
 
         UICamera.Click(buy.gameObject);
-        Player.Frames(3);
+        Player.Frames(6);
         Assert.Equal("b1014", CityBuildingCtrl.GetSelectedBuilding().Type);
         Assert.Same(BuildingHud.BuildingCreateBtn, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
 

@@ -192,12 +192,12 @@ insert into challenge_task values
 -- productivity: yield per 100 seconds.
 create table space (id integer primary key, name integer, type text, pos text, res text, productivity integer, mapFile text);
 insert into space values
-(1,1,'cash','[100,100]','star01',5,'p_line_01'),
-(2,2,'mine','[300,150]','star02',5,'p_line_02'),
-(3,3,'dark','[500,100]','star03',3,'p_line_03'),
-(4,1,'mine','[200,350]','star02',8,'p_line_04'),
-(5,2,'cash','[450,400]','star01',8,'p_line_05'),
-(6,3,'dark','[700,300]','star03',5,'p_line_06');
+(1,1,'cash','[100,100]','star01.prefab',5,'p_line_01'),
+(2,2,'mine','[300,150]','star02.prefab',5,'p_line_02'),
+(3,3,'dark','[500,100]','star03.prefab',3,'p_line_03'),
+(4,1,'mine','[200,350]','star02.prefab',8,'p_line_04'),
+(5,2,'cash','[450,400]','star01.prefab',8,'p_line_05'),
+(6,3,'dark','[700,300]','star03.prefab',5,'p_line_06');
 
 -- Names of unowned stars, one column per resource type.
 create table space_star_name (ID integer primary key, CashName text, MineName text, DarkName text);

@@ -34,9 +34,7 @@ public class SqliteDatabase
 
     /// <summary>
     /// A bare file name is looked up in the persistent data folder; when it is not there yet, it is
-    /// copied from the streaming assets, as the kit does on a device. The data file ships as SQL
-    /// text (Database.sql beside where Database.db would be); with no Database.db shipped, the
-    /// persistent copy is made by running that script, and made again when the script is newer.
+    /// copied from the streaming assets, as the kit does on a device.
     /// </summary>
     public SqliteDatabase(string dbName)
     {
@@ -45,25 +43,19 @@ public class SqliteDatabase
         {
             path = Path.Combine(UnityEngine.Application.persistentDataPath, dbName);
             string shipped = Path.Combine(UnityEngine.Application.streamingAssetsPath, dbName);
-            string script = Path.ChangeExtension(shipped, ".sql");
             if (!File.Exists(path) && File.Exists(shipped))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.Copy(shipped, path);
             }
-            else if (!File.Exists(shipped) && File.Exists(script)
-                && (!File.Exists(path) || File.GetLastWriteTimeUtc(path) < File.GetLastWriteTimeUtc(script)))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                Build(path, File.ReadAllText(script));
-            }
         }
     }
 
     /// <summary>
-    /// Runs the script into a new file; a script that fails leaves no database file behind.
+    /// Makes a database file by running a SQL script into it (the data file ships as SQL text); a
+    /// script that fails leaves no database file behind.
     /// </summary>
-    private static void Build(string file, string sql)
+    public static void MakeFromScript(string file, string sql)
     {
         string temp = file + ".tmp";
         File.Delete(temp);
