@@ -206,7 +206,7 @@ public class WeaponSystem
 	
 	private static Transform lastSheetTr = null;
 
-    #region WeaponDataStructure.Weapon Desc UI Panel Event
+    #region Weapon Desc UI Panel Event
 
     public static void OnClickDesc(UIEventSender evtSender)
     {
