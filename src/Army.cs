@@ -4,8 +4,7 @@ using System.Collections.Generic;
 public partial class ArmyNatureData : ScriptableObject
 {
     /// <summary>
-    /// Shared by all callers. Until it is filled, every lookup returns null and the getters return
-    /// their defaults.
+    /// Shared by all callers; the static constructor in ArmyNatureData.cs fills it.
     /// </summary>
     static Dictionary<object, object> data;
     public static Dictionary<object, object> GetData()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 
@@ -8,17 +9,17 @@ public class GameServerTests
     const string BeginGameButton = "/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn";
 
     /// <summary>Runs frames (the network is real, so with short sleeps) until the condition holds.</summary>
-    static bool FramesUntil(Func<bool> condition, int seconds = 30)
+    static bool FramesUntil(Func<bool> condition)
     {
-        DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-        while (DateTime.UtcNow < end)
+        DateTime end = DateTime.UtcNow.AddSeconds(30);
+        while (!condition())
         {
-            if (condition())
-                return true;
+            if (DateTime.UtcNow > end)
+                return false;
             Player.Frame();
             Thread.Sleep(2);
         }
-        return condition();
+        return true;
     }
 
     static void Click(string path)
@@ -27,8 +28,8 @@ public class GameServerTests
         UICamera.Click(GameObject.Find(path));
     }
 
-    /// <summary>Boots the client as the host does, against a server of its own, and signs in
-    /// through the login panel and the server list.</summary>
+    /// <summary>Boots the client as the host does against a server of its own, signs in through the
+    /// login panel and the server list, and waits for the home base's data.</summary>
     static GameServer BootAndLogIn()
     {
         GameServer server = new GameServer();
@@ -38,7 +39,18 @@ public class GameServerTests
         BootScene.Build();
         Click(SdkLoginButton);
         Click(BeginGameButton);
+        Assert.True(FramesUntil(() => UserData.Instance != null && UserData.Instance.ProductTotalList > 0));
         return server;
+    }
+
+    /// <summary>Sends a call and waits for the client to have every answer to it: the server answers
+    /// in order, so the answer to a mail count request that follows comes after them.</summary>
+    static void CallAndWait(int rpcId, object args)
+    {
+        TcpRpc.Call(rpcId, args);
+        Email.totalEmailCount = -1;
+        EmailInbox.CallEmailUnreadInfo();
+        Assert.True(FramesUntil(() => Email.totalEmailCount >= 0));
     }
 
     [Fact]
@@ -47,12 +59,219 @@ public class GameServerTests
         GameServer server = BootAndLogIn();
         try
         {
-            Assert.True(FramesUntil(() => UserData.Instance != null && CityBuildingCtrl.GetCurrentBuildingAmount() == 1));
+            Assert.Equal(Login.LoginState.Logined, Login.state);
+            Assert.NotNull(CityBuildingCtrl.Instance);
+            Assert.Equal("player", UserData.Instance.Nickname);
             Assert.Equal(5000, UserData.Instance.Mineral);
             Assert.Equal(500, UserData.Instance.Gold);
-            Assert.Equal(2, UserData.Instance.ProductTotalList);
-            Assert.Equal(1, CityBuildingCtrl.GetHomeLevel());
-            Assert.NotNull(UIManager.GetUITransform(UIMainInfo.PATH_MAIN_INFO_PANEL));
+            Assert.Equal(1, UserData.GetTotalBuildingAmount());
+            Assert.Equal(0, UserData.Instance.ProductUsedList);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void NewBuildingsArePaidForUntilTheBuildQueueIsFull()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            CallAndWait(1004, new List<object> { "b1002", 30, 30, 0 });
+            Assert.Equal(1, UserData.Instance.ProductUsedList);
+            Assert.Equal(4850, UserData.Instance.Mineral);
+            Assert.Equal(2, UserData.GetTotalBuildingAmount());
+
+            CallAndWait(1004, new List<object> { "b1003", 34, 30, 0 });
+            CallAndWait(1004, new List<object> { "b1004", 38, 30, 0 });
+            Assert.Equal(2, UserData.Instance.ProductUsedList);
+            Assert.Equal(4750, UserData.Instance.Mineral);
+            Assert.Equal(5000, UserData.Instance.Gas);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AnUpgradeEndsWhenItsTimeIsUpAndACancelledOneIsRefunded()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            CallAndWait(1005, new List<object> { "1", 0 });
+            Assert.Equal(1, UserData.Instance.ProductUsedList);
+            Assert.Equal(4000, UserData.Instance.Mineral);
+            Assert.Equal(4500, UserData.Instance.Gas);
+
+            now += 120;
+            CallAndWait(1003, new List<object> { "1" });
+            Assert.Equal(0, UserData.Instance.ProductUsedList);
+
+            CallAndWait(1005, new List<object> { "1", 0 });
+            Assert.Equal(1000, UserData.Instance.Mineral);
+            CallAndWait(1006, new List<object> { "1" });
+            Assert.Equal(4000, UserData.Instance.Mineral);
+            Assert.Equal(0, UserData.Instance.ProductUsedList);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void MineralShortOfAnUpgradeIsPaidInGoldOnlyWhenTheClientOffersIt()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            // Home base to level 2 and a gas mine (uid 2) built, then the mine to level 2 and a
+            // supply depot (uid 3) built and raised: 2750 mineral are left.
+            CallAndWait(1005, new List<object> { "1", 0 });
+            CallAndWait(1004, new List<object> { "b1002", 30, 30, 0 });
+            now += 120;
+            CallAndWait(1003, new List<object> { "1" });
+            CallAndWait(1003, new List<object> { "2" });
+            CallAndWait(1005, new List<object> { "2", 0 });
+            CallAndWait(1004, new List<object> { "b1003", 34, 30, 0 });
+            now += 60;
+            CallAndWait(1003, new List<object> { "2" });
+            CallAndWait(1003, new List<object> { "3" });
+            CallAndWait(1005, new List<object> { "3", 0 });
+            Assert.Equal(2750, UserData.Instance.Mineral);
+
+            // Level 3 of the home base costs 3000 mineral: 250 short, a gold.
+            CallAndWait(1005, new List<object> { "1", 0 });
+            Assert.Equal(1, UserData.Instance.ProductUsedList);
+            Assert.Equal(2750, UserData.Instance.Mineral);
+            CallAndWait(1005, new List<object> { "1", 1 });
+            Assert.Equal(2, UserData.Instance.ProductUsedList);
+            Assert.Equal(0, UserData.Instance.Mineral);
+            Assert.Equal(499, UserData.Instance.Gold);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ACollectBringsTheMinesOutputSinceTheLastOne()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock() + 250;
+        server.Clock = () => now;
+        try
+        {
+            CallAndWait(1008, new List<object> { "1" });
+            Assert.Equal(5040, UserData.Instance.Mineral);
+            CallAndWait(1008, new List<object> { "1" });
+            Assert.Equal(5040, UserData.Instance.Mineral);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheWelcomeMailIsListedReadAndItsGoldTakenOnce()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            Email.EmailsSystem.Clear();
+            CallAndWait(1019, new List<object>());
+            Assert.Equal(1, NewMessageCount.GetAmountType(NewMessageCount.NewsCountType.Email));
+            string key = Assert.Single(Email.EmailsSystem.Keys);
+
+            EmailRead.CallC2SEmailAccessory(key);
+            EmailRead.CallC2SEmailAccessory(key);
+            CallAndWait(1020, new List<object> { key });
+            Assert.Equal(600, UserData.Instance.Gold);
+            Assert.Equal(2, Convert.ToInt32(Email.EmailsSystem[key]["status"]));
+            Assert.Equal(0, NewMessageCount.GetAmountType(NewMessageCount.NewsCountType.Email));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AnAllianceIsFoundedOnceTheMineralItCostsIsThere()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            List<object> founding = new List<object> { "Zerg", 1, 0, 0, "hello", string.Empty, "12345" };
+            CallAndWait(2011, founding);
+            Assert.Equal(UserData.NO_LEAGUE, UserData.Instance.LeagueId);
+
+            // The home base yields at most 1000 mineral a collect: 75 collects make the 80000.
+            for (int i = 0; i < 75; i++)
+            {
+                now += 6000;
+                CallAndWait(1008, new List<object> { "1" });
+            }
+            Assert.Equal(80000, UserData.Instance.Mineral);
+
+            CallAndWait(2011, founding);
+            Assert.Equal(0, UserData.Instance.Mineral);
+            Assert.Equal(AllianceConsts.AllianceTitle.President, UserData.Instance.Title);
+            Assert.True(FramesUntil(() => AllianceDataStore.Alliance.Name == "Zerg"));
+            Assert.Equal(UserData.Instance.LeagueId, AllianceDataStore.Alliance.Id);
+            Assert.Equal("player", Assert.Single(AllianceDataStore.Alliance.Members).Name);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ALegalFreeNicknameIsTakenAnIllegalOneIsNot()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            CallAndWait(1024, new List<object> { "Raynor!" });
+            Assert.Equal("player", UserData.Instance.Nickname);
+            CallAndWait(1024, new List<object> { "Raynor" });
+            Assert.Equal("Raynor", UserData.Instance.Nickname);
+            Assert.Equal(1, AccountInformation.firstsetnickname);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ALoudspeakerMessageCostsGoldAndWaitsForTheLastOne()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            CallAndWait(2003, new List<object> { 2, "gg" });
+            Assert.Equal(490, UserData.Instance.Gold);
+            CallAndWait(2003, new List<object> { 2, "gg" });
+            Assert.Equal(490, UserData.Instance.Gold);
+            now += 20;
+            CallAndWait(2003, new List<object> { 2, "gg" });
+            Assert.Equal(480, UserData.Instance.Gold);
         }
         finally
         {

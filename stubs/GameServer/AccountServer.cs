@@ -16,6 +16,9 @@ internal sealed class Accounts
     readonly Dictionary<string, string> tokens = new Dictionary<string, string>();
     readonly Dictionary<string, string> loginKeys = new Dictionary<string, string>();
     readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
+    /// <summary>The alliances of the server by id.</summary>
+    public readonly SortedDictionary<int, Alliance> Alliances = new SortedDictionary<int, Alliance>();
+    public int NextAllianceId = 1;
     int nextUid = 10001;
 
     /// <summary>Account login with name and password: the first login of a name makes the account.
@@ -71,8 +74,31 @@ internal sealed class Accounts
         }
     }
 
+    /// <summary>Every player of the server, the oldest first.</summary>
+    public List<Player> AllPlayers()
+    {
+        lock (this)
+        {
+            List<Player> all = new List<Player>(players.Values);
+            all.Sort((a, b) => a.Uid.CompareTo(b.Uid));
+            return all;
+        }
+    }
+
+    /// <summary>Whether a player other than self goes by the nickname.</summary>
+    public bool NicknameTaken(string nickname, Player self)
+    {
+        lock (this)
+        {
+            foreach (Player p in players.Values)
+                if (p != self && p.Nickname == nickname)
+                    return true;
+            return false;
+        }
+    }
+
     /// <summary>The account's player on the game server, made at its first login there.</summary>
-    public Player GetOrCreatePlayer(string account)
+    public Player GetOrCreatePlayer(string account, int now)
     {
         lock (this)
         {
@@ -80,7 +106,7 @@ internal sealed class Accounts
             if (!players.TryGetValue(account, out p))
             {
                 string name = account.Substring(account.IndexOf(':') + 1);
-                p = new Player(nextUid++, name, GameServer.Now());
+                p = new Player(nextUid++, name, now);
                 players[account] = p;
             }
             return p;

@@ -27,6 +27,8 @@ public sealed class GameServer
     Thread acceptThread;
     readonly List<TcpClient> clients = new List<TcpClient>();
     internal readonly Accounts accounts = new Accounts();
+    /// <summary>The game connections open now (chat goes to all of them).</summary>
+    internal readonly List<GameSession> sessions = new List<GameSession>();
 
     public int Port { get; private set; }
 
@@ -127,6 +129,21 @@ public sealed class GameServer
     void ServeGame(NetworkStream stream, byte[] head)
     {
         GameSession session = new GameSession(this, (rpcId, data) => Send(stream, rpcId, data));
+        lock (sessions)
+            sessions.Add(session);
+        try
+        {
+            ReadGameFrames(stream, head, session);
+        }
+        finally
+        {
+            lock (sessions)
+                sessions.Remove(session);
+        }
+    }
+
+    void ReadGameFrames(NetworkStream stream, byte[] head, GameSession session)
+    {
         while (true)
         {
             int length = BitConverter.ToInt32(head, 0);
@@ -232,9 +249,12 @@ public sealed class GameServer
         return fields;
     }
 
-    /// <summary>Seconds since 1970, the clock the client syncs to.</summary>
-    internal static int Now()
+    /// <summary>The server's clock in seconds since 1970, which the client syncs to (a test may
+    /// set another to let time pass).</summary>
+    public Func<int> Clock = () => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+    internal int Now()
     {
-        return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        return Clock();
     }
 }

@@ -5,7 +5,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class GameSession
+internal sealed partial class GameSession
 {
     // Message ids of the socket protocol (TcpRpc) and the call and push ids (RpcDispatch).
     const int RPC_LOGIN = 1, RPC_WEB_PROXY = 2, RPC_HEARTBEAT = 3;
@@ -53,15 +53,15 @@ internal sealed class GameSession
             server.Write("! login with an unknown key");
             return false;
         }
-        player = server.accounts.GetOrCreatePlayer(account);
+        player = server.accounts.GetOrCreatePlayer(account, server.Now());
         string tokenKey = Guid.NewGuid().ToString("N");
-        send(RPC_LOGIN, new List<object> { player.Uid.ToString(), GameServer.Now(), 0, tokenKey, "success", string.Empty });
+        send(RPC_LOGIN, new List<object> { player.Uid.ToString(), server.Now(), 0, tokenKey, "success", string.Empty });
         return true;
     }
 
     void Push(int pushId, object data)
     {
-        send(RPC_WEB_PROXY, new List<object> { pushId, data, GameServer.Now() });
+        send(RPC_WEB_PROXY, new List<object> { pushId, data, server.Now() });
     }
 
     void Tip(string text)
@@ -71,7 +71,7 @@ internal sealed class GameSession
 
     void OnCall(int rpcId, List<object> args)
     {
-        int now = GameServer.Now();
+        int now = server.Now();
         switch (rpcId)
         {
             case 1027: // newbie guide step
@@ -104,6 +104,44 @@ internal sealed class GameSession
             case 1020: ReadMail(args); break;
             case 1022: PickMailAccessory(args); break;
             case 1023: PushMailCounts(); break;
+            case 1024: ChangeNickname(args); break;
+            case 1071: Push(1056, new List<object> { FreeNickname() }); break;
+            // Lists of the player's state that a new player holds empty or at their start.
+            case 2005: Push(2008, new List<object> { new Dictionary<string, object>() }); break; // missions
+            case 2100: Push(1062, new Dictionary<string, object>()); break; // achievements
+            case 1045: Push(1026, new List<object> { new Dictionary<string, object>() }); break; // login activities
+            case 1047: Push(1011, new List<object>()); break; // notices
+            case 1029: Push(1014, new List<object> { new Dictionary<string, object>() }); break; // goods bought
+            case 1050: Push(2035, new List<object>()); break; // who may be revenged: nobody attacked
+            case 2001:
+                Push(2001, new Dictionary<string, object>
+                {
+                    { "max", player.PveMax }, { "cur", player.PveCur }, { "chapter", new Dictionary<string, object>() },
+                    { "star", new Dictionary<string, object>() }, { "first", new Dictionary<string, object>() },
+                });
+                break;
+            // Reinforcements come from alliance members.
+            case 2040: Push(1038, HelpersInAlliance()); break;
+            // Payment state: first charge (1 not charged yet), month card, total pay event, seven days event.
+            case 2060: Push(2050, player.ChargedAmount > 0 ? 0 : 1); break;
+            case 2070:
+                Push(2060, 1);
+                Push(2061, new List<object> { player.MonthCardDays, player.MonthCardPicked ? 1 : 0 });
+                break;
+            case 2080:
+                Push(2070, 0);
+                Push(2072, new List<object> { 0, player.ChargedAmount, new Dictionary<string, object>() });
+                break;
+            case 2050: Push(2037, 0); break;
+            case 1031: ArenaRanking(args); break;
+            case 2003: Chat(args, now); break;
+            case 2011: CreateAlliance(args); break;
+            case 2012: JoinAlliance(args); break;
+            case 2013: DismissAlliance(); break;
+            case 2014: LeaveAlliance(); break;
+            case 2020: Push(2020, new List<object> { player.Uid, AllianceBriefs(Convert.ToString(args.Count > 0 ? args[0] : string.Empty), 20) }); break;
+            case 2021: Push(2021, new List<object> { player.Uid, AllianceBriefs(string.Empty, args.Count > 0 ? Convert.ToInt32(args[0]) : 20) }); break;
+            case 2023: ViewAlliance(); break;
             default:
                 server.Write("! no rule for call " + rpcId);
                 break;
@@ -136,6 +174,109 @@ internal sealed class GameSession
         d["gold"] = gold;
         d["dark"] = dark;
         Push(C_BASE_DATA_CHANGE, new List<object> { d });
+    }
+
+    // ---------------------------------------------------------------- chat
+
+    public const int ChatWorld = 0, ChatAlliance = 1, ChatLaba = 2;
+    /// <summary>A laba (loudspeaker) message costs gold and may follow the last one only after
+    /// some seconds; any message has at most MaxChatLength characters.</summary>
+    const int LabaPrice = 10, LabaInterval = 20, MaxChatLength = 60;
+    int lastLaba = int.MinValue / 2;
+
+    internal Player PlayerOfSession { get { return player; } }
+
+    /// <summary>[channel, words]: the result code to the sender (1 sent, -2 no such channel for
+    /// him, -3 too long, -4 too soon, -5 not enough gold), the message to everyone on the
+    /// channel (an alliance message to the alliance's members).</summary>
+    void Chat(List<object> args, int now)
+    {
+        int channel = args.Count > 1 ? Convert.ToInt32(args[0]) : -1;
+        string words = args.Count > 1 ? Convert.ToString(args[1]) : string.Empty;
+        int result = 1;
+        if (channel != ChatWorld && channel != ChatAlliance && channel != ChatLaba || channel == ChatAlliance && player.LeagueId < 0)
+            result = -2;
+        else if (words.Length > MaxChatLength)
+            result = -3;
+        else if (channel == ChatLaba && now - lastLaba < LabaInterval)
+            result = -4;
+        else if (channel == ChatLaba && player.Gold < LabaPrice)
+            result = -5;
+        Push(2003, new List<object> { result });
+        if (result != 1)
+            return;
+        if (channel == ChatLaba)
+        {
+            lastLaba = now;
+            player.Gold -= LabaPrice;
+            PushChange(0, 0, -LabaPrice, 0);
+        }
+        Dictionary<string, object> message = new Dictionary<string, object>
+        {
+            { "uid", player.Uid.ToString() }, { "nickname", player.Nickname },
+            { "time", DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("HH:mm") },
+            { "words", words }, { "inte", 0 }, { "prio", 0 },
+        };
+        List<GameSession> all;
+        lock (server.sessions)
+            all = new List<GameSession>(server.sessions);
+        foreach (GameSession s in all)
+        {
+            Player p = s.PlayerOfSession;
+            if (p != null && (channel != ChatAlliance || p.LeagueId == player.LeagueId))
+                s.Push(2004, new List<object> { channel, message });
+        }
+    }
+
+    // ---------------------------------------------------------------- arena
+
+    /// <summary>[page]: six players a page, in the order they came to the server (no arena fight
+    /// has moved anyone yet): [[rows, own rank, players]], a row [uid, level, military merit,
+    /// name, win streak, attack wins, defence wins].</summary>
+    void ArenaRanking(List<object> args)
+    {
+        int page = Math.Max(1, args.Count > 0 ? Convert.ToInt32(args[0]) : 1);
+        List<Player> all = server.accounts.AllPlayers();
+        List<object> rows = new List<object>();
+        for (int i = (page - 1) * 6; i < all.Count && i < page * 6; i++)
+        {
+            Player p = all[i];
+            rows.Add(new List<object> { p.Uid.ToString(), GameData.Level(p.Exp), p.Jungong, p.Nickname, 0, 0, 0 });
+        }
+        Push(1017, new List<object> { new List<object> { rows, all.IndexOf(player) + 1, all.Count } });
+    }
+
+    // ---------------------------------------------------------------- nickname
+
+    /// <summary>[name]: 0 changed, 1 not a legal name (empty, too long, other than letters and
+    /// digits), 2 taken by another player.</summary>
+    void ChangeNickname(List<object> args)
+    {
+        string name = args.Count > 0 ? Convert.ToString(args[0]).Trim() : string.Empty;
+        bool legal = name.Length > 0 && name.Length <= 12;
+        foreach (char c in name)
+            legal &= char.IsLetterOrDigit(c);
+        int result = !legal ? 1 : server.accounts.NicknameTaken(name, player) ? 2 : 0;
+        Push(1009, new List<object> { result });
+        if (result != 0)
+            return;
+        player.Nickname = name;
+        player.NicknameChanges++;
+        Push(1008, new List<object> { new Dictionary<string, object> { { "nickname", name }, { "firstSetNickname", player.NicknameChanges } } });
+    }
+
+    static readonly Random random = new Random();
+
+    string FreeNickname()
+    {
+        while (true)
+        {
+            string name;
+            lock (random)
+                name = "指挥官" + random.Next(1000, 10000);
+            if (!server.accounts.NicknameTaken(name, player))
+                return name;
+        }
     }
 
     // ---------------------------------------------------------------- buildings
@@ -302,7 +443,7 @@ internal sealed class GameSession
     }
 
     /// <summary>[uid]: a mine's output since the last collect (whole intervals, at most its
-    /// capacity), as far as the storage holds it.</summary>
+    /// capacity).</summary>
     void Collect(List<object> args, int now)
     {
         Building b = Find(args);
@@ -320,8 +461,6 @@ internal sealed class GameSession
         }
         int amount = Math.Min(intervals * perInterval, row.Capacity);
         bool mineral = row.CashProducity > 0;
-        int have = mineral ? player.Mineral : player.Gas;
-        amount = Math.Max(0, Math.Min(amount, player.StorageOf(mineral ? 1 : 2) - have));
         if (mineral)
             player.Mineral += amount;
         else

@@ -70,10 +70,20 @@ internal sealed class Player
     public readonly Dictionary<string, List<KeyValuePair<string, int>>> TrainQueues = new Dictionary<string, List<KeyValuePair<string, int>>>();
     public readonly Dictionary<string, int> TrainStart = new Dictionary<string, int>();
     public readonly List<Mail> Mails = new List<Mail>();
+    /// <summary>How often the nickname was changed.</summary>
+    public int NicknameChanges;
+    /// <summary>Money paid in the store: none, since the billing stand-in never completes a payment.</summary>
+    public int ChargedAmount;
+    /// <summary>Days of month card left and whether today's reward was taken.</summary>
+    public int MonthCardDays;
+    public bool MonthCardPicked;
+    /// <summary>The highest PVE stage reached and the current one.</summary>
+    public int PveMax, PveCur;
     int nextBuildingUid = 1;
     int nextMailId = 1;
 
-    /// <summary>A new player: the starting resources, a home base of level 1, the newbie guide behind it (the stand-in does not replay it) and a welcome
+    /// <summary>A new player: the starting resources, a home base of level 1, the first soldier type (s001)
+    /// researched, the newbie guide behind it (the stand-in does not replay it) and a welcome
     /// mail.</summary>
     public Player(int uid, string nickname, int now)
     {
@@ -87,6 +97,7 @@ internal sealed class Player
         GuideData["finishTime"] = (long)now;
         Building home = AddBuilding("b1001", 1, 20, 20, now);
         home.LastCollect = now;
+        SoldierLevels["s001"] = 1;
         AddMail("系统", "欢迎", "欢迎来到星际3，指挥官！", now, new Dictionary<string, int> { { "gold", 100 } });
     }
 
@@ -155,20 +166,6 @@ internal sealed class Player
         d["building_amount"] = Buildings.Count;
         return d;
     }
-
-    /// <summary>Storage for a capacity type (1 mineral, 2 gas, 3 dark matter): the buildings'
-    /// capacities summed.</summary>
-    public int StorageOf(int capacityType)
-    {
-        int total = 0;
-        foreach (Building b in Buildings.Values)
-        {
-            GameData.BuildingRow row = GameData.Row(b.Type, Math.Max(1, b.Level));
-            if (b.Level > 0 && row != null && row.CapacityType == capacityType)
-                total += row.Capacity;
-        }
-        return total;
-    }
 }
 
 /// <summary>The game's data file, read once into an in-memory database.</summary>
@@ -184,6 +181,19 @@ internal static class GameData
     }
 
     static Dictionary<string, BuildingRow> buildings;
+    /// <summary>Experience needed for each player level, lowest level first.</summary>
+    static List<KeyValuePair<int, int>> levels;
+
+    /// <summary>The player's level for his experience.</summary>
+    public static int Level(int exp)
+    {
+        Load();
+        int level = 1;
+        foreach (KeyValuePair<int, int> kv in levels)
+            if (exp >= kv.Value)
+                level = kv.Key;
+        return level;
+    }
 
     public static BuildingRow Row(string type, int level)
     {
@@ -199,6 +209,7 @@ internal static class GameData
             if (buildings != null)
                 return;
             Dictionary<string, BuildingRow> rows = new Dictionary<string, BuildingRow>();
+            List<KeyValuePair<int, int>> expLevels = new List<KeyValuePair<int, int>>();
             string script = FindDataScript();
             if (script != null)
             {
@@ -224,9 +235,17 @@ internal static class GameData
                             rows[row.Id] = row;
                         }
                     }
+                    SqliteCommand exp = db.CreateCommand();
+                    exp.CommandText = "select level, exp from exp order by level";
+                    using (SqliteDataReader r = exp.ExecuteReader())
+                    {
+                        while (r.Read())
+                            expLevels.Add(new KeyValuePair<int, int>(r.GetInt32(0), r.GetInt32(1)));
+                    }
                 }
             }
             buildings = rows;
+            levels = expLevels;
         }
     }
 
