@@ -66,6 +66,29 @@ public class GameServerTests
             Assert.Equal(500, UserData.Instance.Gold);
             Assert.Equal(1, UserData.GetTotalBuildingAmount());
             Assert.Equal(0, UserData.Instance.ProductUsedList);
+            Assert.True(FramesUntil(() => UserData.Instance.GetSoldierLevel("s001") == 1));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AnOlderClientIsOfferedTheUpdateInsteadOfTheLogin()
+    {
+        GameServer server = new GameServer();
+        server.ClientVersionCode = Config.versionCode + 1;
+        server.Start(0);
+        Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
+        try
+        {
+            Player.Reset();
+            BootScene.Build();
+            const string title = "/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/Title";
+            Assert.True(FramesUntil(() => GameObject.Find(title) != null));
+            Assert.Equal("版本更新", GameObject.Find(title).GetComponent<UILabel>().text);
+            Assert.Null(GameObject.Find("/Main/Login"));
         }
         finally
         {

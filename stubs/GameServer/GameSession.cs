@@ -37,8 +37,20 @@ internal sealed partial class GameSession
             List<object> call = data as List<object>;
             if (call == null || call.Count < 2)
                 return false;
-            lock (player)
-                OnCall(Convert.ToInt32(call[0]), call[1] as List<object> ?? new List<object>());
+            int callId = Convert.ToInt32(call[0]);
+            try
+            {
+                lock (player)
+                    OnCall(callId, call[1] as List<object> ?? new List<object>());
+            }
+            catch (Exception e)
+            {
+                // A call whose arguments do not have the shape its rule reads is dropped.
+                if (e is InvalidCastException || e is FormatException || e is ArgumentException || e is NullReferenceException)
+                    server.Write("! bad call " + callId + ": " + e.Message);
+                else
+                    throw;
+            }
             return true;
         }
         server.Write("! unhandled message " + rpcId);
@@ -100,6 +112,7 @@ internal sealed partial class GameSession
             case 1013: Untrain(args, now); break;
             case 1014: FinishTrainNow(args, now); break;
             case 1015: PushTrainInfo(now); break;
+            case 1017: SetMassPoint(args, now); break;
             case 1019: Push(C_EMAIL_INFO, MailList()); break;
             case 1020: ReadMail(args); break;
             case 1022: PickMailAccessory(args); break;
@@ -134,6 +147,12 @@ internal sealed partial class GameSession
                 break;
             case 2050: Push(2037, 0); break;
             case 1031: ArenaRanking(args); break;
+            case 2030: // daily missions: none done, none known to the server, renewed at the next midnight
+                Push(2031, new List<object> { new Dictionary<string, object>
+                {
+                    { "finished", 0 }, { "refresh_time", now - now % 86400 + 86400 }, { "missions", new Dictionary<string, object>() },
+                } });
+                break;
             case 2003: Chat(args, now); break;
             case 2011: CreateAlliance(args); break;
             case 2012: JoinAlliance(args); break;
@@ -182,8 +201,6 @@ internal sealed partial class GameSession
     /// <summary>A laba (loudspeaker) message costs gold and may follow the last one only after
     /// some seconds; any message has at most MaxChatLength characters.</summary>
     const int LabaPrice = 10, LabaInterval = 20, MaxChatLength = 60;
-    int lastLaba = int.MinValue / 2;
-
     internal Player PlayerOfSession { get { return player; } }
 
     /// <summary>[channel, words]: the result code to the sender (1 sent, -2 no such channel for
@@ -198,7 +215,7 @@ internal sealed partial class GameSession
             result = -2;
         else if (words.Length > MaxChatLength)
             result = -3;
-        else if (channel == ChatLaba && now - lastLaba < LabaInterval)
+        else if (channel == ChatLaba && now - player.LastLaba < LabaInterval)
             result = -4;
         else if (channel == ChatLaba && player.Gold < LabaPrice)
             result = -5;
@@ -207,7 +224,7 @@ internal sealed partial class GameSession
             return;
         if (channel == ChatLaba)
         {
-            lastLaba = now;
+            player.LastLaba = now;
             player.Gold -= LabaPrice;
             PushChange(0, 0, -LabaPrice, 0);
         }
@@ -531,7 +548,10 @@ internal sealed partial class GameSession
         d["soldier_amount_map"] = army;
         d["soldier_level_map"] = levels;
         d["queue"] = queues;
-        d["soldier_zone"] = new Dictionary<string, object>();
+        Dictionary<string, object> zones = new Dictionary<string, object>();
+        foreach (KeyValuePair<string, int[]> kv in player.MassPoints)
+            zones[kv.Key] = new List<object> { kv.Value[0], kv.Value[1] };
+        d["soldier_zone"] = zones;
         d["soldier_fight_info"] = new Dictionary<string, object>();
         Push(C_UPDATE_TRAIN_INFO, new List<object> { d });
     }
@@ -547,6 +567,16 @@ internal sealed partial class GameSession
             return null;
         }
         return b;
+    }
+
+    /// <summary>[building uid, x, y]: where the building's trained soldiers gather (scaled by ten).</summary>
+    void SetMassPoint(List<object> args, int now)
+    {
+        Building b = MilitaryBuilding(args);
+        if (b == null)
+            return;
+        player.MassPoints[b.Uid] = new[] { Convert.ToInt32(args[1]), Convert.ToInt32(args[2]) };
+        PushTrainInfo(now);
     }
 
     /// <summary>[building uid, soldier type, number]: queues soldiers of a researched type.</summary>

@@ -69,6 +69,8 @@ internal sealed class Player
     /// <summary>Military building uid to its queue of [type, number] and when its head started.</summary>
     public readonly Dictionary<string, List<KeyValuePair<string, int>>> TrainQueues = new Dictionary<string, List<KeyValuePair<string, int>>>();
     public readonly Dictionary<string, int> TrainStart = new Dictionary<string, int>();
+    /// <summary>Military building uid to where its soldiers gather, [x, y] scaled by ten.</summary>
+    public readonly Dictionary<string, int[]> MassPoints = new Dictionary<string, int[]>();
     public readonly List<Mail> Mails = new List<Mail>();
     /// <summary>How often the nickname was changed.</summary>
     public int NicknameChanges;
@@ -79,6 +81,8 @@ internal sealed class Player
     public bool MonthCardPicked;
     /// <summary>The highest PVE stage reached and the current one.</summary>
     public int PveMax, PveCur;
+    /// <summary>When the player last sent a loudspeaker message.</summary>
+    public int LastLaba;
     int nextBuildingUid = 1;
     int nextMailId = 1;
 
