@@ -118,9 +118,9 @@ public class CoreTests
     public void AssetWithoutFileIsABlankOfItsKind()
     {
         Scene("/UIRoot");
-        GameObject model = (GameObject)AssetManager.GetAsset("Role/n002.prefab");
+        GameObject model = (GameObject)AssetManager.GetAsset("Role/n001.prefab");
         Assert.Single(model.GetComponents<Component>());
-        Assert.Same(model, AssetManager.GetAsset("Role/n002.prefab"));
+        Assert.Same(model, AssetManager.GetAsset("Role/n001.prefab"));
         Assert.IsType<AudioClip>(AssetManager.GetAsset("Audio/click.mp3"));
     }
 

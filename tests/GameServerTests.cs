@@ -28,11 +28,16 @@ public class GameServerTests
         UICamera.Click(GameObject.Find(path));
     }
 
+    /// <summary>When the server last had a message (ticks).</summary>
+    static long lastTraffic;
+
     /// <summary>Boots the client as the host does against a server of its own, signs in through the
-    /// login panel and the server list, and waits for the home base's data.</summary>
+    /// login panel and the server list, and waits for the home base's data and for the calls the
+    /// client makes on its own at the start to be answered.</summary>
     static GameServer BootAndLogIn()
     {
         GameServer server = new GameServer();
+        server.Log = line => Interlocked.Exchange(ref lastTraffic, DateTime.UtcNow.Ticks);
         server.Start(0);
         Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
         Player.Reset();
@@ -40,6 +45,7 @@ public class GameServerTests
         Click(SdkLoginButton);
         Click(BeginGameButton);
         Assert.True(FramesUntil(() => UserData.Instance != null && UserData.Instance.ProductTotalList > 0));
+        Assert.True(FramesUntil(() => DateTime.UtcNow.Ticks - Interlocked.Read(ref lastTraffic) > 300 * TimeSpan.TicksPerMillisecond));
         return server;
     }
 
@@ -295,6 +301,155 @@ public class GameServerTests
             now += 20;
             CallAndWait(2003, new List<object> { 2, "gg" });
             Assert.Equal(480, UserData.Instance.Gold);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AResearchIsPaidHalfRefundedOnCancelAndFinishedForGold()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            // A fusion lab (uid 2) built: 300 mineral and 100 gas.
+            CallAndWait(1004, new List<object> { "b1014", 30, 30, 0 });
+            now += 10;
+            CallAndWait(1003, new List<object> { "2" });
+
+            // Level 2 of the marine: 1300 mineral and 200 gas, 70 seconds.
+            CallAndWait(1009, new List<object> { "2", "s001", 0 });
+            Assert.Equal(3400, UserData.Instance.Mineral);
+            Assert.Equal(BuildingState.Researching, CityBuildingCtrl.Instance.GetBuildingByKey("2").State);
+            CallAndWait(1010, new List<object> { "2", "s001" });
+            Assert.Equal(4050, UserData.Instance.Mineral);
+            Assert.Equal(4800, UserData.Instance.Gas);
+
+            CallAndWait(1009, new List<object> { "2", "s001", 0 });
+            CallAndWait(1011, new List<object> { "2", "s001" });
+            Assert.Equal(499, UserData.Instance.Gold);
+            Assert.Equal(2, UserData.Instance.GetSoldierLevel("s001"));
+            Assert.Equal(BuildingState.Normal, CityBuildingCtrl.Instance.GetBuildingByKey("2").State);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AProtectionBoughtWithGoldCoolsDownBeforeTheNextBuy()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            CashShop.GetGoodServerInfo();
+            CallAndWait(1023, new List<object>());
+            string good = Assert.Single(CashShopInfo.GetGoodIdsByTypeKey(3), id => CashShopInfo.GetPrice(id) == 100);
+            int protect = UserData.Instance.Protecttime;
+
+            CallAndWait(1028, new List<object> { good, 1 });
+            Assert.Equal(400, UserData.Instance.Gold);
+            Assert.Equal(protect + 24 * 3600, UserData.Instance.Protecttime);
+            Assert.True(CashShopInfo.GetCdOverTime(good) > TimeManager.GetServerTime());
+            CallAndWait(1028, new List<object> { good, 1 });
+            Assert.Equal(400, UserData.Instance.Gold);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AMainMissionIsFinishedByTrainingAndItsRewardOpensTheNextOne()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            Assert.True(FramesUntil(() => MissionCtrl.Instance != null && MissionCtrl.Instance.Missions.ContainsKey("1001")));
+            Assert.Equal(TaskEntity.MissionState.Unfinish, MissionCtrl.Instance.Missions["1001"].State);
+
+            // A barracks (uid 2), then five marines: 25 gas and 20 seconds each.
+            CallAndWait(1004, new List<object> { "b1007", 30, 30, 0 });
+            now += 10;
+            CallAndWait(1003, new List<object> { "2" });
+            CallAndWait(1012, new List<object> { "2", "s001", 5 });
+            Assert.Equal(4775, UserData.Instance.Gas);
+            now += 100;
+            CallAndWait(1015, null);
+            Assert.Equal(TaskEntity.MissionState.Finished, MissionCtrl.Instance.Missions["1001"].State);
+
+            MissionCtrl.Instance.PickReward("1001");
+            CallAndWait(1023, new List<object>());
+            Assert.Equal(5700, UserData.Instance.Mineral);
+            Assert.Equal(7, UserData.Instance.GetCurPopulation());
+            Assert.False(MissionCtrl.Instance.Missions.ContainsKey("1001"));
+            Assert.True(MissionCtrl.Instance.Missions.ContainsKey("1002"));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ADailyMissionIsDoneByTheDaysCollectAndItsRewardTakenOnce()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock() + 250;
+        server.Clock = () => now;
+        try
+        {
+            CallAndWait(2030, null);
+            Assert.Equal(TaskEntity.MissionState.Unfinish, MissionCtrl.Instance.DailyTasks.Tasks.Find(t => t.MissionId == "2002").State);
+            CallAndWait(1008, new List<object> { "1" });
+            CallAndWait(2030, null);
+            Assert.Equal(TaskEntity.MissionState.Finished, MissionCtrl.Instance.DailyTasks.Tasks.Find(t => t.MissionId == "2002").State);
+
+            CallAndWait(2032, new List<object> { "2002" });
+            CallAndWait(2032, new List<object> { "2002" });
+            Assert.Equal(5300, UserData.Instance.Gas);
+            Assert.Equal(1, MissionCtrl.Instance.DailyTasks.Finished);
+            Assert.Null(MissionCtrl.Instance.DailyTasks.Tasks.Find(t => t.MissionId == "2002"));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void APveStageMoreThanHalfDestroyedIsWonWithItsStarsAndRobbedResources()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            // Stage 1: home base (d1), gas mine (d2), supply depot (d3) and one defence; 200 of each
+            // resource to rob.
+            CallAndWait(2001, null);
+            Assert.True(FightChooseCtrl.FirstFight(1));
+            // The client leaves the home base for the fight (its base data is cleared) before the
+            // fight's events are sent.
+            TcpRpc.ReqStartPVE(1);
+            Assert.True(FramesUntil(() => FightCtrl.instance != null && UserData.Instance.Mineral == 0));
+            TcpRpc.SyncFightEvent(new List<object>
+            {
+                new List<object> { 3, "d1", 5000 }, new List<object> { 3, "d2", 300 }, new List<object> { 3, "d2", 300 }, new List<object> { 3, "d3", 5000 },
+            });
+            TcpRpc.ReqEndFight();
+            Assert.True(FramesUntil(() => UserData.Instance.Exp == 10));
+            CallAndWait(2001, null);
+            Assert.Equal(5150, UserData.Instance.Mineral);
+            Assert.Equal(5150, UserData.Instance.Gas);
+            Assert.False(FightChooseCtrl.FirstFight(1));
+            Assert.True(FightChooseCtrl.FirstFight(2));
         }
         finally
         {

@@ -41,7 +41,10 @@ internal sealed partial class GameSession
             try
             {
                 lock (player)
+                {
                     OnCall(callId, call[1] as List<object> ?? new List<object>());
+                    PushChangedMissions();
+                }
             }
             catch (Exception e)
             {
@@ -52,6 +55,21 @@ internal sealed partial class GameSession
                     throw;
             }
             return true;
+        }
+        try
+        {
+            lock (player)
+                if (OnFightMessage(rpcId, data, server.Now()))
+                    return true;
+        }
+        catch (Exception e)
+        {
+            if (e is InvalidCastException || e is FormatException || e is ArgumentException || e is NullReferenceException)
+            {
+                server.Write("! bad message " + rpcId + ": " + e.Message);
+                return true;
+            }
+            throw;
         }
         server.Write("! unhandled message " + rpcId);
         return true;
@@ -95,6 +113,7 @@ internal sealed partial class GameSession
                 break;
             case 1001: // the home base
                 player.SettleUpgrades(now);
+                SettleResearch(now);
                 PushUserData();
                 PushProductList();
                 foreach (Building b in player.Buildings.Values)
@@ -108,6 +127,10 @@ internal sealed partial class GameSession
             case 1006: CancelUpgrade(args); break;
             case 1007: FinishUpgradeNow(args, now); break;
             case 1008: Collect(args, now); break;
+            case 1009: BeginResearch(args, now); break;
+            case 1010: CancelResearch(args); break;
+            case 1011: FinishResearchNow(args, now); break;
+            case 1016: UpdateResearch(args, now); break;
             case 1012: Train(args, now); break;
             case 1013: Untrain(args, now); break;
             case 1014: FinishTrainNow(args, now); break;
@@ -120,19 +143,17 @@ internal sealed partial class GameSession
             case 1024: ChangeNickname(args); break;
             case 1071: Push(1056, new List<object> { FreeNickname() }); break;
             // Lists of the player's state that a new player holds empty or at their start.
-            case 2005: Push(2008, new List<object> { new Dictionary<string, object>() }); break; // missions
+            case 2005: PushMissions(); break;
+            case 2007: PickMissionReward(args, now); break;
+            case 2030: PushDailyMissions(now); break;
+            case 2032: PickDailyReward(args, now); break;
             case 2100: Push(1062, new Dictionary<string, object>()); break; // achievements
             case 1045: Push(1026, new List<object> { new Dictionary<string, object>() }); break; // login activities
             case 1047: Push(1011, new List<object>()); break; // notices
-            case 1029: Push(1014, new List<object> { new Dictionary<string, object>() }); break; // goods bought
+            case 1028: BuyGood(args, now); break;
+            case 1029: PushGoods(now); break;
             case 1050: Push(2035, new List<object>()); break; // who may be revenged: nobody attacked
-            case 2001:
-                Push(2001, new Dictionary<string, object>
-                {
-                    { "max", player.PveMax }, { "cur", player.PveCur }, { "chapter", new Dictionary<string, object>() },
-                    { "star", new Dictionary<string, object>() }, { "first", new Dictionary<string, object>() },
-                });
-                break;
+            case 2001: PushPveStages(); break;
             // Reinforcements come from alliance members.
             case 2040: Push(1038, HelpersInAlliance()); break;
             // Payment state: first charge (1 not charged yet), month card, total pay event, seven days event.
@@ -147,12 +168,6 @@ internal sealed partial class GameSession
                 break;
             case 2050: Push(2037, 0); break;
             case 1031: ArenaRanking(args); break;
-            case 2030: // daily missions: none done, none known to the server, renewed at the next midnight
-                Push(2031, new List<object> { new Dictionary<string, object>
-                {
-                    { "finished", 0 }, { "refresh_time", now - now % 86400 + 86400 }, { "missions", new Dictionary<string, object>() },
-                } });
-                break;
             case 2003: Chat(args, now); break;
             case 2011: CreateAlliance(args); break;
             case 2012: JoinAlliance(args); break;
@@ -483,15 +498,32 @@ internal sealed partial class GameSession
         else
             player.Gas += amount;
         b.LastCollect = now;
+        SettleDay(now);
+        int collects;
+        player.Collects.TryGetValue(b.Type, out collects);
+        player.Collects[b.Type] = collects + 1;
         PushChange(mineral ? amount : 0, mineral ? 0 : amount, 0, 0);
         PushBuilding(b);
     }
 
     // ---------------------------------------------------------------- army
 
-    /// <summary>Seconds to train one soldier of a type: the game data has no soldier table for the
-    /// server, so each takes the same minute.</summary>
-    const int TrainSecondsPerSoldier = 60;
+    /// <summary>The soldier table row of a type at the player's level (src/ArmyNatureData.cs).</summary>
+    Dictionary<string, object> SoldierRow(string type)
+    {
+        int level;
+        player.SoldierLevels.TryGetValue(type, out level);
+        Dictionary<string, object> row;
+        return SourceTables.Get("ArmyNatureData.cs").TryGetValue(string.Format("{0}_{1:d2}", type, Math.Max(1, level)), out row) ? row : null;
+    }
+
+    /// <summary>Seconds to train one soldier of a type (its trainTime; a minute when the table
+    /// has no row for it).</summary>
+    int TrainSeconds(string type)
+    {
+        Dictionary<string, object> row = SoldierRow(type);
+        return row == null ? 60 : Math.Max(1, SourceTables.Int(row, "trainTime"));
+    }
 
     /// <summary>Moves the soldiers whose training time is up from the queues to the army.</summary>
     void SettleTraining(int now)
@@ -500,9 +532,9 @@ internal sealed partial class GameSession
         {
             List<KeyValuePair<string, int>> queue = q.Value;
             int start = player.TrainStart[q.Key];
-            while (queue.Count > 0 && start + TrainSecondsPerSoldier <= now)
+            while (queue.Count > 0 && start + TrainSeconds(queue[0].Key) <= now)
             {
-                start += TrainSecondsPerSoldier;
+                start += TrainSeconds(queue[0].Key);
                 AddSoldiers(queue[0].Key, 1);
                 queue[0] = new KeyValuePair<string, int>(queue[0].Key, queue[0].Value - 1);
                 if (queue[0].Value <= 0)
@@ -579,7 +611,8 @@ internal sealed partial class GameSession
         PushTrainInfo(now);
     }
 
-    /// <summary>[building uid, soldier type, number]: queues soldiers of a researched type.</summary>
+    /// <summary>[building uid, soldier type, number]: queues soldiers of a researched type, paid in
+    /// gas (the type's cost a soldier).</summary>
     void Train(List<object> args, int now)
     {
         Building b = MilitaryBuilding(args);
@@ -593,6 +626,8 @@ internal sealed partial class GameSession
             Tip("该兵种尚未研究");
             return;
         }
+        if (!Pay(new[] { 0, SourceTables.Int(SoldierRow(type), "cost") * n, 0, 0 }, 0))
+            return;
         SettleTraining(now);
         List<KeyValuePair<string, int>> queue;
         if (!player.TrainQueues.TryGetValue(b.Uid, out queue))
@@ -606,7 +641,8 @@ internal sealed partial class GameSession
         PushTrainInfo(now);
     }
 
-    /// <summary>[building uid, soldier type, number]: takes queued soldiers off, the last first.</summary>
+    /// <summary>[building uid, soldier type, number]: takes queued soldiers off, the last first,
+    /// and gives their gas back.</summary>
     void Untrain(List<object> args, int now)
     {
         Building b = MilitaryBuilding(args);
@@ -622,6 +658,9 @@ internal sealed partial class GameSession
                 continue;
             int take = Math.Min(n, queue[i].Value);
             n -= take;
+            int refund = SourceTables.Int(SoldierRow(type), "cost") * take;
+            player.Gas += refund;
+            PushChange(0, refund, 0, 0);
             if (take == queue[i].Value)
             {
                 queue.RemoveAt(i);
@@ -644,7 +683,7 @@ internal sealed partial class GameSession
         SettleTraining(now);
         int left = -(now - player.TrainStart[b.Uid]);
         foreach (KeyValuePair<string, int> item in queue)
-            left += item.Value * TrainSecondsPerSoldier;
+            left += item.Value * TrainSeconds(item.Key);
         if (!Pay(new[] { 0, 0, (Math.Max(0, left) + 299) / 300, 0 }, 0))
             return;
         foreach (KeyValuePair<string, int> item in queue)

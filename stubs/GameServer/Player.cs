@@ -16,6 +16,12 @@ internal sealed class Building
     public int UpgradeStart;
     public int UpgradeNeed;
     public int LastCollect;
+    /// <summary>The soldier type researched here (the fusion lab), when it started and for how long.</summary>
+    public string ResearchTarget;
+    public int ResearchStart;
+    public int ResearchNeed;
+
+    public bool Researching { get { return ResearchStart > 0 && ResearchNeed > 0; } }
 
     public bool Upgrading { get { return UpgradeStart > 0 && UpgradeNeed > 0; } }
 
@@ -33,6 +39,11 @@ internal sealed class Building
             d["bld_upgd_start_tm"] = UpgradeStart;
             d["bld_upgd_need_tm"] = UpgradeNeed;
         }
+        if (Researching)
+            d["bld_tech_research_info"] = new Dictionary<string, object>
+            {
+                { "research_target", ResearchTarget }, { "research_start_tm", ResearchStart }, { "research_need_tm", ResearchNeed },
+            };
         return d;
     }
 }
@@ -79,8 +90,20 @@ internal sealed class Player
     /// <summary>Days of month card left and whether today's reward was taken.</summary>
     public int MonthCardDays;
     public bool MonthCardPicked;
-    /// <summary>The highest PVE stage reached and the current one.</summary>
-    public int PveMax, PveCur;
+    /// <summary>The highest PVE stage won, and the stars of each stage fought.</summary>
+    public int PveMax;
+    public readonly Dictionary<int, int> PveStars = new Dictionary<int, int>();
+    /// <summary>Good id to the end of its cooldown after a buy.</summary>
+    public readonly Dictionary<string, int> GoodCooldowns = new Dictionary<string, int>();
+    /// <summary>Main-line missions open or finished (id to [state, progress, target]); ids whose reward was picked.</summary>
+    public readonly SortedDictionary<string, int[]> Missions = new SortedDictionary<string, int[]>(StringComparer.Ordinal);
+    public readonly HashSet<string> MissionsDone = new HashSet<string>();
+    /// <summary>Daily missions whose reward was picked today, and when the day ends.</summary>
+    public readonly HashSet<string> DailyPicked = new HashSet<string>();
+    public int DailyRefresh;
+    /// <summary>Player actions counted for missions: collects by building type, attacks.</summary>
+    public readonly Dictionary<string, int> Collects = new Dictionary<string, int>();
+    public int Attacks;
     /// <summary>When the player last sent a loudspeaker message.</summary>
     public int LastLaba;
     int nextBuildingUid = 1;
@@ -99,6 +122,7 @@ internal sealed class Player
         ProtectTime = now + 3 * 24 * 3600;
         GuideStep = 5;
         GuideData["finishTime"] = (long)now;
+        DailyRefresh = now - now % 86400 + 86400;
         Building home = AddBuilding("b1001", 1, 20, 20, now);
         home.LastCollect = now;
         SoldierLevels["s001"] = 1;
@@ -184,7 +208,31 @@ internal static class GameData
         public int[] Cost;
     }
 
+    /// <summary>A daily mission (challenge_task): its type (BaseMissionGuide.MissionType), the
+    /// building type and amount it asks for, and its reward.</summary>
+    internal sealed class DailyRow
+    {
+        public string Id, BuildType;
+        public int Type, Amount, Mineral, Gas, Gold, Exp;
+    }
+
     static Dictionary<string, BuildingRow> buildings;
+    static List<DailyRow> daily;
+    static Dictionary<string, int> fightHp;
+
+    /// <summary>A building's hit points in battle (fight_building), by "type_level".</summary>
+    public static int FightHp(string type, int level)
+    {
+        Load();
+        int hp;
+        return fightHp.TryGetValue(string.Format("{0}_{1:d2}", type, level), out hp) ? hp : 0;
+    }
+
+    public static List<DailyRow> DailyMissions()
+    {
+        Load();
+        return daily;
+    }
     /// <summary>Experience needed for each player level, lowest level first.</summary>
     static List<KeyValuePair<int, int>> levels;
 
@@ -214,6 +262,8 @@ internal static class GameData
                 return;
             Dictionary<string, BuildingRow> rows = new Dictionary<string, BuildingRow>();
             List<KeyValuePair<int, int>> expLevels = new List<KeyValuePair<int, int>>();
+            List<DailyRow> dailyRows = new List<DailyRow>();
+            Dictionary<string, int> hps = new Dictionary<string, int>();
             string script = FindDataScript();
             if (script != null)
             {
@@ -246,10 +296,30 @@ internal static class GameData
                         while (r.Read())
                             expLevels.Add(new KeyValuePair<int, int>(r.GetInt32(0), r.GetInt32(1)));
                     }
+                    SqliteCommand fight = db.CreateCommand();
+                    fight.CommandText = "select ID, HP from fight_building";
+                    using (SqliteDataReader r = fight.ExecuteReader())
+                    {
+                        while (r.Read())
+                            hps[r.GetString(0)] = r.GetInt32(1);
+                    }
+                    SqliteCommand tasks = db.CreateCommand();
+                    tasks.CommandText = "select id, type, buildType, buildAmount, cash, food, gold, exp from challenge_task order by id";
+                    using (SqliteDataReader r = tasks.ExecuteReader())
+                    {
+                        while (r.Read())
+                            dailyRows.Add(new DailyRow
+                            {
+                                Id = r.GetString(0), Type = r.GetInt32(1), BuildType = r.GetString(2), Amount = r.GetInt32(3),
+                                Mineral = r.GetInt32(4), Gas = r.GetInt32(5), Gold = r.GetInt32(6), Exp = r.GetInt32(7),
+                            });
+                    }
                 }
             }
             buildings = rows;
             levels = expLevels;
+            daily = dailyRows;
+            fightHp = hps;
         }
     }
 
@@ -260,6 +330,16 @@ internal static class GameData
         for (int i = 0; i < parts.Length && i < 4; i++)
             int.TryParse(parts[i].Trim(), out cost[i]);
         return cost;
+    }
+
+    /// <summary>src/&lt;name&gt; under the repo root (null when it is not there).</summary>
+    public static string SourceFile(string name)
+    {
+        string script = FindDataScript();
+        if (script == null)
+            return null;
+        string path = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(script))), "src", name);
+        return File.Exists(path) ? path : null;
     }
 
     /// <summary>Assets/StreamingAssets/Database.sql under the repo root (the folder with

@@ -1,0 +1,108 @@
+// Game server stand-in: the goods that the server sells for gold (CashShop's resource and
+// protection tabs: the client knows them only from the server's list) and their purchase. The
+// goods paid with money (the army fee tab, AndroidGoodsData) go through the store platform, whose
+// stand-in never completes a payment, so the server sells none of them.
+using System;
+using System.Collections.Generic;
+
+internal sealed partial class GameSession
+{
+    const int GoodResource = 2, GoodProtect = 3;
+
+    internal sealed class Good
+    {
+        public string Id, Name, Desc, Icon;
+        public int Type, Price;
+        /// <summary>Resource goods: 1 mineral, 2 gas, 3 dark matter, filling this percent of the free storage.</summary>
+        public int ResType, ResPercent;
+        /// <summary>Protection goods: seconds of protection, and the cooldown before the next buy.</summary>
+        public int ProtectSeconds, Cooldown;
+    }
+
+    /// <summary>The server's goods (its own catalogue: the client has no table of them).</summary>
+    static readonly Good[] Goods =
+    {
+        new Good { Id = "g2001", Type = GoodResource, Name = "10%水晶", Desc = "补满10%的水晶仓库", Icon = "mineral", Price = 10, ResType = 1, ResPercent = 10 },
+        new Good { Id = "g2002", Type = GoodResource, Name = "100%水晶", Desc = "补满水晶仓库", Icon = "mineral", Price = 80, ResType = 1, ResPercent = 100 },
+        new Good { Id = "g2003", Type = GoodResource, Name = "10%天然气", Desc = "补满10%的天然气仓库", Icon = "gas", Price = 10, ResType = 2, ResPercent = 10 },
+        new Good { Id = "g2004", Type = GoodResource, Name = "100%天然气", Desc = "补满天然气仓库", Icon = "gas", Price = 80, ResType = 2, ResPercent = 100 },
+        new Good { Id = "g3001", Type = GoodProtect, Name = "1天保护", Desc = "1天内不会被攻击", Icon = "protect", Price = 100, ProtectSeconds = 24 * 3600, Cooldown = 24 * 3600 },
+        new Good { Id = "g3002", Type = GoodProtect, Name = "7天保护", Desc = "7天内不会被攻击", Icon = "protect", Price = 500, ProtectSeconds = 7 * 24 * 3600, Cooldown = 7 * 24 * 3600 },
+    };
+
+    /// <summary>A good as CashShopInfo reads it: [cooldown end, bought, user limit, sold, server
+    /// limit, start, end, limit type, -, type, desc, resource icon, name, icon, icon height, icon
+    /// width, prices [mineral, gas, gold, dark], show start, show end, sale off, resource type,
+    /// resource percent, vip level, home level, military rank, show week days, reward ids, sale
+    /// start, sale end]; no limits, on sale from the start of time to a year on, no discount.</summary>
+    List<object> GoodJson(Good g, int now)
+    {
+        int cd;
+        player.GoodCooldowns.TryGetValue(g.Id, out cd);
+        return new List<object>
+        {
+            cd, 0, 0, 0, 0, 0, now + 365 * 24 * 3600, 0, 0, g.Type, g.Desc, g.Icon, g.Name, g.Icon, 100, 100,
+            new List<object> { 0, 0, g.Price, 0 }, 0, now + 365 * 24 * 3600, 100, g.ResType, g.ResPercent, 0, 0, 0,
+            new List<object>(), new List<object>(), 0, 0,
+        };
+    }
+
+    void PushGoods(int now)
+    {
+        Dictionary<string, object> goods = new Dictionary<string, object>();
+        foreach (Good g in Goods)
+            goods[g.Id] = GoodJson(g, now);
+        Push(1014, new List<object> { goods });
+    }
+
+    /// <summary>The storage of a resource (1 mineral: b1004, 2 gas: b1005, 3 dark matter: b1006,
+    /// as CityBuildingCtrl counts it).</summary>
+    int Storage(int resType)
+    {
+        string type = resType == 1 ? "b1004" : resType == 2 ? "b1005" : "b1006";
+        int total = 0;
+        foreach (Building b in player.Buildings.Values)
+        {
+            GameData.BuildingRow row = b.Type == type && b.Level > 0 ? GameData.Row(b.Type, b.Level) : null;
+            if (row != null)
+                total += row.Capacity;
+        }
+        return total;
+    }
+
+    /// <summary>[good id, amount]: a good bought with gold; the result [1] or [0] (unknown good,
+    /// cooling down, not enough gold), then what it gave.</summary>
+    void BuyGood(List<object> args, int now)
+    {
+        string id = Convert.ToString(args[0]);
+        int amount = Math.Max(1, args.Count > 1 ? Convert.ToInt32(args[1]) : 1);
+        Good good = Array.Find(Goods, g => g.Id == id);
+        int cd;
+        player.GoodCooldowns.TryGetValue(id, out cd);
+        if (good == null || cd > now || !Pay(new[] { 0, 0, good.Price * amount, 0 }, 0))
+        {
+            Push(1013, new List<object> { 0 });
+            return;
+        }
+        if (good.Type == GoodResource)
+        {
+            int held = good.ResType == 1 ? player.Mineral : good.ResType == 2 ? player.Gas : player.Dark;
+            int fill = Math.Max(0, Storage(good.ResType) - held) * Math.Min(100, good.ResPercent) / 100 * amount;
+            if (good.ResType == 1)
+                player.Mineral += fill;
+            else if (good.ResType == 2)
+                player.Gas += fill;
+            else
+                player.Dark += fill;
+            PushChange(good.ResType == 1 ? fill : 0, good.ResType == 2 ? fill : 0, 0, good.ResType == 3 ? fill : 0);
+        }
+        else
+        {
+            player.ProtectTime = Math.Max(now, player.ProtectTime) + good.ProtectSeconds * amount;
+            player.GoodCooldowns[id] = now + good.Cooldown;
+            Push(1006, new List<object> { player.ProtectTime });
+        }
+        Push(1013, new List<object> { 1 });
+        PushGoods(now);
+    }
+}
