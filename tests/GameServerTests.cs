@@ -426,7 +426,7 @@ public class GameServerTests
     }
 
     [Fact]
-    public void APveStageMoreThanHalfDestroyedIsWonWithItsStarsAndRobbedResources()
+    public void APveStageMoreThanHalfDestroyedIsWonAndItsStoresAreRobbed()
     {
         GameServer server = BootAndLogIn();
         try
@@ -446,10 +446,118 @@ public class GameServerTests
             TcpRpc.ReqEndFight();
             Assert.True(FramesUntil(() => UserData.Instance.Exp == 10));
             CallAndWait(2001, null);
-            Assert.Equal(5150, UserData.Instance.Mineral);
-            Assert.Equal(5150, UserData.Instance.Gas);
+            Assert.Equal(5200, UserData.Instance.Mineral);
+            Assert.Equal(5200, UserData.Instance.Gas);
             Assert.False(FightChooseCtrl.FirstFight(1));
             Assert.True(FightChooseCtrl.FirstFight(2));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AnAttackOnAGeneratedBaseEndsTheProtectionAndRobsItsStores()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            // A level 1 attacker meets a home base (d1), a gas mine, a supply depot and two
+            // defences, with 500 of each resource to rob.
+            TcpRpc.ReqStartPVP("robot");
+            Assert.True(FramesUntil(() => FightCtrl.instance != null && UserData.Instance.Mineral == 0));
+            TcpRpc.SyncFightEvent(new List<object>
+            {
+                new List<object> { 3, "d1", 5000 }, new List<object> { 3, "d2", 5000 }, new List<object> { 3, "d3", 5000 },
+            });
+            TcpRpc.ReqEndFight();
+            Assert.True(FramesUntil(() => UserData.Instance.Exp == 20));
+            Assert.Equal(5500, UserData.Instance.Mineral);
+            Assert.Equal(now, UserData.Instance.Protecttime);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void WeaponPartsBoughtWithGoldAreMergedAndArmed()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            WeaponRpc.C2SGoldResearch(2);
+            CallAndWait(1062, null);
+            WeaponDataStructure.WeaponUserData weapons = WeaponSystem.GetWeaponData();
+            Assert.Equal(460, UserData.Instance.Gold);
+            Assert.Equal(2, weapons.GetLibWeaponCount());
+
+            List<string> ids = new List<string>(weapons.GetLibWeaponTable().Keys);
+            WeaponRpc.C2SMerge(new List<string> { ids[1] }, ids[0]);
+            CallAndWait(1023, new List<object>());
+            WeaponDataStructure.Weapon merged = Assert.Single(weapons.GetLibWeaponTable().Values);
+            Assert.True(merged.exp > 0);
+
+            WeaponRpc.C2SPutOnWeapon(ids[0], 1);
+            CallAndWait(1023, new List<object>());
+            Assert.Equal(0, weapons.GetLibWeaponCount());
+            Assert.Contains(weapons.GetArmedWeaponTable().Values, armed => armed.ContainsKey(ids[0]));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ASearchForAnOpponentCostsMineralAndStartsAnAttack()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            TcpRpc.ReqStartPVPNext(false);
+            Assert.True(FramesUntil(() => FightCtrl.instance != null && UserData.Instance.Mineral == 0));
+            TcpRpc.ReqEndFight();
+            Assert.True(FramesUntil(() => UserData.Instance.Mineral == 4950));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ACampaignChestOpensAtAThirdOfTheChaptersStarsAndIsTakenOnce()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            // Stages 1 to 4 won with all their buildings down (the home base, a mine, a depot and
+            // one or two defences): twelve of the chapter's thirty stars, 2000 mineral robbed.
+            TcpRpc.ReqStartPVE(1);
+            Assert.True(FramesUntil(() => FightCtrl.instance != null && UserData.Instance.Mineral == 0));
+            int exp = 0;
+            for (int stage = 1; stage <= 4; stage++)
+            {
+                if (stage > 1)
+                    TcpRpc.ReqStartPVE(stage);
+                List<object> events = new List<object>();
+                for (int building = 1; building <= 4 + stage / 3; building++)
+                    events.Add(new List<object> { 3, "d" + building, 5000 });
+                TcpRpc.SyncFightEvent(events);
+                TcpRpc.ReqEndFight();
+                exp += 10 * stage;
+                Assert.True(FramesUntil(() => UserData.Instance.Exp == exp));
+            }
+            CallAndWait(2002, new List<object> { 1, 0 });
+            CallAndWait(2002, new List<object> { 1, 0 });
+            CallAndWait(2002, new List<object> { 1, 1 });
+            Assert.Equal(12000, UserData.Instance.Mineral);
+            Assert.Equal(7000, UserData.Instance.Gas);
         }
         finally
         {

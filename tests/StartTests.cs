@@ -23,6 +23,8 @@ public class StartTests : IDisposable
     public void Dispose()
     {
         server.Stop();
+        // the game keeps its main panel's state in statics; leave as the program does on logout
+        MainInfo.Clear();
         Player.Reset();
     }
 

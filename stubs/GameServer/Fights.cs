@@ -11,8 +11,10 @@ using System.Collections.Generic;
 
 internal sealed partial class GameSession
 {
-    const int MSG_START_PVE = 4, MSG_START_PVP = 5, MSG_FIGHT_EVENT = 6, MSG_END_FIGHT = 7, MSG_CLIENT_TIME = 20;
-    const int TO_PVE = 3, TO_PVP = 4, TO_PVP_END = 6, TO_PVE_END = 7;
+    const int MSG_START_PVE = 4, MSG_START_PVP = 5, MSG_FIGHT_EVENT = 6, MSG_END_FIGHT = 7, MSG_PVP_NEXT = 17, MSG_CLIENT_TIME = 20;
+    const int TO_PVE = 3, TO_PVP = 4, TO_PVP_END = 6, TO_PVE_END = 7, TO_PVP_NEXT = 15;
+    /// <summary>A search for an opponent costs this much mineral a player level (the server's own price).</summary>
+    const int SearchCostPerLevel = 50;
     /// <summary>Stages: six chapters of ten (FightChoose); a stage is passed at half destroyed.</summary>
     const int PveStages = 60, StagesPerChapter = 10;
     static readonly string[] DefenceTypes = { "b1009", "b1016", "b1017", "b1018", "b1019", "b1021" };
@@ -22,9 +24,9 @@ internal sealed partial class GameSession
         public int Stage;
         public Player Opponent;
         public string OpponentId, BattleId;
-        public int Cash, Mine;
+        public int Cash, Mine, Dark;
         public readonly Dictionary<string, string> BuildingType = new Dictionary<string, string>();
-        public readonly Dictionary<string, int> BuildingHp = new Dictionary<string, int>();
+        public readonly Dictionary<string, int> BuildingHp = new Dictionary<string, int>(), FullHp = new Dictionary<string, int>();
         public readonly Dictionary<string, string> SoldierType = new Dictionary<string, string>();
         public readonly HashSet<string> Deployed = new HashSet<string>(), Dead = new HashSet<string>();
     }
@@ -39,6 +41,7 @@ internal sealed partial class GameSession
             case MSG_START_PVP: StartPvp(Convert.ToString(data), now); return true;
             case MSG_FIGHT_EVENT: FightEvents(data as List<object>); return true;
             case MSG_END_FIGHT: EndFight(now); return true;
+            case MSG_PVP_NEXT: PvpNext(Convert.ToInt32(data) == 1, now); return true;
             case MSG_CLIENT_TIME: return true; // the client's clock during a fight: nothing to answer
         }
         return false;
@@ -65,7 +68,7 @@ internal sealed partial class GameSession
         return new Dictionary<string, object>
         {
             { "soldierList", soldiers }, { "cash", player.Mineral }, { "maxCash", Math.Max(player.Mineral, Storage(1)) },
-            { "mine", player.Gas }, { "maxMine", Math.Max(player.Gas, Storage(2)) }, { "name", player.Nickname },
+            { "mine", player.Gas }, { "maxMine", Math.Max(player.Gas, Storage(2)) }, { "dark", player.Dark }, { "name", player.Nickname },
             { "population", population }, { "level", GameData.Level(player.Exp) },
         };
     }
@@ -81,13 +84,13 @@ internal sealed partial class GameSession
                 continue;
             string id = "d" + b.Uid;
             f.BuildingType[id] = b.Type;
-            f.BuildingHp[id] = Math.Max(1, GameData.FightHp(b.Type, b.Level));
+            f.BuildingHp[id] = f.FullHp[id] = Math.Max(1, GameData.FightHp(b.Type, b.Level));
             list.Add(new Dictionary<string, object> { { "id", id }, { "type", b.Type }, { "level", b.Level }, { "pos", new List<object> { b.X, b.Y } } });
         }
         return new Dictionary<string, object>
         {
             { "buildingList", list }, { "soldierList", new List<object>() }, { "cash", f.Cash }, { "maxCash", f.Cash },
-            { "mine", f.Mine }, { "maxMine", f.Mine }, { "level", level }, { "name", name },
+            { "mine", f.Mine }, { "maxMine", f.Mine }, { "dark", f.Dark }, { "level", level }, { "name", name },
         };
     }
 
@@ -113,6 +116,15 @@ internal sealed partial class GameSession
             });
         }
         return list;
+    }
+
+    /// <summary>The same base for the same id on every run.</summary>
+    static int Seed(string id)
+    {
+        int seed = 0;
+        foreach (char c in id)
+            seed = unchecked(seed * 31 + c);
+        return seed;
     }
 
     /// <summary>[stage]: a stage up to the one after the highest won.</summary>
@@ -147,6 +159,7 @@ internal sealed partial class GameSession
             // A quarter of what the defender holds may be robbed.
             f.Cash = opponent.Mineral / 4;
             f.Mine = opponent.Gas / 4;
+            f.Dark = opponent.Dark / 4;
             lock (opponent)
                 enemy = DefenceSide(f, new List<Building>(opponent.Buildings.Values), opponent.Nickname, GameData.Level(opponent.Exp));
         }
@@ -154,10 +167,7 @@ internal sealed partial class GameSession
         {
             int level = GameData.Level(player.Exp);
             f.Cash = f.Mine = 500 * level;
-            int seed = 0;
-            foreach (char c in opponentId)
-                seed = seed * 31 + c;
-            enemy = DefenceSide(f, GeneratedBase(seed, 3 * level), "指挥官" + opponentId, level);
+            enemy = DefenceSide(f, GeneratedBase(Seed(opponentId), 3 * level), "指挥官" + opponentId, level);
         }
         Dictionary<string, object> self = AttackSide(f);
         fight = f;
@@ -170,6 +180,31 @@ internal sealed partial class GameSession
         foreach (int hp in f.BuildingHp.Values)
             defence += hp;
         send(TO_PVP, new List<object> { opponentId, self, enemy, f.BattleId, attack, defence });
+    }
+
+    /// <summary>[1]: only the price of a search; [0]: a search paid in mineral, leaving the base
+    /// looked at before (a fight with soldiers sent ends as it stands), that starts an attack on
+    /// another player not under protection, or on a generated base when there is none. Then the
+    /// price of the next search and whether it can be paid: [[{cash, mine, dark, gold}, 0 or 1]].</summary>
+    void PvpNext(bool priceOnly, int now)
+    {
+        int cost = SearchCostPerLevel * GameData.Level(player.Exp);
+        if (!priceOnly)
+        {
+            if (fight != null && fight.Deployed.Count > 0)
+                EndFight(now);
+            fight = null;
+            if (Pay(new[] { cost, 0, 0, 0 }, 0))
+            {
+                List<Player> others = server.accounts.AllPlayers().FindAll(p => p != player && p.ProtectTime <= now);
+                string id;
+                lock (random)
+                    id = others.Count > 0 ? others[random.Next(others.Count)].Uid.ToString() : "r" + random.Next(1000000);
+                StartPvp(id, now);
+            }
+        }
+        Dictionary<string, object> price = new Dictionary<string, object> { { "cash", cost }, { "mine", 0 }, { "dark", 0 }, { "gold", 0 } };
+        send(TO_PVP_NEXT, new List<object> { new List<object> { price, player.Mineral >= cost ? 1 : 0 } });
     }
 
     void FightEvents(List<object> events)
@@ -192,9 +227,26 @@ internal sealed partial class GameSession
         }
     }
 
+    /// <summary>What is robbed of a resource: the share of the hit points taken from the buildings
+    /// that hold it (as the client's RobManager counts: mineral in b1001 and b1004, gas in b1002
+    /// and b1005, dark matter in b1006).</summary>
+    static int Robbed(Fight f, int amount, string type1, string type2)
+    {
+        long full = 0, taken = 0;
+        foreach (KeyValuePair<string, int> kv in f.FullHp)
+        {
+            string type = f.BuildingType[kv.Key];
+            if (type != type1 && type != type2)
+                continue;
+            full += kv.Value;
+            taken += kv.Value - f.BuildingHp[kv.Key];
+        }
+        return full == 0 ? 0 : (int)(amount * taken / full);
+    }
+
     /// <summary>The end: the share of buildings destroyed decides the win (half) and the stars (one
-    /// at half, one for the home base, one for all); the robbed resources follow the share; dead
-    /// soldiers are gone.</summary>
+    /// at half, one for the home base, one for all); the robbed resources follow the hit points
+    /// taken; dead soldiers are gone.</summary>
     void EndFight(int now)
     {
         Fight f = fight;
@@ -213,7 +265,7 @@ internal sealed partial class GameSession
         double share = f.BuildingHp.Count == 0 ? 0 : (double)destroyed / f.BuildingHp.Count;
         bool win = share >= 0.5;
         int stars = (win ? 1 : 0) + (home ? 1 : 0) + (destroyed == f.BuildingHp.Count && win ? 1 : 0);
-        int cash = (int)(f.Cash * share), mine = (int)(f.Mine * share);
+        int cash = Robbed(f, f.Cash, "b1001", "b1004"), mine = Robbed(f, f.Mine, "b1002", "b1005"), dark = Robbed(f, f.Dark, "b1006", "b1006");
         Dictionary<string, object> deployed = new Dictionary<string, object>();
         foreach (string id in f.Deployed)
         {
@@ -230,14 +282,16 @@ internal sealed partial class GameSession
         int exp = win ? (f.Opponent == null && f.OpponentId == null ? 10 * f.Stage : 20) : 0;
         player.Mineral += cash;
         player.Gas += mine;
+        player.Dark += dark;
         player.Exp += exp;
         if (f.Opponent != null)
             lock (f.Opponent)
             {
                 f.Opponent.Mineral = Math.Max(0, f.Opponent.Mineral - cash);
                 f.Opponent.Gas = Math.Max(0, f.Opponent.Gas - mine);
+                f.Opponent.Dark = Math.Max(0, f.Opponent.Dark - dark);
             }
-        PushChange(cash, mine, 0, 0);
+        PushChange(cash, mine, 0, dark);
         PushUserData();
         PushTrainInfo(now);
         if (f.OpponentId == null)
@@ -252,13 +306,13 @@ internal sealed partial class GameSession
         else
         {
             player.Attacks++;
-            send(TO_PVP_END, new List<object> { deployed, cash, mine, 0, win ? 1 : 0, exp, home ? 1 : 0, stars, 0, 0, share, 0 });
+            send(TO_PVP_END, new List<object> { deployed, cash, mine, dark, win ? 1 : 0, exp, home ? 1 : 0, stars, 0, 0, share, 0 });
         }
     }
 
     /// <summary>The stage list (FightChooseCtrl.RefleshPVEFubenData): the stages open (one past
-    /// the highest won), their stars, the stars of each chapter with its three chests (one at a
-    /// third of the stars, ...: 0 locked, 1 to take) and which stages were never won.</summary>
+    /// the highest won), their stars, the stars of each chapter with its three chests and which
+    /// stages were never won.</summary>
     void PushPveStages()
     {
         int open = Math.Min(PveStages, player.PveMax + 1);
@@ -280,11 +334,61 @@ internal sealed partial class GameSession
                 player.PveStars.TryGetValue(i, out s);
                 got += s;
             }
-            List<object> chests = new List<object>();
-            for (int k = 1; k <= 3; k++)
-                chests.Add(got * 3 >= max * k ? 1 : 0);
-            chapters[c.ToString()] = new Dictionary<string, object> { { "cur", got }, { "max", max }, { "reward", chests } };
+            chapters[c.ToString()] = new Dictionary<string, object> { { "cur", got }, { "max", max }, { "reward", Chests(c) } };
         }
         Push(2001, new Dictionary<string, object> { { "max", PveStages }, { "cur", open }, { "chapter", chapters }, { "star", star }, { "first", first } });
+    }
+
+    /// <summary>The three chests of a chapter: 0 locked, 1 to take (a third, two thirds, all of
+    /// its stars), 2 taken.</summary>
+    List<object> Chests(int chapter)
+    {
+        int got = 0, max = 3 * StagesPerChapter;
+        for (int i = (chapter - 1) * StagesPerChapter + 1; i <= chapter * StagesPerChapter; i++)
+        {
+            int s;
+            player.PveStars.TryGetValue(i, out s);
+            got += s;
+        }
+        List<object> chests = new List<object>();
+        for (int k = 0; k < 3; k++)
+            chests.Add(player.PveChests.Contains(chapter * 3 + k) ? 2 : got * 3 >= max * (k + 1) ? 1 : 0);
+        return chests;
+    }
+
+    /// <summary>Campaign chests are the rewards 474-491 of the client's table, three a chapter.</summary>
+    const int FirstChestReward = 474;
+
+    /// <summary>[chapter, chest 0-2]: an opened chest's reward (resources, blueprints); the
+    /// chapter's chests and the reward id, as FightChooseCtrl.GetPveReward reads them.</summary>
+    void TakeChest(List<object> args, int now)
+    {
+        int chapter = Convert.ToInt32(args[0]), slot = Convert.ToInt32(args[1]);
+        if (chapter < 1 || chapter > PveStages / StagesPerChapter || slot < 0 || slot > 2 || Convert.ToInt32(Chests(chapter)[slot]) != 1)
+        {
+            Tip("宝箱尚未开启");
+            return;
+        }
+        int id = FirstChestReward + (chapter - 1) * 3 + slot;
+        KeyValuePair<int[], List<int[]>>? reward = SourceTables.Reward(id);
+        player.PveChests.Add(chapter * 3 + slot);
+        if (reward != null)
+        {
+            int[] r = reward.Value.Key;
+            player.Mineral += r[0];
+            player.Gas += r[1];
+            player.Gold += r[2];
+            player.Dark += r[3];
+            PushChange(r[0], r[1], r[2], r[3]);
+            foreach (int[] p in reward.Value.Value)
+            {
+                int have;
+                player.Pictures.TryGetValue(p[0], out have);
+                player.Pictures[p[0]] = have + p[1];
+            }
+            if (reward.Value.Value.Count > 0)
+                Push(1053, new List<object> { PicturesJson() });
+        }
+        Push(2002, new Dictionary<string, object> { { chapter.ToString(), Chests(chapter) }, { "reward", id } });
     }
 }

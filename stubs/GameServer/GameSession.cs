@@ -1,7 +1,7 @@
 // Game server stand-in: one client's TCP session. It takes the login ([1, [loginKey, versionCode,
 // version]]), heartbeats ([3, ""]) and the proxied calls ([2, [rpcId, args]]) and answers each call
 // with the pushes [2, [pushId, data, serverTime]] that the client's RpcDispatch handlers read,
-// worked out from the request and the player's state.
+// worked out from the request and the player's state; fight messages go to Fights.cs.
 using System;
 using System.Collections.Generic;
 
@@ -60,7 +60,10 @@ internal sealed partial class GameSession
         {
             lock (player)
                 if (OnFightMessage(rpcId, data, server.Now()))
+                {
+                    PushChangedMissions();
                     return true;
+                }
         }
         catch (Exception e)
         {
@@ -154,6 +157,7 @@ internal sealed partial class GameSession
             case 1029: PushGoods(now); break;
             case 1050: Push(2035, new List<object>()); break; // who may be revenged: nobody attacked
             case 2001: PushPveStages(); break;
+            case 2002: TakeChest(args, now); break;
             // Reinforcements come from alliance members.
             case 2040: Push(1038, HelpersInAlliance()); break;
             // Payment state: first charge (1 not charged yet), month card, total pay event, seven days event.
@@ -168,6 +172,19 @@ internal sealed partial class GameSession
                 break;
             case 2050: Push(2037, 0); break;
             case 1031: ArenaRanking(args); break;
+            case 1036: MilitaryRanking(args); break;
+            case 1037: AllianceRanking(args); break;
+            case 1038: AmountRanking(args, 1023, p => p.GoldSpent); break;
+            case 1051: AmountRanking(args, 1042, p => p.ChargedAmount); break;
+            case 1046: VisitHome(args); break;
+            case 1062: PushWeapons(); break;
+            case 1064: PutOnWeapon(args); break;
+            case 1065: TakeOffWeapon(args); break;
+            case 1066: PictureResearch(args); break;
+            case 1067: MergeWeapons(args); break;
+            case 1068: ExchangePicture(args); break;
+            case 1070: GoldResearch(args); break;
+            case 1087: AllPictureResearch(); break;
             case 2003: Chat(args, now); break;
             case 2011: CreateAlliance(args); break;
             case 2012: JoinAlliance(args); break;
@@ -241,6 +258,7 @@ internal sealed partial class GameSession
         {
             player.LastLaba = now;
             player.Gold -= LabaPrice;
+            player.GoldSpent += LabaPrice;
             PushChange(0, 0, -LabaPrice, 0);
         }
         Dictionary<string, object> message = new Dictionary<string, object>
@@ -366,6 +384,7 @@ internal sealed partial class GameSession
         player.Mineral -= mineral;
         player.Gas -= gas;
         player.Gold -= gold;
+        player.GoldSpent += gold;
         player.Dark -= cost[3];
         PushChange(-mineral, -gas, -gold, -cost[3]);
         return true;

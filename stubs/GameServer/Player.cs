@@ -48,6 +48,15 @@ internal sealed class Building
     }
 }
 
+/// <summary>A weapon part the player holds: its type and level, experience, and the slot it is
+/// armed in (0 in the store).</summary>
+internal sealed class WeaponPart
+{
+    public string Type;
+    public int Level, Exp, UseType, Pos;
+    public bool Armed;
+}
+
 internal sealed class Mail
 {
     public int Id;
@@ -87,12 +96,21 @@ internal sealed class Player
     public int NicknameChanges;
     /// <summary>Money paid in the store: none, since the billing stand-in never completes a payment.</summary>
     public int ChargedAmount;
+    /// <summary>Gold spent in the game.</summary>
+    public int GoldSpent;
     /// <summary>Days of month card left and whether today's reward was taken.</summary>
     public int MonthCardDays;
     public bool MonthCardPicked;
     /// <summary>The highest PVE stage won, and the stars of each stage fought.</summary>
     public int PveMax;
     public readonly Dictionary<int, int> PveStars = new Dictionary<int, int>();
+    /// <summary>Campaign chests taken (chapter * 3 + chest).</summary>
+    public readonly HashSet<int> PveChests = new HashSet<int>();
+    /// <summary>Weapon parts by server id; blueprints by quality; weapon credits.</summary>
+    public readonly SortedDictionary<string, WeaponPart> WeaponParts = new SortedDictionary<string, WeaponPart>(StringComparer.Ordinal);
+    public readonly SortedDictionary<int, int> Pictures = new SortedDictionary<int, int>();
+    public int Credits;
+    public int NextWeaponId = 1;
     /// <summary>Good id to the end of its cooldown after a buy.</summary>
     public readonly Dictionary<string, int> GoodCooldowns = new Dictionary<string, int>();
     /// <summary>Main-line missions open or finished (id to [state, progress, target]); ids whose reward was picked.</summary>
@@ -219,6 +237,31 @@ internal static class GameData
     static Dictionary<string, BuildingRow> buildings;
     static List<DailyRow> daily;
     static Dictionary<string, int> fightHp;
+    static List<WeaponRow> weapons;
+    static Dictionary<int, int[]> pictures;
+
+    /// <summary>A weapon part at a level (weapon table, "w001_02"): the experience that level needs,
+    /// the experience it gives when merged into another, its quality (1 white .. 5 orange) and use
+    /// type (1 soldier, 2 mecha, 3 aircraft, 4 building).</summary>
+    internal sealed class WeaponRow
+    {
+        public string Type;
+        public int Level, NeedExp, Exp, Quality, UseType;
+    }
+
+    public static List<WeaponRow> Weapons()
+    {
+        Load();
+        return weapons;
+    }
+
+    /// <summary>Blueprints by quality (picture table): [credits got for one, credits one costs].</summary>
+    public static int[] Picture(int quality)
+    {
+        Load();
+        int[] p;
+        return pictures.TryGetValue(quality, out p) ? p : null;
+    }
 
     /// <summary>A building's hit points in battle (fight_building), by "type_level".</summary>
     public static int FightHp(string type, int level)
@@ -264,6 +307,8 @@ internal static class GameData
             List<KeyValuePair<int, int>> expLevels = new List<KeyValuePair<int, int>>();
             List<DailyRow> dailyRows = new List<DailyRow>();
             Dictionary<string, int> hps = new Dictionary<string, int>();
+            List<WeaponRow> weaponRows = new List<WeaponRow>();
+            Dictionary<int, int[]> pictureRows = new Dictionary<int, int[]>();
             string script = FindDataScript();
             if (script != null)
             {
@@ -303,6 +348,27 @@ internal static class GameData
                         while (r.Read())
                             hps[r.GetString(0)] = r.GetInt32(1);
                     }
+                    SqliteCommand weapon = db.CreateCommand();
+                    weapon.CommandText = "select weaponId, needExp, exp, quanlity, type from weapon order by weaponId";
+                    using (SqliteDataReader r = weapon.ExecuteReader())
+                    {
+                        while (r.Read())
+                        {
+                            string[] id = r.GetString(0).Split('_');
+                            weaponRows.Add(new WeaponRow
+                            {
+                                Type = id[0], Level = int.Parse(id[1]), NeedExp = r.GetInt32(1), Exp = r.GetInt32(2),
+                                Quality = int.Parse(r.GetString(3)), UseType = r.GetInt32(4),
+                            });
+                        }
+                    }
+                    SqliteCommand picture = db.CreateCommand();
+                    picture.CommandText = "select quanlity, credits, needCredits from picture";
+                    using (SqliteDataReader r = picture.ExecuteReader())
+                    {
+                        while (r.Read())
+                            pictureRows[int.Parse(r.GetString(0))] = new[] { r.GetInt32(1), r.GetInt32(2) };
+                    }
                     SqliteCommand tasks = db.CreateCommand();
                     tasks.CommandText = "select id, type, buildType, buildAmount, cash, food, gold, exp from challenge_task order by id";
                     using (SqliteDataReader r = tasks.ExecuteReader())
@@ -320,6 +386,8 @@ internal static class GameData
             levels = expLevels;
             daily = dailyRows;
             fightHp = hps;
+            weapons = weaponRows;
+            pictures = pictureRows;
         }
     }
 

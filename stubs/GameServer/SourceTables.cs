@@ -1,8 +1,9 @@
 // Game server stand-in: the game data that the client keeps in its own data classes rather than in
 // Database.sql (src/ArmyResearchData.cs: research costs and times, src/ArmyNatureData.cs: soldier
-// training times, src/MissionData.cs: main-line missions), read from those files' text as a real
-// server shares the same tables. Each entry is `"id", new Dictionary<object, object>() { {"key",
-// value}, ... }`; a value is a number, a string or `new object[]{...}`.
+// training times, src/MissionData.cs: main-line missions; src/LoginRewardDataRows.cs: the rewards),
+// read from those files' text as a real server shares the same tables. Each entry is `"id", new
+// Dictionary<object, object>() { {"key", value}, ... }`; a value is a number, a string or `new
+// object[]{...}`. A reward row is `tempdic.Add(id, ...)` with its resource list and blueprints.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,6 +26,42 @@ internal static class SourceTables
             if (!tables.TryGetValue(file, out table))
                 tables[file] = table = Read(GameData.SourceFile(file));
             return table;
+        }
+    }
+
+    static readonly Regex RewardRow = new Regex(@"tempdic\.Add\((\d+),(.*)$", RegexOptions.Multiline);
+    static readonly Regex RewardResource = new Regex(@"\{""resource"",new object\[\]\{([^}]*)\}");
+    static readonly Regex RewardPicture = new Regex(@"\{""(\d)"",(\d+)\}");
+    static Dictionary<int, KeyValuePair<int[], List<int[]>>> rewards;
+
+    /// <summary>A reward (LoginRewardData): [mineral, gas, gold, dark matter] and blueprints as
+    /// [quality, count]; null for an unknown id.</summary>
+    public static KeyValuePair<int[], List<int[]>>? Reward(int id)
+    {
+        lock (tables)
+        {
+            if (rewards == null)
+            {
+                rewards = new Dictionary<int, KeyValuePair<int[], List<int[]>>>();
+                string path = GameData.SourceFile("LoginRewardDataRows.cs");
+                foreach (Match m in RewardRow.Matches(path == null ? string.Empty : File.ReadAllText(path)))
+                {
+                    string body = m.Groups[2].Value;
+                    int[] resource = new int[4];
+                    Match r = RewardResource.Match(body);
+                    string[] parts = r.Success ? r.Groups[1].Value.Split(',') : new string[0];
+                    for (int i = 0; i < 4 && i < parts.Length; i++)
+                        int.TryParse(parts[i].Trim(), out resource[i]);
+                    List<int[]> pictures = new List<int[]>();
+                    int from = body.IndexOf("{\"picture\"", StringComparison.Ordinal), to = body.IndexOf("{\"cdTime\"", StringComparison.Ordinal);
+                    if (from >= 0 && to > from)
+                        foreach (Match pm in RewardPicture.Matches(body.Substring(from, to - from)))
+                            pictures.Add(new[] { int.Parse(pm.Groups[1].Value), int.Parse(pm.Groups[2].Value) });
+                    rewards[int.Parse(m.Groups[1].Value)] = new KeyValuePair<int[], List<int[]>>(resource, pictures);
+                }
+            }
+            KeyValuePair<int[], List<int[]>> reward;
+            return rewards.TryGetValue(id, out reward) ? reward : (KeyValuePair<int[], List<int[]>>?)null;
         }
     }
 
