@@ -70,7 +70,7 @@ public class GameServerTests
             Assert.Equal("player", UserData.Instance.Nickname);
             Assert.Equal(5000, UserData.Instance.Mineral);
             Assert.Equal(500, UserData.Instance.Gold);
-            Assert.Equal(1, UserData.GetTotalBuildingAmount());
+            Assert.Equal(3, UserData.GetTotalBuildingAmount());
             Assert.Equal(0, UserData.Instance.ProductUsedList);
             Assert.True(FramesUntil(() => UserData.Instance.GetSoldierLevel("s001") == 1));
         }
@@ -111,7 +111,7 @@ public class GameServerTests
             CallAndWait(1004, new List<object> { "b1002", 30, 30, 0 });
             Assert.Equal(1, UserData.Instance.ProductUsedList);
             Assert.Equal(4850, UserData.Instance.Mineral);
-            Assert.Equal(2, UserData.GetTotalBuildingAmount());
+            Assert.Equal(4, UserData.GetTotalBuildingAmount());
 
             CallAndWait(1004, new List<object> { "b1003", 34, 30, 0 });
             CallAndWait(1004, new List<object> { "b1004", 38, 30, 0 });
@@ -162,19 +162,20 @@ public class GameServerTests
         server.Clock = () => now;
         try
         {
-            // Home base to level 2 and a gas mine (uid 2) built, then the mine to level 2 and a
-            // supply depot (uid 3) built and raised: 2750 mineral are left.
+            // Home base to level 2 and a gas mine (uid 4, after the starting mine and store) built,
+            // then the mine to level 2 and a supply depot (uid 5) built and raised: 2750 mineral
+            // are left.
             CallAndWait(1005, new List<object> { "1", 0 });
             CallAndWait(1004, new List<object> { "b1002", 30, 30, 0 });
             now += 120;
             CallAndWait(1003, new List<object> { "1" });
-            CallAndWait(1003, new List<object> { "2" });
-            CallAndWait(1005, new List<object> { "2", 0 });
+            CallAndWait(1003, new List<object> { "4" });
+            CallAndWait(1005, new List<object> { "4", 0 });
             CallAndWait(1004, new List<object> { "b1003", 34, 30, 0 });
             now += 60;
-            CallAndWait(1003, new List<object> { "2" });
-            CallAndWait(1003, new List<object> { "3" });
-            CallAndWait(1005, new List<object> { "3", 0 });
+            CallAndWait(1003, new List<object> { "4" });
+            CallAndWait(1003, new List<object> { "5" });
+            CallAndWait(1005, new List<object> { "5", 0 });
             Assert.Equal(2750, UserData.Instance.Mineral);
 
             // Level 3 of the home base costs 3000 mineral: 250 short, a gold.
@@ -316,24 +317,24 @@ public class GameServerTests
         server.Clock = () => now;
         try
         {
-            // A fusion lab (uid 2) built: 300 mineral and 100 gas.
+            // A fusion lab (uid 4) built: 300 mineral and 100 gas.
             CallAndWait(1004, new List<object> { "b1014", 30, 30, 0 });
             now += 10;
-            CallAndWait(1003, new List<object> { "2" });
+            CallAndWait(1003, new List<object> { "4" });
 
             // Level 2 of the marine: 1300 mineral and 200 gas, 70 seconds.
-            CallAndWait(1009, new List<object> { "2", "s001", 0 });
+            CallAndWait(1009, new List<object> { "4", "s001", 0 });
             Assert.Equal(3400, UserData.Instance.Mineral);
-            Assert.Equal(BuildingState.Researching, CityBuildingCtrl.Instance.GetBuildingByKey("2").State);
-            CallAndWait(1010, new List<object> { "2", "s001" });
+            Assert.Equal(BuildingState.Researching, CityBuildingCtrl.Instance.GetBuildingByKey("4").State);
+            CallAndWait(1010, new List<object> { "4", "s001" });
             Assert.Equal(4050, UserData.Instance.Mineral);
             Assert.Equal(4800, UserData.Instance.Gas);
 
-            CallAndWait(1009, new List<object> { "2", "s001", 0 });
-            CallAndWait(1011, new List<object> { "2", "s001" });
+            CallAndWait(1009, new List<object> { "4", "s001", 0 });
+            CallAndWait(1011, new List<object> { "4", "s001" });
             Assert.Equal(499, UserData.Instance.Gold);
             Assert.Equal(2, UserData.Instance.GetSoldierLevel("s001"));
-            Assert.Equal(BuildingState.Normal, CityBuildingCtrl.Instance.GetBuildingByKey("2").State);
+            Assert.Equal(BuildingState.Normal, CityBuildingCtrl.Instance.GetBuildingByKey("4").State);
         }
         finally
         {
@@ -376,11 +377,11 @@ public class GameServerTests
             Assert.True(FramesUntil(() => MissionCtrl.Instance != null && MissionCtrl.Instance.Missions.ContainsKey("1001")));
             Assert.Equal(TaskEntity.MissionState.Unfinish, MissionCtrl.Instance.Missions["1001"].State);
 
-            // A barracks (uid 2), then five marines: 25 gas and 20 seconds each.
+            // A barracks (uid 4), then five marines: 25 gas and 20 seconds each.
             CallAndWait(1004, new List<object> { "b1007", 30, 30, 0 });
             now += 10;
-            CallAndWait(1003, new List<object> { "2" });
-            CallAndWait(1012, new List<object> { "2", "s001", 5 });
+            CallAndWait(1003, new List<object> { "4" });
+            CallAndWait(1012, new List<object> { "4", "s001", 5 });
             Assert.Equal(4775, UserData.Instance.Gas);
             now += 100;
             CallAndWait(1015, null);
@@ -558,6 +559,102 @@ public class GameServerTests
             CallAndWait(2002, new List<object> { 1, 1 });
             Assert.Equal(12000, UserData.Instance.Mineral);
             Assert.Equal(7000, UserData.Instance.Gas);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ThePlayersPanelOpensOnTheStartingBaseAndShowsItsGasProduction()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            MainInfo.OnPlayerInfoBtnClicked(null);
+            Player.Frames(20);
+            Transform panel = GameObject.Find("/UIRoot/Camera/Stretch/StretchPanel/AccountInformation").transform;
+            // The starting gas mine (level 1) yields 8 a minute's interval: 480 an hour.
+            Assert.Equal("480", panel.Find("gaschanliang").GetComponent<UILabel>().text);
+            Assert.Equal("600", panel.Find("jingchanliang").GetComponent<UILabel>().text);
+            // The starting gas store holds 5000.
+            Assert.Equal(UtilMath.FormatDouHao(5000) + "/" + UtilMath.FormatDouHao(5000), panel.Find("gasnum").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheFirstChargePanelListsItsReward()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            Assert.True(FirstCharge.CanFirstChargeBtnShow());
+            FirstCharge.Open();
+            Transform prize = GameObject.Find(UIFirstCharge.PATH_FIRST_CHARGE_PRIZE_ROOT).transform.Find("Prize2");
+            Assert.True(prize.gameObject.activeSelf);
+            Assert.Equal("军费", prize.Find("Name").GetComponent<UILabel>().text);
+            Assert.Equal("x 500", prize.Find("Num").GetComponent<UILabel>().text);
+            Assert.False(prize.parent.Find("Prize3").gameObject.activeSelf);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ATimeLimitedGoodIsBoughtOnceADayAndAVipGoodNotBelowItsLevel()
+    {
+        GameServer server = BootAndLogIn();
+        int now = server.Clock();
+        server.Clock = () => now;
+        try
+        {
+            CashShop.GetGoodServerInfo();
+            CallAndWait(1023, new List<object>());
+            string timed = Assert.Single(CashShopInfo.GetGoodIdsByTypeKey(4), id => CashShopInfo.GetPrice(id) == 20);
+            string vip = Assert.Single(CashShopInfo.GetGoodIdsByTypeKey(5), id => CashShopInfo.GetVipLevelLimit(id) == 1);
+
+            CallAndWait(1028, new List<object> { timed, 1 });
+            Assert.Equal(480, UserData.Instance.Gold);
+            Assert.Equal(10000, UserData.Instance.Mineral);
+            Assert.Equal(1, CashShopInfo.GetUserLimit(timed));
+            CallAndWait(1028, new List<object> { timed, 1 });
+            Assert.Equal(480, UserData.Instance.Gold);
+            now += 86400;
+            CallAndWait(1028, new List<object> { timed, 1 });
+            Assert.Equal(460, UserData.Instance.Gold);
+
+            // No money paid: VIP level 0.
+            CallAndWait(1028, new List<object> { vip, 1 });
+            Assert.Equal(460, UserData.Instance.Gold);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TodaysSignInIsTakenOnceAndCountsTheRunOfDays()
+    {
+        GameServer server = BootAndLogIn();
+        try
+        {
+            int day = UtilMath.GetNowDateTime().Day;
+            Assert.False(LoginSignedRewardCtr.GetOneDayStatus(day));
+            Assert.Equal(1, LoginSignedReward.NewCount);
+
+            CallAndWait(1039, new List<object>());
+            CallAndWait(1039, new List<object>());
+            Assert.True(LoginSignedRewardCtr.GetOneDayStatus(day));
+            Assert.Equal(0, LoginSignedReward.NewCount);
+            Assert.Equal(1, Convert.ToInt32(LoginActivity.GetBeanByKey("2").data["continue_sign_cnt"]));
         }
         finally
         {

@@ -176,7 +176,7 @@ insert into picture values ('1',10,100,'p0001','白色图纸'),('2',20,200,'p000
 
 -- Achievements: reward_id lists reward ids, star 1 to 3, amount the count to reach.
 create table achievement (id text primary key, reward_id text, name text, "desc" text, star integer, amount integer);
-insert into achievement values ('1001','[1]','建设者','建造10座建筑',1,10),('1002','[2]','指挥官','赢得10场战斗',2,10),('1003','[3]','富豪','收集10000水晶',3,10000);
+insert into achievement values ('1001','[252]','建设者','建造10座建筑',1,10),('1002','[484]','指挥官','赢得10场战斗',2,10),('1003','[244]','富豪','收集10000水晶',3,10000);
 
 -- Daily challenge tasks. type: the mission type (1 build, 2 upgrade, 5 collect gas, 6 train,
 -- 8 collect mineral, 11 pvp); cash pays mineral, food pays gas.

@@ -370,25 +370,8 @@ internal sealed partial class GameSession
             return;
         }
         int id = FirstChestReward + (chapter - 1) * 3 + slot;
-        KeyValuePair<int[], List<int[]>>? reward = SourceTables.Reward(id);
         player.PveChests.Add(chapter * 3 + slot);
-        if (reward != null)
-        {
-            int[] r = reward.Value.Key;
-            player.Mineral += r[0];
-            player.Gas += r[1];
-            player.Gold += r[2];
-            player.Dark += r[3];
-            PushChange(r[0], r[1], r[2], r[3]);
-            foreach (int[] p in reward.Value.Value)
-            {
-                int have;
-                player.Pictures.TryGetValue(p[0], out have);
-                player.Pictures[p[0]] = have + p[1];
-            }
-            if (reward.Value.Value.Count > 0)
-                Push(1053, new List<object> { PicturesJson() });
-        }
+        GiveReward(id);
         Push(2002, new Dictionary<string, object> { { chapter.ToString(), Chests(chapter) }, { "reward", id } });
     }
 }

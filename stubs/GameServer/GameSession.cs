@@ -13,6 +13,9 @@ internal sealed partial class GameSession
     const int C_EMAIL_INFO = 1005, C_EMAIL_NEW_NUM = 1007, C_UPDATE_NEWBIE_GUIDE = 1012, C_PRODUCT_LIST = 1045;
     const int C_BASE_DATA_CHANGE = 2007, C_SHOW_TINY_TIPS = 2034;
 
+    /// <summary>What the first charge gives (a LoginRewardData id: 500 gold).</summary>
+    const int FirstChargeReward = 244;
+
     readonly GameServer server;
     readonly Action<int, object> send;
     Player player;
@@ -150,8 +153,11 @@ internal sealed partial class GameSession
             case 2007: PickMissionReward(args, now); break;
             case 2030: PushDailyMissions(now); break;
             case 2032: PickDailyReward(args, now); break;
-            case 2100: Push(1062, new Dictionary<string, object>()); break; // achievements
-            case 1045: Push(1026, new List<object> { new Dictionary<string, object>() }); break; // login activities
+            // Achievements: none yet, since every row of the achievement table rewards an id
+            // (reward_id 1 to 3) that LoginRewardData has not, and the task panel throws on it.
+            case 2100: Push(1062, new Dictionary<string, object>()); break;
+            case 1045: PushActivities(now); break;
+            case 1039: SignToday(now); break;
             case 1047: Push(1011, new List<object>()); break; // notices
             case 1028: BuyGood(args, now); break;
             case 1029: PushGoods(now); break;
@@ -162,6 +168,7 @@ internal sealed partial class GameSession
             case 2040: Push(1038, HelpersInAlliance()); break;
             // Payment state: first charge (1 not charged yet), month card, total pay event, seven days event.
             case 2060: Push(2050, player.ChargedAmount > 0 ? 0 : 1); break;
+            case 2061: Push(2051, FirstChargeReward); break;
             case 2070:
                 Push(2060, 1);
                 Push(2061, new List<object> { player.MonthCardDays, player.MonthCardPicked ? 1 : 0 });

@@ -177,6 +177,7 @@ internal sealed partial class GameSession
         player.DailyPicked.Clear();
         player.Collects.Clear();
         player.Attacks = 0;
+        player.GoodsBought.Clear();
         player.DailyRefresh = now - now % 86400 + 86400;
     }
 

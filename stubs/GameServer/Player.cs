@@ -113,6 +113,8 @@ internal sealed class Player
     public int NextWeaponId = 1;
     /// <summary>Good id to the end of its cooldown after a buy.</summary>
     public readonly Dictionary<string, int> GoodCooldowns = new Dictionary<string, int>();
+    /// <summary>Good id to the number bought today of the goods with a limit a day.</summary>
+    public readonly Dictionary<string, int> GoodsBought = new Dictionary<string, int>();
     /// <summary>Main-line missions open or finished (id to [state, progress, target]); ids whose reward was picked.</summary>
     public readonly SortedDictionary<string, int[]> Missions = new SortedDictionary<string, int[]>(StringComparer.Ordinal);
     public readonly HashSet<string> MissionsDone = new HashSet<string>();
@@ -122,12 +124,15 @@ internal sealed class Player
     /// <summary>Player actions counted for missions: collects by building type, attacks.</summary>
     public readonly Dictionary<string, int> Collects = new Dictionary<string, int>();
     public int Attacks;
+    /// <summary>The month of the daily sign-in (year * 100 + month) and its days signed.</summary>
+    public int SignMonth;
+    public readonly HashSet<int> SignedDays = new HashSet<int>();
     /// <summary>When the player last sent a loudspeaker message.</summary>
     public int LastLaba;
     int nextBuildingUid = 1;
     int nextMailId = 1;
 
-    /// <summary>A new player: the starting resources, a home base of level 1, the first soldier type (s001)
+    /// <summary>A new player: the starting resources, a home base, a gas mine and a gas store of level 1, the first soldier type (s001)
     /// researched, the newbie guide behind it (the stand-in does not replay it) and a welcome
     /// mail.</summary>
     public Player(int uid, string nickname, int now)
@@ -143,8 +148,18 @@ internal sealed class Player
         DailyRefresh = now - now % 86400 + 86400;
         Building home = AddBuilding("b1001", 1, 20, 20, now);
         home.LastCollect = now;
+        // The base the guide leaves behind: a gas mine and a gas store of level 1 (3 cells square)
+        // beside the home base (4 cells from 20,20), a free row between them.
+        AddBuilding("b1002", 1, 25, 20, now);
+        AddBuilding("b1005", 1, 25, 24, now);
         SoldierLevels["s001"] = 1;
         AddMail("系统", "欢迎", "欢迎来到星际3，指挥官！", now, new Dictionary<string, int> { { "gold", 100 } });
+    }
+
+    /// <summary>The VIP level the money paid reaches.</summary>
+    public int VipLevel()
+    {
+        return GameData.VipLevel(ChargedAmount);
     }
 
     public Building AddBuilding(string type, int level, int x, int y, int now)
@@ -239,6 +254,19 @@ internal static class GameData
     static Dictionary<string, int> fightHp;
     static List<WeaponRow> weapons;
     static Dictionary<int, int[]> pictures;
+    /// <summary>Money to pay for each VIP level, lowest level first.</summary>
+    static List<KeyValuePair<int, int>> vipLevels;
+
+    /// <summary>The VIP level of a player who paid this much.</summary>
+    public static int VipLevel(int charged)
+    {
+        Load();
+        int level = 0;
+        foreach (KeyValuePair<int, int> kv in vipLevels)
+            if (charged >= kv.Value)
+                level = Math.Max(level, kv.Key);
+        return level;
+    }
 
     /// <summary>A weapon part at a level (weapon table, "w001_02"): the experience that level needs,
     /// the experience it gives when merged into another, its quality (1 white .. 5 orange) and use
@@ -309,6 +337,7 @@ internal static class GameData
             Dictionary<string, int> hps = new Dictionary<string, int>();
             List<WeaponRow> weaponRows = new List<WeaponRow>();
             Dictionary<int, int[]> pictureRows = new Dictionary<int, int[]>();
+            List<KeyValuePair<int, int>> vipRows = new List<KeyValuePair<int, int>>();
             string script = FindDataScript();
             if (script != null)
             {
@@ -369,6 +398,13 @@ internal static class GameData
                         while (r.Read())
                             pictureRows[int.Parse(r.GetString(0))] = new[] { r.GetInt32(1), r.GetInt32(2) };
                     }
+                    SqliteCommand vip = db.CreateCommand();
+                    vip.CommandText = "select level, rechargeAmount from vip order by level";
+                    using (SqliteDataReader r = vip.ExecuteReader())
+                    {
+                        while (r.Read())
+                            vipRows.Add(new KeyValuePair<int, int>(r.GetInt32(0), r.GetInt32(1)));
+                    }
                     SqliteCommand tasks = db.CreateCommand();
                     tasks.CommandText = "select id, type, buildType, buildAmount, cash, food, gold, exp from challenge_task order by id";
                     using (SqliteDataReader r = tasks.ExecuteReader())
@@ -388,6 +424,7 @@ internal static class GameData
             fightHp = hps;
             weapons = weaponRows;
             pictures = pictureRows;
+            vipLevels = vipRows;
         }
     }
 

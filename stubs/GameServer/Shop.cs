@@ -1,5 +1,5 @@
-// Game server stand-in: the goods that the server sells for gold (CashShop's resource and
-// protection tabs: the client knows them only from the server's list) and their purchase. The
+// Game server stand-in: the goods that the server sells for gold (CashShop's resource, protection,
+// time-limited and VIP tabs: the client knows them only from the server's list) and their purchase. The
 // goods paid with money (the army fee tab, AndroidGoodsData) go through the store platform, whose
 // stand-in never completes a payment, so the server sells none of them.
 using System;
@@ -7,7 +7,9 @@ using System.Collections.Generic;
 
 internal sealed partial class GameSession
 {
-    const int GoodResource = 2, GoodProtect = 3;
+    const int GoodResource = 2, GoodProtect = 3, GoodTimeLimited = 4, GoodVip = 5;
+    /// <summary>Limit type of a good that each player may buy a number of times (GetLimitType 1).</summary>
+    const int LimitUser = 1;
 
     internal sealed class Good
     {
@@ -17,6 +19,10 @@ internal sealed partial class GameSession
         public int ResType, ResPercent;
         /// <summary>Protection goods: seconds of protection, and the cooldown before the next buy.</summary>
         public int ProtectSeconds, Cooldown;
+        /// <summary>Time-limited and VIP goods: the reward given (a LoginRewardData id), the buys a
+        /// player has (0 no limit; a time-limited good's count starts again each day) and the VIP
+        /// level needed.</summary>
+        public int RewardId, UserLimit, VipLevel;
     }
 
     /// <summary>The server's goods (its own catalogue: the client has no table of them).</summary>
@@ -28,23 +34,41 @@ internal sealed partial class GameSession
         new Good { Id = "g2004", Type = GoodResource, Name = "100%天然气", Desc = "补满天然气仓库", Icon = "gas", Price = 80, ResType = 2, ResPercent = 100 },
         new Good { Id = "g3001", Type = GoodProtect, Name = "1天保护", Desc = "1天内不会被攻击", Icon = "protect", Price = 100, ProtectSeconds = 24 * 3600, Cooldown = 24 * 3600 },
         new Good { Id = "g3002", Type = GoodProtect, Name = "7天保护", Desc = "7天内不会被攻击", Icon = "protect", Price = 500, ProtectSeconds = 7 * 24 * 3600, Cooldown = 7 * 24 * 3600 },
+        new Good { Id = "g4001", Type = GoodTimeLimited, Name = "水晶x5000", Desc = "每日限购1次", Icon = "mineral", Price = 20, RewardId = 252, UserLimit = 1 },
+        new Good { Id = "g4002", Type = GoodTimeLimited, Name = "天然气x12000", Desc = "每日限购1次", Icon = "gas", Price = 50, RewardId = 484, UserLimit = 1 },
+        new Good { Id = "g5001", Type = GoodVip, Name = "橙色图纸x1", Desc = "VIP1专享", Icon = "picture", Price = 200, RewardId = 248, VipLevel = 1 },
+        new Good { Id = "g5002", Type = GoodVip, Name = "水晶x15000", Desc = "VIP2专享", Icon = "mineral", Price = 60, RewardId = 480, VipLevel = 2 },
     };
 
     /// <summary>A good as CashShopInfo reads it: [cooldown end, bought, user limit, sold, server
     /// limit, start, end, limit type, -, type, desc, resource icon, name, icon, icon height, icon
     /// width, prices [mineral, gas, gold, dark], show start, show end, sale off, resource type,
     /// resource percent, vip level, home level, military rank, show week days, reward ids, sale
-    /// start, sale end]; no limits, on sale from the start of time to a year on, no discount.</summary>
+    /// start, sale end]; on sale from the start of time to a year on (a time-limited good for the
+    /// day), no discount.</summary>
     List<object> GoodJson(Good g, int now)
     {
         int cd;
         player.GoodCooldowns.TryGetValue(g.Id, out cd);
+        SettleDay(now);
+        int end = g.Type == GoodTimeLimited ? player.DailyRefresh : now + 365 * 24 * 3600;
+        int start = g.Type == GoodTimeLimited ? player.DailyRefresh - 86400 : 0;
+        List<object> rewards = new List<object>();
+        if (g.RewardId > 0)
+            rewards.Add(g.RewardId);
         return new List<object>
         {
-            cd, 0, 0, 0, 0, 0, now + 365 * 24 * 3600, 0, 0, g.Type, g.Desc, g.Icon, g.Name, g.Icon, 100, 100,
-            new List<object> { 0, 0, g.Price, 0 }, 0, now + 365 * 24 * 3600, 100, g.ResType, g.ResPercent, 0, 0, 0,
-            new List<object>(), new List<object>(), 0, 0,
+            cd, Bought(g), g.UserLimit, 0, 0, start, end, g.UserLimit > 0 ? LimitUser : 0, 0, g.Type, g.Desc, g.Icon, g.Name, g.Icon, 100, 100,
+            new List<object> { 0, 0, g.Price, 0 }, start, end, 100, g.ResType, g.ResPercent, g.VipLevel, 0, 0,
+            new List<object>(), rewards, 0, 0,
         };
+    }
+
+    int Bought(Good g)
+    {
+        int n;
+        player.GoodsBought.TryGetValue(g.Id, out n);
+        return n;
     }
 
     void PushGoods(int now)
@@ -79,7 +103,9 @@ internal sealed partial class GameSession
         Good good = Array.Find(Goods, g => g.Id == id);
         int cd;
         player.GoodCooldowns.TryGetValue(id, out cd);
-        if (good == null || cd > now || !Pay(new[] { 0, 0, good.Price * amount, 0 }, 0))
+        SettleDay(now);
+        if (good == null || cd > now || good.UserLimit > 0 && Bought(good) + amount > good.UserLimit
+            || good.VipLevel > player.VipLevel() || !Pay(new[] { 0, 0, good.Price * amount, 0 }, 0))
         {
             Push(1013, new List<object> { 0 });
             return;
@@ -96,6 +122,13 @@ internal sealed partial class GameSession
                 player.Dark += fill;
             PushChange(good.ResType == 1 ? fill : 0, good.ResType == 2 ? fill : 0, 0, good.ResType == 3 ? fill : 0);
         }
+        else if (good.RewardId > 0)
+        {
+            for (int i = 0; i < amount; i++)
+                GiveReward(good.RewardId);
+            if (good.UserLimit > 0)
+                player.GoodsBought[id] = Bought(good) + amount;
+        }
         else
         {
             player.ProtectTime = Math.Max(now, player.ProtectTime) + good.ProtectSeconds * amount;
@@ -104,5 +137,30 @@ internal sealed partial class GameSession
         }
         Push(1013, new List<object> { 1 });
         PushGoods(now);
+    }
+}
+
+internal sealed partial class GameSession
+{
+    /// <summary>Gives a reward (LoginRewardData): its resources and blueprints.</summary>
+    void GiveReward(int id)
+    {
+        KeyValuePair<int[], List<int[]>>? reward = SourceTables.Reward(id);
+        if (reward == null)
+            return;
+        int[] r = reward.Value.Key;
+        player.Mineral += r[0];
+        player.Gas += r[1];
+        player.Gold += r[2];
+        player.Dark += r[3];
+        PushChange(r[0], r[1], r[2], r[3]);
+        foreach (int[] p in reward.Value.Value)
+        {
+            int have;
+            player.Pictures.TryGetValue(p[0], out have);
+            player.Pictures[p[0]] = have + p[1];
+        }
+        if (reward.Value.Value.Count > 0)
+            Push(1053, new List<object> { PicturesJson() });
     }
 }
