@@ -1,0 +1,137 @@
+// A PVE fight as the player runs it from the home base: soldiers trained at a barracks, the stage
+// screen, the first stage started past its story, soldiers put down with the automatic fighting
+// on, the won fight's result screen and the way back home.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+
+public class FightStartTests : IDisposable
+{
+    const string Stretch = "/UIRoot/Camera/Stretch/StretchPanel";
+    const string InfoPanel = Stretch + "/InfoPanel";
+
+    readonly GameServer server = new GameServer();
+
+    public FightStartTests()
+    {
+        server.Start(0);
+        Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
+        Player.Reset();
+        BootScene.Build();
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        MainInfo.Clear();
+        Player.Reset();
+    }
+
+    static bool FramesUntil(Func<bool> condition)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(30);
+        while (!condition())
+        {
+            if (DateTime.UtcNow > end)
+                return false;
+            Player.Frame();
+            Thread.Sleep(2);
+        }
+        return true;
+    }
+
+    static void Click(string path)
+    {
+        Assert.True(FramesUntil(() => GameObject.Find(path) != null), "nothing at " + path);
+        UICamera.Click(GameObject.Find(path));
+        Player.Frames(30);
+    }
+
+    static void Tap(Vector2 point)
+    {
+        Input.SetTouches(new Touch(0, point, TouchPhase.Began));
+        Player.Frame();
+        Input.SetTouches(new Touch(0, point, TouchPhase.Ended));
+        Player.Frame();
+        Input.SetTouches();
+        Player.Frames(20);
+    }
+
+    static void LogInToTheHomeBase()
+    {
+        Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");
+        Click("/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn");
+        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
+    }
+
+    /// <summary>A barracks built and finished at once, and soldiers trained there and finished at
+    /// once, through the calls the building and training screens send.</summary>
+    static void TrainSoldiers()
+    {
+        TcpRpc.Call(1004, new List<object> { "b1007", 30, 20, 0 });
+        Assert.True(FramesUntil(() => CityBuildingCtrl.Instance.TypedBuildings.ContainsKey("b1007")));
+        BuildingBase barracks = CityBuildingCtrl.Instance.TypedBuildings["b1007"][0];
+        TcpRpc.Call(1007, new List<object> { barracks.Uid });
+        Assert.True(FramesUntil(() => CityBuildingCtrl.Instance.TypedBuildings["b1007"][0].Level >= 1));
+        TcpRpc.Call(1012, new List<object> { barracks.Uid, "s001", 5 });
+        TcpRpc.Call(1014, new List<object> { barracks.Uid });
+        Assert.True(FramesUntil(() => UserData.Instance.GetCurPopulation() > 0));
+    }
+
+    /// <summary>From the home base with soldiers to the first stage's fight screen.</summary>
+    static void StartTheFirstStage()
+    {
+        LogInToTheHomeBase();
+        TrainSoldiers();
+
+        // The fight button's handler past its soldier check (the server lists no soldiers standing
+        // in the base, which that check counts).
+        FightChooseCtrl.Open();
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/FightChoose/main/fb/content/View/fuben9") != null));
+        Assert.Equal(RankInfo.GetNameByJungong(0), GameObject.Find(Stretch + "/FightChoose/main/rankname").GetComponent<UILabel>().text);
+
+        Click(Stretch + "/FightChoose/main/fb/content/View/fuben0");
+        // The stage's story comes first; its skip button goes past it to the fight.
+        Click(Stretch + "/FightDialog/JumpBtn");
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/FightCommonUI") != null));
+    }
+
+    [Fact]
+    public void TheFirstStageRunsFromTheFightScreenToItsResultAndBackHome()
+    {
+        StartTheFirstStage();
+        // With the automatic fighting on, taps on the ground put the selected troop's soldiers
+        // down, and they go for the buildings on their own.
+        Click(Stretch + "/FightCommonUI/autoai");
+        Assert.True(FightCtrl.instance.isAutoAI);
+        for (int i = 0; i < 5; i++)
+            Tap(Camera.main.WorldToScreenPoint(new Vector3(-30, 0, 10 + 10 * i)));
+        Assert.Equal(5, SoldierUtil.soldierMap.Count);
+
+        // The fight ends and the server's result shows on the result screen.
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/PveBattleResult/Button") != null));
+        Assert.NotNull(GameObject.Find(Stretch + "/PveBattleResult/Detail/Win"));
+
+        // Its home button goes back to the home base.
+        Click(Stretch + "/PveBattleResult/Button/Win/Home");
+        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
+        Assert.Null(GameObject.Find(Stretch + "/PveBattleResult"));
+    }
+
+    [Fact]
+    public void ARetreatLosesTheStageAndItsResultLeadsBackToTheFightScreen()
+    {
+        StartTheFirstStage();
+
+        Click(Stretch + "/FightCommonUI/returnbutton");
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/PveBattleResult/Button") != null));
+        Assert.NotNull(GameObject.Find(Stretch + "/PveBattleResult/Detail/Lost"));
+
+        // Its fight-screen button goes home and opens the stage screen there.
+        Click(Stretch + "/PveBattleResult/Button/Lost/FightChoose");
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/FightChoose/main/fb") != null));
+        Assert.Null(GameObject.Find(Stretch + "/PveBattleResult"));
+        Assert.NotNull(CityBuildingCtrl.Instance.TypedBuildings["b1001"][0]);
+    }
+}
