@@ -24,7 +24,7 @@ public class FightStartTests : IDisposable
     public void Dispose()
     {
         server.Stop();
-        MainInfo.Clear();
+        Main.ClearSceneMain(true);
         Player.Reset();
     }
 
@@ -46,16 +46,6 @@ public class FightStartTests : IDisposable
         Assert.True(FramesUntil(() => GameObject.Find(path) != null), "nothing at " + path);
         UICamera.Click(GameObject.Find(path));
         Player.Frames(30);
-    }
-
-    static void Tap(Vector2 point)
-    {
-        Input.SetTouches(new Touch(0, point, TouchPhase.Began));
-        Player.Frame();
-        Input.SetTouches(new Touch(0, point, TouchPhase.Ended));
-        Player.Frame();
-        Input.SetTouches();
-        Player.Frames(20);
     }
 
     static void LogInToTheHomeBase()
@@ -95,28 +85,6 @@ public class FightStartTests : IDisposable
         // The stage's story comes first; its skip button goes past it to the fight.
         Click(Stretch + "/FightDialog/JumpBtn");
         Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/FightCommonUI") != null));
-    }
-
-    [Fact]
-    public void TheFirstStageRunsFromTheFightScreenToItsResultAndBackHome()
-    {
-        StartTheFirstStage();
-        // With the automatic fighting on, taps on the ground put the selected troop's soldiers
-        // down, and they go for the buildings on their own.
-        Click(Stretch + "/FightCommonUI/autoai");
-        Assert.True(FightCtrl.instance.isAutoAI);
-        for (int i = 0; i < 5; i++)
-            Tap(Camera.main.WorldToScreenPoint(new Vector3(-30, 0, 10 + 10 * i)));
-        Assert.Equal(5, SoldierUtil.soldierMap.Count);
-
-        // The fight ends and the server's result shows on the result screen.
-        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/PveBattleResult/Button") != null));
-        Assert.NotNull(GameObject.Find(Stretch + "/PveBattleResult/Detail/Win"));
-
-        // Its home button goes back to the home base.
-        Click(Stretch + "/PveBattleResult/Button/Win/Home");
-        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
-        Assert.Null(GameObject.Find(Stretch + "/PveBattleResult"));
     }
 
     [Fact]

@@ -23,8 +23,8 @@ public class StartTests : IDisposable
     public void Dispose()
     {
         server.Stop();
-        // the game keeps its main panel's state in statics; leave as the program does on logout
-        MainInfo.Clear();
+        // the game keeps its home base in statics; leave it as the program does on return to login
+        Main.ClearSceneMain(true);
         Player.Reset();
     }
 
