@@ -1,10 +1,10 @@
 // A PVE fight as the player runs it from the home base: soldiers trained at a barracks, the stage
-// screen, the first stage started past its story, soldiers put down with the automatic fighting
-// on, the won fight's result screen and the way back home.
+// screen, the first stage started past its story, a retreat, the lost fight's result screen and
+// the way back to the stage screen.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using UnityEngine;
+using static ClientPlay;
 
 public class FightStartTests : IDisposable
 {
@@ -28,23 +28,9 @@ public class FightStartTests : IDisposable
         Player.Reset();
     }
 
-    static bool FramesUntil(Func<bool> condition)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(30);
-        while (!condition())
-        {
-            if (DateTime.UtcNow > end)
-                return false;
-            Player.Frame();
-            Thread.Sleep(2);
-        }
-        return true;
-    }
-
     static void Click(string path)
     {
-        Assert.True(FramesUntil(() => GameObject.Find(path) != null), "nothing at " + path);
-        UICamera.Click(GameObject.Find(path));
+        Tap(path);
         Player.Frames(30);
     }
 

@@ -2,31 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
+using static ClientPlay;
 
 public class GameServerTests
 {
     const string SdkLoginButton = "/UIRoot/Camera/Stretch/StretchPanel/LoginPanel/SDKLoginCtrl/LoginBt";
     const string BeginGameButton = "/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn";
-
-    /// <summary>Runs frames (the network is real, so with short sleeps) until the condition holds.</summary>
-    static bool FramesUntil(Func<bool> condition)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(30);
-        while (!condition())
-        {
-            if (DateTime.UtcNow > end)
-                return false;
-            Player.Frame();
-            Thread.Sleep(2);
-        }
-        return true;
-    }
-
-    static void Click(string path)
-    {
-        Assert.True(FramesUntil(() => GameObject.Find(path) != null), "nothing at " + path);
-        UICamera.Click(GameObject.Find(path));
-    }
 
     /// <summary>When the server last had a message (ticks).</summary>
     static long lastTraffic;
@@ -42,8 +23,8 @@ public class GameServerTests
         Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
         Player.Reset();
         BootScene.Build();
-        Click(SdkLoginButton);
-        Click(BeginGameButton);
+        Tap(SdkLoginButton);
+        Tap(BeginGameButton);
         Assert.True(FramesUntil(() => UserData.Instance != null && UserData.Instance.ProductTotalList > 0));
         Assert.True(FramesUntil(() => DateTime.UtcNow.Ticks - Interlocked.Read(ref lastTraffic) > 300 * TimeSpan.TicksPerMillisecond));
         return server;

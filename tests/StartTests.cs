@@ -2,8 +2,8 @@
 // login panel and the server list, then the home base (MainInfo's panel, the buildings from the
 // server's data), a screen opened from the panel's buttons, and a tap on a building.
 using System;
-using System.Threading;
 using UnityEngine;
+using static ClientPlay;
 
 public class StartTests : IDisposable
 {
@@ -28,24 +28,9 @@ public class StartTests : IDisposable
         Player.Reset();
     }
 
-    /// <summary>Runs frames (the network is real, so with short sleeps) until the condition holds.</summary>
-    static bool FramesUntil(Func<bool> condition)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(30);
-        while (!condition())
-        {
-            if (DateTime.UtcNow > end)
-                return false;
-            Player.Frame();
-            Thread.Sleep(2);
-        }
-        return true;
-    }
-
     static void Click(string path)
     {
-        Assert.True(FramesUntil(() => GameObject.Find(path) != null), "nothing at " + path);
-        UICamera.Click(GameObject.Find(path));
+        Tap(path);
         Player.Frames(30);
     }
 
