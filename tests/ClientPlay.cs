@@ -27,3 +27,42 @@ static class ClientPlay
         UICamera.Click(GameObject.Find(path));
     }
 }
+
+/// <summary>A test of the client against a game server of its own on a free port: the boot scene
+/// as the host builds it, the login through the panels, and on leaving, the home base cleared as
+/// the program does on return to login (the game keeps it in statics).</summary>
+public abstract class ClientAgainstServer : IDisposable
+{
+    protected const string Stretch = "/UIRoot/Camera/Stretch/StretchPanel";
+    protected const string InfoPanel = Stretch + "/InfoPanel";
+
+    protected readonly GameServer server = new GameServer();
+
+    protected ClientAgainstServer()
+    {
+        server.Start(0);
+        Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
+        Player.Reset();
+        BootScene.Build();
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        Main.ClearSceneMain(true);
+        Player.Reset();
+    }
+
+    protected static void Click(string path)
+    {
+        ClientPlay.Tap(path);
+        Player.Frames(30);
+    }
+
+    protected static void LogInToTheHomeBase()
+    {
+        Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");
+        Click("/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn");
+        Assert.True(ClientPlay.FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
+    }
+}

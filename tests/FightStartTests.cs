@@ -6,41 +6,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using static ClientPlay;
 
-public class FightStartTests : IDisposable
+public class FightStartTests : ClientAgainstServer
 {
-    const string Stretch = "/UIRoot/Camera/Stretch/StretchPanel";
-    const string InfoPanel = Stretch + "/InfoPanel";
-
-    readonly GameServer server = new GameServer();
-
-    public FightStartTests()
-    {
-        server.Start(0);
-        Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
-        Player.Reset();
-        BootScene.Build();
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Main.ClearSceneMain(true);
-        Player.Reset();
-    }
-
-    static void Click(string path)
-    {
-        Tap(path);
-        Player.Frames(30);
-    }
-
-    static void LogInToTheHomeBase()
-    {
-        Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");
-        Click("/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn");
-        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
-    }
-
     /// <summary>A barracks built and finished at once, and soldiers trained there and finished at
     /// once, through the calls the building and training screens send.</summary>
     static void TrainSoldiers()

@@ -5,45 +5,11 @@ using System;
 using UnityEngine;
 using static ClientPlay;
 
-public class StartTests : IDisposable
+public class StartTests : ClientAgainstServer
 {
-    const string Stretch = "/UIRoot/Camera/Stretch/StretchPanel";
-    const string InfoPanel = Stretch + "/InfoPanel";
-
-    readonly GameServer server = new GameServer();
-
-    public StartTests()
-    {
-        server.Start(0);
-        Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
-        Player.Reset();
-        BootScene.Build();
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        // the game keeps its home base in statics; leave it as the program does on return to login
-        Main.ClearSceneMain(true);
-        Player.Reset();
-    }
-
-    static void Click(string path)
-    {
-        Tap(path);
-        Player.Frames(30);
-    }
-
     static string Text(string path)
     {
         return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
-    static void LogInToTheHomeBase()
-    {
-        Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");
-        Click("/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn");
-        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
     }
 
     [Fact]
