@@ -77,7 +77,9 @@ internal sealed partial class GameSession
             { "data", new Dictionary<string, object> { { "sign_day", signDay }, { "continue_sign_cnt", SignRun(today) }, { "continue_sign_reward_status", 0 } } },
             { "icon", string.Empty }, { "image", string.Empty }, { "show", 1 }, { "new", 0 },
         };
-        Push(C_LOGIN_ACTIVITY_INFO, new List<object> { new Dictionary<string, object> { { ActivityDailySign.ToString(), sign } } });
+        Dictionary<string, object> list = new Dictionary<string, object> { { ActivityDailySign.ToString(), sign } };
+        Rules.RunAll(this, typeof(ActivityAttribute), list, now);
+        Push(C_LOGIN_ACTIVITY_INFO, new List<object> { list });
     }
 
     /// <summary>Signs today once: the reward of the count of days signed this month.</summary>

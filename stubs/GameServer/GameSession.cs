@@ -16,6 +16,8 @@ internal sealed partial class GameSession
     /// <summary>What the first charge gives (a LoginRewardData id: 500 gold).</summary>
     const int FirstChargeReward = 244;
 
+    static readonly Random random = new Random();
+
     readonly GameServer server;
     readonly Action<int, object> send;
     Player player;
@@ -62,7 +64,7 @@ internal sealed partial class GameSession
         try
         {
             lock (player)
-                if (OnFightMessage(rpcId, data, server.Now()))
+                if (OnFightMessage(rpcId, data, server.Now()) || Rules.Run(this, typeof(MessageAttribute), rpcId, data, server.Now()))
                 {
                     PushChangedMissions();
                     return true;
@@ -125,6 +127,7 @@ internal sealed partial class GameSession
                 foreach (Building b in player.Buildings.Values)
                     PushBuilding(b);
                 PushTrainInfo(now);
+                Rules.RunAll(this, typeof(AtHomeBaseAttribute), now);
                 break;
             case 1002: MoveBuilding(args); break;
             case 1003: UpdateBuilding(args, now); break;
@@ -201,7 +204,8 @@ internal sealed partial class GameSession
             case 2021: Push(2021, new List<object> { player.Uid, AllianceBriefs(string.Empty, args.Count > 0 ? Convert.ToInt32(args[0]) : 20) }); break;
             case 2023: ViewAlliance(); break;
             default:
-                server.Write("! no rule for call " + rpcId);
+                if (!Rules.Run(this, typeof(CallAttribute), rpcId, args, now))
+                    server.Write("! no rule for call " + rpcId);
                 break;
         }
     }
@@ -232,108 +236,6 @@ internal sealed partial class GameSession
         d["gold"] = gold;
         d["dark"] = dark;
         Push(C_BASE_DATA_CHANGE, new List<object> { d });
-    }
-
-    // ---------------------------------------------------------------- chat
-
-    public const int ChatWorld = 0, ChatAlliance = 1, ChatLaba = 2;
-    /// <summary>A laba (loudspeaker) message costs gold and may follow the last one only after
-    /// some seconds; any message has at most MaxChatLength characters.</summary>
-    const int LabaPrice = 10, LabaInterval = 20, MaxChatLength = 60;
-    internal Player PlayerOfSession { get { return player; } }
-
-    /// <summary>[channel, words]: the result code to the sender (1 sent, -2 no such channel for
-    /// him, -3 too long, -4 too soon, -5 not enough gold), the message to everyone on the
-    /// channel (an alliance message to the alliance's members).</summary>
-    void Chat(List<object> args, int now)
-    {
-        int channel = args.Count > 1 ? Convert.ToInt32(args[0]) : -1;
-        string words = args.Count > 1 ? Convert.ToString(args[1]) : string.Empty;
-        int result = 1;
-        if (channel != ChatWorld && channel != ChatAlliance && channel != ChatLaba || channel == ChatAlliance && player.LeagueId < 0)
-            result = -2;
-        else if (words.Length > MaxChatLength)
-            result = -3;
-        else if (channel == ChatLaba && now - player.LastLaba < LabaInterval)
-            result = -4;
-        else if (channel == ChatLaba && player.Gold < LabaPrice)
-            result = -5;
-        Push(2003, new List<object> { result });
-        if (result != 1)
-            return;
-        if (channel == ChatLaba)
-        {
-            player.LastLaba = now;
-            player.Gold -= LabaPrice;
-            player.GoldSpent += LabaPrice;
-            PushChange(0, 0, -LabaPrice, 0);
-        }
-        Dictionary<string, object> message = new Dictionary<string, object>
-        {
-            { "uid", player.Uid.ToString() }, { "nickname", player.Nickname },
-            { "time", DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("HH:mm") },
-            { "words", words }, { "inte", 0 }, { "prio", 0 },
-        };
-        List<GameSession> all;
-        lock (server.sessions)
-            all = new List<GameSession>(server.sessions);
-        foreach (GameSession s in all)
-        {
-            Player p = s.PlayerOfSession;
-            if (p != null && (channel != ChatAlliance || p.LeagueId == player.LeagueId))
-                s.Push(2004, new List<object> { channel, message });
-        }
-    }
-
-    // ---------------------------------------------------------------- arena
-
-    /// <summary>[page]: six players a page, in the order they came to the server (no arena fight
-    /// has moved anyone yet): [[rows, own rank, players]], a row [uid, level, military merit,
-    /// name, win streak, attack wins, defence wins].</summary>
-    void ArenaRanking(List<object> args)
-    {
-        int page = Math.Max(1, args.Count > 0 ? Convert.ToInt32(args[0]) : 1);
-        List<Player> all = server.accounts.AllPlayers();
-        List<object> rows = new List<object>();
-        for (int i = (page - 1) * 6; i < all.Count && i < page * 6; i++)
-        {
-            Player p = all[i];
-            rows.Add(new List<object> { p.Uid.ToString(), GameData.Level(p.Exp), p.Jungong, p.Nickname, 0, 0, 0 });
-        }
-        Push(1017, new List<object> { new List<object> { rows, all.IndexOf(player) + 1, all.Count } });
-    }
-
-    // ---------------------------------------------------------------- nickname
-
-    /// <summary>[name]: 0 changed, 1 not a legal name (empty, too long, other than letters and
-    /// digits), 2 taken by another player.</summary>
-    void ChangeNickname(List<object> args)
-    {
-        string name = args.Count > 0 ? Convert.ToString(args[0]).Trim() : string.Empty;
-        bool legal = name.Length > 0 && name.Length <= 12;
-        foreach (char c in name)
-            legal &= char.IsLetterOrDigit(c);
-        int result = !legal ? 1 : server.accounts.NicknameTaken(name, player) ? 2 : 0;
-        Push(1009, new List<object> { result });
-        if (result != 0)
-            return;
-        player.Nickname = name;
-        player.NicknameChanges++;
-        Push(1008, new List<object> { new Dictionary<string, object> { { "nickname", name }, { "firstSetNickname", player.NicknameChanges } } });
-    }
-
-    static readonly Random random = new Random();
-
-    string FreeNickname()
-    {
-        while (true)
-        {
-            string name;
-            lock (random)
-                name = "指挥官" + random.Next(1000, 10000);
-            if (!server.accounts.NicknameTaken(name, player))
-                return name;
-        }
     }
 
     // ---------------------------------------------------------------- buildings
@@ -717,90 +619,5 @@ internal sealed partial class GameSession
         queue.Clear();
         player.TrainStart[b.Uid] = now;
         PushTrainInfo(now);
-    }
-
-    // ---------------------------------------------------------------- mail
-
-    /// <summary>A mail as the mail views read it; status 0 unread, 1 read, 2 attachment taken.</summary>
-    static Dictionary<string, object> MailJson(Mail m)
-    {
-        Dictionary<string, object> resource = new Dictionary<string, object>();
-        foreach (string key in new[] { "dark", "cash", "gold", "mine" })
-        {
-            int amount;
-            m.Accessory.TryGetValue(key, out amount);
-            resource[key] = m.AccessoryPicked ? 0 : amount;
-        }
-        Dictionary<string, object> d = new Dictionary<string, object>();
-        d["mailKey"] = m.Id.ToString();
-        d["type"] = 0;
-        d["status"] = m.AccessoryPicked ? 2 : m.Read ? 1 : 0;
-        d["create_time"] = m.Time;
-        d["expire_time"] = m.Time + 30 * 24 * 3600;
-        d["title"] = m.Title;
-        d["details"] = new Dictionary<string, object> { { "content", m.Content }, { "from", m.From } };
-        d["resource"] = resource;
-        d["accessory"] = new Dictionary<string, object>
-        {
-            { "soldierList", new List<object>() }, { "weaponList", new List<object>() }, { "pictureList", new List<object>() },
-        };
-        return d;
-    }
-
-    List<object> MailList()
-    {
-        List<object> list = new List<object>();
-        foreach (Mail m in player.Mails)
-            list.Add(MailJson(m));
-        return list;
-    }
-
-    Mail FindMail(List<object> args)
-    {
-        foreach (Mail m in player.Mails)
-            if (args.Count > 0 && m.Id.ToString() == Convert.ToString(args[0]))
-                return m;
-        Tip("邮件不存在");
-        return null;
-    }
-
-    void ReadMail(List<object> args)
-    {
-        Mail m = FindMail(args);
-        if (m == null)
-            return;
-        m.Read = true;
-        Push(C_EMAIL_INFO, new List<object> { MailJson(m) });
-        PushMailCounts();
-    }
-
-    void PickMailAccessory(List<object> args)
-    {
-        Mail m = FindMail(args);
-        if (m == null || m.AccessoryPicked)
-            return;
-        int v;
-        int mineral = m.Accessory.TryGetValue("cash", out v) ? v : 0;
-        int gas = m.Accessory.TryGetValue("mine", out v) ? v : 0;
-        int gold = m.Accessory.TryGetValue("gold", out v) ? v : 0;
-        int dark = m.Accessory.TryGetValue("dark", out v) ? v : 0;
-        player.Mineral += mineral;
-        player.Gas += gas;
-        player.Gold += gold;
-        player.Dark += dark;
-        m.Read = true;
-        m.AccessoryPicked = true;
-        PushChange(mineral, gas, gold, dark);
-        Push(C_EMAIL_INFO, new List<object> { MailJson(m) });
-    }
-
-    /// <summary>[unread mails, unread battle reports, mails held].</summary>
-    void PushMailCounts()
-    {
-        int unread = 0;
-        foreach (Mail m in player.Mails)
-            if (!m.Read)
-                unread++;
-        Push(C_EMAIL_NEW_NUM, new List<object> { unread, 0, player.Mails.Count });
     }
 }

@@ -70,7 +70,7 @@ internal sealed class Mail
     public bool AccessoryPicked;
 }
 
-internal sealed class Player
+internal sealed partial class Player
 {
     public const int BuildQueuePlaces = 2;
 
