@@ -6,13 +6,14 @@ using UnityEngine;
 
 static class ClientPlay
 {
-    /// <summary>Runs frames (the network is real, so with short sleeps) until the condition holds.</summary>
-    public static bool FramesUntil(Func<bool> condition)
+    /// <summary>Runs frames (the network is real, so with short sleeps) until the condition holds,
+    /// at most maxFrames of them (counted in game time, not in wall-clock time, which a loaded
+    /// machine stretches).</summary>
+    public static bool FramesUntil(Func<bool> condition, int maxFrames = 6000)
     {
-        DateTime end = DateTime.UtcNow.AddSeconds(30);
-        while (!condition())
+        for (int i = 0; !condition(); i++)
         {
-            if (DateTime.UtcNow > end)
+            if (i >= maxFrames)
                 return false;
             Player.Frame();
             Thread.Sleep(2);
