@@ -6,17 +6,17 @@ using UnityEngine;
 
 static class ClientPlay
 {
-    /// <summary>Runs frames (the network is real, so with short sleeps) until the condition holds,
-    /// at most maxFrames of them (counted in game time, not in wall-clock time, which a loaded
-    /// machine stretches).</summary>
-    public static bool FramesUntil(Func<bool> condition, int maxFrames = 6000)
+    /// <summary>Runs frames (the network is real, so with short sleeps, longer while the client
+    /// times a connection in game time) until the condition holds, at most maxFrames of them
+    /// (counted in game time, not in wall-clock time, which a loaded machine stretches).</summary>
+    public static bool FramesUntil(Func<bool> condition, int maxFrames = 6000, int sleepMs = 2)
     {
         for (int i = 0; !condition(); i++)
         {
             if (i >= maxFrames)
                 return false;
             Player.Frame();
-            Thread.Sleep(2);
+            Thread.Sleep(sleepMs);
         }
         return true;
     }
@@ -64,6 +64,6 @@ public abstract class ClientAgainstServer : IDisposable
     {
         Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");
         Click("/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn");
-        Assert.True(ClientPlay.FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
+        Assert.True(ClientPlay.FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null, 3000, 10));
     }
 }

@@ -128,7 +128,8 @@ internal sealed partial class GameSession
         {
             { "uid", player.Uid.ToString() }, { "nickname", player.Nickname },
             { "time", DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("HH:mm") },
-            { "words", words }, { "inte", 0 }, { "prio", 0 },
+            // A loudspeaker message holds the home screen's ticker until the next one may be sent.
+            { "words", words }, { "inte", channel == ChatLaba ? LabaInterval : 0 }, { "prio", 0 },
         };
         List<GameSession> all;
         lock (server.sessions)

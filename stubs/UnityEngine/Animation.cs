@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Animation component: it plays nothing, but keeps its clips and
 // their states; a played clip counts as playing for its length in game time (or until stopped when
-// it loops).
+// it loops), and a clip's end event calls its function on the object when the clip ends.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -37,7 +37,37 @@ namespace UnityEngine
             set { m_Clip = value; if (value != null && Find(value.name) == null) AddClip(value, value.name); }
         }
 
+        /// <summary>The clips the component holds (the editor's Animations list).</summary>
+        public AnimationClip[] animations
+        {
+            set { foreach (AnimationClip c in value) AddClip(c, c.name); }
+        }
+
         public AnimationState this[string name] { get { return Find(name); } }
+
+        /// <summary>Started clips whose end event has not been sent yet.</summary>
+        private static readonly List<AnimationState> s_Pending = new List<AnimationState>();
+
+        /// <summary>End of a frame: sends the end event of each clip that has ended while its object
+        /// stayed active; a clip stopped before its end sends none.</summary>
+        internal static void SendEndEvents()
+        {
+            foreach (AnimationState s in s_Pending.ToArray())
+            {
+                Animation a = s.owner;
+                if (a.m_Destroyed || !s.started) { s_Pending.Remove(s); continue; }
+                if (s.playing || !a.isActiveAndEnabled) continue;
+                s_Pending.Remove(s);
+                a.gameObject.SendMessage(s.clip.endEvent, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        internal static void ResetAll() { s_Pending.Clear(); }
+
+        internal static void Started(AnimationState s)
+        {
+            if (s.clip != null && s.clip.endEvent != null && !s_Pending.Contains(s)) s_Pending.Add(s);
+        }
 
         private AnimationState Find(string name)
         {
@@ -145,8 +175,8 @@ namespace UnityEngine
     /// <summary>Stand-in for the engine's AnimationState: one clip's play state on an Animation.</summary>
     public sealed class AnimationState
     {
-        private readonly Animation owner;
-        private bool started;
+        internal readonly Animation owner;
+        internal bool started;
         private float startTime;
 
         internal AnimationState(Animation owner, string name)
@@ -188,6 +218,7 @@ namespace UnityEngine
         {
             started = true;
             startTime = Time.time;
+            Animation.Started(this);
         }
 
         internal void Halt() { started = false; }

@@ -52,6 +52,7 @@ namespace UnityEngine
             Time.Reset();
             Input.ResetAll();
             Random.ResetAll();
+            Animation.ResetAll();
         }
 
         public static void Frames(int n)
@@ -78,6 +79,7 @@ namespace UnityEngine
             Resume(c => ReadyInUpdate(c));
             RunInvokes();
             foreach (MonoBehaviour mb in Live()) Call(mb, "LateUpdate");
+            Animation.SendEndEvents();
             Resume(c => c.m_Wait is WaitForEndOfFrame);
             RunDestroys();
             if (Application.isQuitting && !s_QuitSent)

@@ -2,10 +2,12 @@
 // view, built into a GameObject template outside the scene; Instantiate it to use it) or
 // <name>.txt / <name>.bytes (a TextAsset). A name with no file loads as null.
 //
-// View format, one line per node:   path: Type Type(field=value,...)
-// "." is the root; intermediate nodes of a path are made empty; a GameObject/Transform/Component
-// field takes a path relative to the root; an art field (clip, texture, material) a blank one of
-// that name; other values are parsed to the field's type.
+// View format, one line per node:   path: [inactive] Type Type(field=value,...)
+// "." is the root; intermediate nodes of a path are made empty; "inactive" marks a node that the
+// editor left switched off; a GameObject/Transform/Component field takes a path relative to the
+// root; an art field (clip, texture, material) a blank one of that name (a clip written
+// "name>Function" has an end event calling Function); an array field takes its elements separated
+// by spaces; other values are parsed to the field's type.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -90,6 +92,11 @@ namespace UnityEngine
                         args = rest.Substring(i + 1, Math.Max(0, close - i - 1));
                         i = close + 1;
                     }
+                    if (typeName == "inactive")
+                    {
+                        node.m_ActiveSelf = false;
+                        continue;
+                    }
                     Type type = Player.FindType(typeName);
                     if (type == null || !typeof(Component).IsAssignableFrom(type))
                     {
@@ -153,11 +160,20 @@ namespace UnityEngine
                 return go.GetComponent(type);
             }
             if (type == typeof(string)) return text;
+            if (type.IsArray)
+            {
+                string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int k = 0; k < items.Length; k++) array.SetValue(Parse(root, type.GetElementType(), items[k]), k);
+                return array;
+            }
             if (typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
             {
                 // art named in a view (a clip, a texture, a material) is a blank placeholder of that name
                 Object art = (Object)Activator.CreateInstance(type);
-                art.name = text;
+                int end = text.IndexOf('>');
+                art.name = end < 0 ? text : text.Substring(0, end);
+                if (art is AnimationClip clip && end >= 0) clip.endEvent = text.Substring(end + 1);
                 return art;
             }
             if (type.IsEnum) return Enum.Parse(type, text, true);
