@@ -1,6 +1,6 @@
 // A PVE fight as the player runs it from the home base: soldiers trained at a barracks, the stage
-// screen, the first stage started past its story, a retreat, the lost fight's result screen and
-// the way back to the stage screen.
+// screen, the first stage started past its story, soldiers put down by taps and the won fight's
+// way home, or a retreat, the lost fight's result screen and the way back to the stage screen.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,6 +38,33 @@ public class FightStartTests : ClientAgainstServer
         // The stage's story comes first; its skip button goes past it to the fight.
         Click(Stretch + "/FightDialog/JumpBtn");
         Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/FightCommonUI") != null));
+    }
+
+    [Fact]
+    public void TheFirstStageRunsFromTheFightScreenToItsResultAndBackHome()
+    {
+        StartTheFirstStage();
+        // With the automatic fighting on, taps on the ground put the selected troop's soldiers
+        // down, and they go for the buildings on their own.
+        Click(Stretch + "/FightCommonUI/autoai");
+        Assert.True(FightCtrl.instance.isAutoAI);
+        for (int i = 0; i < 5; i++)
+        {
+            Program.Tap(Program.ScreenPoint(new Vector3(-30, 0, 10 + 10 * i)));
+            Player.Frames(20);
+        }
+        Assert.Equal(5, SoldierUtil.soldierMap.Count);
+
+        // The fight ends and the server's result shows on the result screen.
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/PveBattleResult/Button") != null, 9000));
+        Assert.NotNull(GameObject.Find(Stretch + "/PveBattleResult/Detail/Win"));
+
+        // Its home button goes back to the home base, the buildings back in it.
+        Click(Stretch + "/PveBattleResult/Button/Win/Home");
+        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
+        Assert.Null(GameObject.Find(Stretch + "/PveBattleResult"));
+        Assert.True(FramesUntil(() => !FightCtrl.IsExitingFight));
+        Assert.Equal(CityBuildingCtrl.Instance.transform, CityBuildingCtrl.Instance.TypedBuildings["b1001"][0].transform.parent);
     }
 
     [Fact]
