@@ -1,6 +1,6 @@
-// Purchases and sign-ins started from the game's own code, answered by the platform SDK stand-ins.
+// Sign-in and the back key started from the game's own code (ThirdPlatformLogin), answered by the
+// store SDK stand-in; the payments are in ShopTests, against the game server.
 using System;
-using System.Reflection;
 using UnityEngine;
 
 public class PlatformTests
@@ -19,50 +19,6 @@ public class PlatformTests
             t.parent = parent;
             parent = t;
         }
-    }
-
-    /// <summary>
-    /// The VIP panel's click handler for a charge item (the panel registers it on each item),
-    /// which asks for confirmation in a dialog.
-    /// </summary>
-    static void ClickVipChargeItem(string goodId)
-    {
-        Scene();
-        typeof(VipCtrl).GetMethod("BuyRmbGood", BindingFlags.NonPublic | BindingFlags.Static)
-            .Invoke(null, new object[] { goodId });
-    }
-
-    static object RechargeAmount()
-    {
-        return typeof(VipCtrl).GetField("rechargeAmount", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-    }
-
-    [Fact]
-    public void ConfirmedVipChargeEndsUnpaidAndCreditsNothing()
-    {
-        ClickVipChargeItem("a003");
-        int level = VipCtrl.vipLevel;
-        object recharge = RechargeAmount();
-
-        UICamera.Click(AlertDialog.ConfirmButton.gameObject);
-        Player.Frames(90);
-
-        Assert.Equal("a003", ThirdPlatformPay.GoodId);
-        Assert.False(ThirdPlatformPay.Paid);
-        Assert.Equal(level, VipCtrl.vipLevel);
-        Assert.Equal(recharge, RechargeAmount());
-    }
-
-    [Fact]
-    public void CancelledVipChargeStartsNoPayment()
-    {
-        ClickVipChargeItem("a001");
-        UICamera.Click(AlertDialog.ConfirmButton.gameObject);
-        ClickVipChargeItem("a006");
-
-        UICamera.Click(AlertDialog.CancelButton.gameObject);
-
-        Assert.Equal("a001", ThirdPlatformPay.GoodId);
     }
 
     /// <summary>The login button on an SDK channel, with the Login module in the scene.</summary>
@@ -87,6 +43,7 @@ public class PlatformTests
     {
         ClickSdkLogin("tester");
 
+        Assert.Equal("tester", StoreSdk.Account);
         Assert.Equal(Login.LoginState.WaitVerify, Login.state);
     }
 

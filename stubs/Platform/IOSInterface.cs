@@ -1,5 +1,7 @@
-// Stands in for IOSInterface, the bridge to the iOS channel SDKs (init, floating toolbar). There
-// is no SDK behind it: each call keeps only what was asked, as state.
+// Stands in for IOSInterface, the bridge to the iOS channel SDKs (init, floating toolbar, sign-in
+// and payment). There is no SDK behind it: init and the toolbar keep only what was asked, as
+// state; the sign-in, user centre and pay calls are handed on to the store SDK stand-in
+// (StoreSdk), which answers them.
 public static class IOSInterface
 {
     public static bool Inited { get; private set; }
@@ -14,5 +16,25 @@ public static class IOSInterface
     public static void ShowFloatUI(string s)
     {
         FloatUIShown = s == "0";
+    }
+
+    public static void Login()
+    {
+        StoreSdk.Login();
+    }
+
+    public static void Logout()
+    {
+        StoreSdk.Logout();
+    }
+
+    public static void UserCenter()
+    {
+        StoreSdk.UserCenter();
+    }
+
+    public static void Pay(string orderData)
+    {
+        StoreSdk.Pay(orderData);
     }
 }

@@ -1,6 +1,8 @@
 // Stands in for UCGameSdk, the C# bridge to the UC channel's game SDK (init, orientation,
-// floating button, network check, local notices, app install). There is no SDK behind it: each
-// call keeps only what was asked, as state, and shows or sends nothing.
+// floating button, network check, local notices, app install, sign-in and payment). There is no
+// SDK behind it: each call keeps only what was asked, as state, and shows or sends nothing; the
+// sign-in, user centre, exit and pay calls are handed on to the store SDK stand-in (StoreSdk),
+// which answers them.
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using UnityEngine;
@@ -69,6 +71,31 @@ public static class UCGameSdk
     public static void CallCancelNotice(string noticeId)
     {
         Notices.Remove(noticeId);
+    }
+
+    public static void login()
+    {
+        StoreSdk.Login();
+    }
+
+    public static void logout()
+    {
+        StoreSdk.Logout();
+    }
+
+    public static void enterUserCenter()
+    {
+        StoreSdk.UserCenter();
+    }
+
+    public static void exitSDK()
+    {
+        StoreSdk.Exit();
+    }
+
+    public static void pay(string orderData)
+    {
+        StoreSdk.Pay(orderData);
     }
 
     /// <summary>A desktop cannot install a package: the path asked for is kept.</summary>
