@@ -11,6 +11,8 @@ internal sealed class Accounts
 {
     public const int ServerId = 1;
     public const string ServerName = "星际3";
+    public const int SecondServerId = 2;
+    public const string SecondServerName = "星际3 二区";
 
     readonly Dictionary<string, string> passwords = new Dictionary<string, string>();
     readonly Dictionary<string, string> tokens = new Dictionary<string, string>();
@@ -97,8 +99,9 @@ internal sealed class Accounts
         }
     }
 
-    /// <summary>The account's player on the game server, made at its first login there.</summary>
-    public Player GetOrCreatePlayer(string account, int now)
+    /// <summary>The account's player on the game server, made at its first login there as the
+    /// start chosen.</summary>
+    public Player GetOrCreatePlayer(string account, int now, PlayerStart start)
     {
         lock (this)
         {
@@ -107,6 +110,7 @@ internal sealed class Accounts
             {
                 string name = account.Substring(account.IndexOf(':') + 1);
                 p = new Player(nextUid++, name, now);
+                p.Begin(start, now);
                 players[account] = p;
             }
             return p;
@@ -133,14 +137,15 @@ internal static class AccountServer
         return "not found";
     }
 
-    /// <summary>The version file: the newest client's version code, where to get it, no patches.</summary>
+    /// <summary>The version file: the newest client's version code, where to get it (Downloads),
+    /// no patches.</summary>
     static string VersionFile(GameServer server)
     {
         Dictionary<string, object> v = new Dictionary<string, object>();
         v["version_code"] = server.ClientVersionCode;
         v["title"] = string.Empty;
         v["msg"] = string.Empty;
-        v["download"] = string.Empty;
+        v["download"] = Downloads.PackageUrl(server);
         return Json.Serialize(v);
     }
 
@@ -187,25 +192,41 @@ internal static class AccountServer
         return Result(1, "ok", new Dictionary<string, object> { { "login_key", key } });
     }
 
-    /// <summary>One game server: this one. last_sid names it once the account has played there.</summary>
+    /// <summary>The game servers: this one, the default, and a second one under another id and
+    /// name that is this one too (one stand-in serves one world). Each names where its battle
+    /// replays are kept (replayURL: this stand-in). last_sid names the first once the account has
+    /// played there.</summary>
     static string ServerList(GameServer server, Dictionary<string, string> form)
     {
         string account = server.accounts.AccountOfKey(Field(form, "login_key"));
         if (account == null)
             return Result(0, "登录已失效，请重新登录", null);
-        Dictionary<string, object> entry = new Dictionary<string, object>();
-        entry["id"] = Accounts.ServerId;
-        entry["name"] = Accounts.ServerName;
-        entry["ip"] = "127.0.0.1";
-        entry["port"] = server.Port;
-        entry["domain"] = "127.0.0.1";
-        entry["server_status"] = 1;
+        List<object> entries = new List<object>
+        {
+            ServerEntry(server, Accounts.ServerId, Accounts.ServerName, 1),
+            ServerEntry(server, Accounts.SecondServerId, Accounts.SecondServerName, 2),
+        };
         Dictionary<string, object> r = new Dictionary<string, object>();
         r["result"] = 1;
         r["message"] = "ok";
         r["default_sid"] = Accounts.ServerId.ToString();
         r["last_sid"] = server.accounts.FindPlayer(account) != null ? Accounts.ServerId.ToString() : string.Empty;
-        r["data"] = new List<object> { entry };
+        r["data"] = entries;
         return Json.Serialize(r);
+    }
+
+    /// <summary>A server as ServerList.GetServerTable reads it; status 1 new, 2 busy (0 is down
+    /// for maintenance).</summary>
+    static Dictionary<string, object> ServerEntry(GameServer server, int id, string name, int status)
+    {
+        Dictionary<string, object> entry = new Dictionary<string, object>();
+        entry["id"] = id;
+        entry["name"] = name;
+        entry["ip"] = "127.0.0.1";
+        entry["port"] = server.Port;
+        entry["domain"] = "127.0.0.1";
+        entry["server_status"] = status;
+        entry["replayURL"] = "http://127.0.0.1:" + server.Port;
+        return entry;
     }
 }

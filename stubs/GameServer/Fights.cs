@@ -293,7 +293,9 @@ internal sealed partial class GameSession
             }
         PushChange(cash, mine, 0, dark);
         PushUserData();
-        PushTrainInfo(now);
+        // The army that is left comes with the train info the client asks for back home
+        // (call 1015 from Main.InitSceneMain): pushed now, it would reach the fight scene, which
+        // has no barracks to take it.
         if (f.OpponentId == null)
         {
             int had;

@@ -20,6 +20,10 @@ public sealed class GameServer
 
     /// <summary>Version code of the newest client; an older one is offered the update.</summary>
     public int ClientVersionCode = 20;
+    /// <summary>How a new account's player starts. The stand-in's process takes GAME_START (a new
+    /// player by default); a server made in code, as the tests make theirs, starts players with
+    /// the newbie guide behind them, the start those tests were written for.</summary>
+    public PlayerStart StartingPlayer = PlayerStart.GuideDone;
     /// <summary>Where the server writes what it does (nothing when null).</summary>
     public Action<string> Log;
 
@@ -204,11 +208,14 @@ public sealed class GameServer
         string[] lines = Encoding.ASCII.GetString(headerBytes.ToArray()).Split(new[] { "\r\n" }, StringSplitOptions.None);
         string[] requestLine = lines[0].Split(' ');
         int contentLength = 0;
+        string range = null;
         foreach (string line in lines)
         {
             int colon = line.IndexOf(':');
             if (colon > 0 && line.Substring(0, colon).Trim().Equals("Content-Length", StringComparison.OrdinalIgnoreCase))
                 contentLength = int.Parse(line.Substring(colon + 1).Trim());
+            if (colon > 0 && line.Substring(0, colon).Trim().Equals("Range", StringComparison.OrdinalIgnoreCase))
+                range = line.Substring(colon + 1).Trim();
         }
         byte[] body = new byte[contentLength];
         if (contentLength > 0 && !ReadFully(stream, body, contentLength))
@@ -220,14 +227,29 @@ public sealed class GameServer
         Dictionary<string, string> fields = ParseForm(q < 0 ? string.Empty : target.Substring(q + 1));
         foreach (KeyValuePair<string, string> kv in ParseForm(Encoding.UTF8.GetString(body)))
             fields[kv.Key] = kv.Value;
-        Write("http: " + requestLine[0] + " " + path + " " + Json.Serialize(fields));
+        Write("http: " + requestLine[0] + " " + path + " " + Json.Serialize(fields) + (range != null ? " Range: " + range : string.Empty));
 
         int status;
-        string reply = AccountServer.Answer(this, path, fields, out status);
-        Write("http reply: " + status + " " + reply);
-        byte[] replyBytes = Encoding.UTF8.GetBytes(reply);
-        string header = "HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") + "\r\n" +
-            "Content-Type: text/html; charset=utf-8\r\nContent-Length: " + replyBytes.Length +
+        byte[] replyBytes;
+        string contentType = "text/html; charset=utf-8", extraHeaders = string.Empty;
+        if (path.StartsWith(Downloads.Path))
+        {
+            string contentRange;
+            replyBytes = Downloads.Answer(this, path, range, out status, out contentRange);
+            contentType = "application/octet-stream";
+            if (contentRange != null)
+                extraHeaders = "Content-Range: " + contentRange + "\r\n";
+            Write("http reply: " + status + " " + replyBytes.Length + " bytes " + contentRange);
+        }
+        else
+        {
+            string reply = AccountServer.Answer(this, path, fields, out status);
+            Write("http reply: " + status + " " + reply);
+            replyBytes = Encoding.UTF8.GetBytes(reply);
+        }
+        string reason = status == 200 ? " OK" : status == 206 ? " Partial Content" : status == 416 ? " Range Not Satisfiable" : " Not Found";
+        string header = "HTTP/1.1 " + status + reason + "\r\n" + extraHeaders +
+            "Content-Type: " + contentType + "\r\nContent-Length: " + replyBytes.Length +
             "\r\nConnection: close\r\n\r\n";
         byte[] headerOut = Encoding.ASCII.GetBytes(header);
         stream.Write(headerOut, 0, headerOut.Length);

@@ -91,7 +91,7 @@ internal sealed partial class GameSession
             server.Write("! login with an unknown key");
             return false;
         }
-        player = server.accounts.GetOrCreatePlayer(account, server.Now());
+        player = server.accounts.GetOrCreatePlayer(account, server.Now(), server.StartingPlayer);
         string tokenKey = Guid.NewGuid().ToString("N");
         send(RPC_LOGIN, new List<object> { player.Uid.ToString(), server.Now(), 0, tokenKey, "success", string.Empty });
         return true;
@@ -512,7 +512,7 @@ internal sealed partial class GameSession
         foreach (KeyValuePair<string, int[]> kv in player.MassPoints)
             zones[kv.Key] = new List<object> { kv.Value[0], kv.Value[1] };
         d["soldier_zone"] = zones;
-        d["soldier_fight_info"] = new Dictionary<string, object>();
+        d["soldier_fight_info"] = SoldiersInBase();
         Push(C_UPDATE_TRAIN_INFO, new List<object> { d });
     }
 

@@ -132,9 +132,10 @@ internal sealed partial class Player
     int nextBuildingUid = 1;
     int nextMailId = 1;
 
-    /// <summary>A new player: the starting resources, a home base, a gas mine and a gas store of level 1, the first soldier type (s001)
-    /// researched, the newbie guide behind it (the stand-in does not replay it) and a welcome
-    /// mail.</summary>
+    /// <summary>A new player as the server makes one: the starting resources, a home base, a gas
+    /// mine and a gas store of level 1, the first soldier type (s001) researched, the newbie guide
+    /// not started (no step done, no finish time: the client starts it at its first step) and a
+    /// welcome mail.</summary>
     public Player(int uid, string nickname, int now)
     {
         Uid = uid;
@@ -143,13 +144,12 @@ internal sealed partial class Player
         Mineral = 5000;
         Gas = 5000;
         ProtectTime = now + 3 * 24 * 3600;
-        GuideStep = 5;
-        GuideData["finishTime"] = (long)now;
+        GuideStep = 0;
         DailyRefresh = now - now % 86400 + 86400;
         Building home = AddBuilding("b1001", 1, 20, 20, now);
         home.LastCollect = now;
-        // The base the guide leaves behind: a gas mine and a gas store of level 1 (3 cells square)
-        // beside the home base (4 cells from 20,20), a free row between them.
+        // A gas mine and a gas store of level 1 (3 cells square) beside the home base (4 cells from
+        // 20,20), a free row between them.
         AddBuilding("b1002", 1, 25, 20, now);
         AddBuilding("b1005", 1, 25, 24, now);
         SoldierLevels["s001"] = 1;
