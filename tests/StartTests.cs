@@ -1,6 +1,7 @@
 // The program's start as a player meets it: the boot scene against a game server of its own, the
 // login panel and the server list, then the home base (MainInfo's panel, the buildings from the
-// server's data), a screen opened from the panel's buttons, and a tap on a building.
+// server's data), a screen opened from the panel's buttons, and the host's commands: taps on
+// buildings, their menus, a path with spaces.
 using System;
 using UnityEngine;
 using static ClientPlay;
@@ -40,22 +41,42 @@ public class StartTests : ClientAgainstServer
         Assert.NotNull(GameObject.Find(Stretch + "/Email/CenterPanel/EmailInbox"));
     }
 
-    [Fact]
-    public void ATapOnTheHomeBuildingSelectsItAndShowsItsMenu()
+    /// <summary>Runs a host command, then frames until what it leads to is there.</summary>
+    static void Command(string line, Func<bool> then)
     {
-        LogInToTheHomeBase();
-        BuildingBase home = CityBuildingCtrl.Instance.TypedBuildings["b1001"][0];
+        Assert.True(Program.Run(line));
+        Assert.True(FramesUntil(then), line);
+    }
 
-        Vector2 point = Camera.main.WorldToScreenPoint(home.transform.position);
-        Input.SetTouches(new Touch(0, point, TouchPhase.Began));
-        Player.Frame();
-        Input.SetTouches(new Touch(0, point, TouchPhase.Ended));
-        Player.Frame();
-        Input.SetTouches();
-        Player.Frames(30);
+    static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
 
-        Assert.Same(home, CityBuildingCtrl.Instance.SelectedBuilding);
-        Transform menu = GameObject.Find(Stretch + "/BuildingMenu/Container").transform;
-        Assert.True(menu.Find("btn01").gameObject.activeSelf);
+    [Fact]
+    public void TheHostsCommandsLogInTapBuildingsAndClickAPathWithASpace()
+    {
+        server.StartingPlayer = PlayerStart.Further;
+        Assert.True(FramesUntil(() => Shown(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt")));
+        Command("click " + Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt", () => Shown("/TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn"));
+        Command("click /TopUIRoot/Camera/Stretch/StretchPanel/ServerListPanel/Default/BeginGameBtn",
+            () => Shown(InfoPanel) && !Shown("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel"));
+
+        // A tap on the barracks selects it; its train button opens the training panel.
+        string barracks = "/Main/CityBuildingCtrl/" + CityBuildingCtrl.Instance.TypedBuildings["b1007"][0].Uid;
+        Command("tap " + barracks, () => Shown(Stretch + "/BuildingMenu/Container/btn05"));
+        Player.Frames(20); // the menu's buttons pop in
+        Command("click " + Stretch + "/BuildingMenu/Container/btn05/Main", () => Shown(Stretch + "/TrainPanel/SoldierList"));
+        Command("click " + Stretch + "/TrainPanel/CloseBtn", () => !Shown(Stretch + "/TrainPanel"));
+
+        // The alliance station's menu opens the alliance list, whose creation button has a path
+        // with spaces.
+        string station = "/Main/CityBuildingCtrl/" + CityBuildingCtrl.Instance.TypedBuildings["b1020"][0].Uid;
+        Command("tap " + station, () => Shown(Stretch + "/BuildingMenu/Container/btn11"));
+        Player.Frames(20);
+        Command("click " + Stretch + "/BuildingMenu/Container/btn11/Main", () => Shown(Stretch + "/AllianceMainPanel/MidPart/Alliance List"));
+        Command("click " + Stretch + "/AllianceMainPanel/MidPart/Alliance List/CreationBtn", () => Shown(Stretch + "/AllianceMainPanel/MidPart/Create Alliance"));
+        Assert.Contains("/Create Alliance/CreateBtn", Program.Dump(Stretch + "/AllianceMainPanel"));
+        Command("click " + Stretch + "/AllianceMainPanel/RightPart/CloseBtn", () => Shown(InfoPanel));
     }
 }
