@@ -51,6 +51,15 @@ public class RewardsAndEventsTests : ClientAgainstServer
         return Text("/TopUIRoot/TinyTip/Label");
     }
 
+    /// <summary>Waits for a label to read what the server's answer makes it read.</summary>
+    static void See(string expected, string path)
+    {
+        FramesUntil(() => Shown(path) && GameObject.Find(path).GetComponent<UILabel>().text == expected);
+        Assert.Equal(expected, Text(path));
+    }
+
+    const string TipLabel = "/TopUIRoot/TinyTip/Label";
+
     /// <summary>The activity list's entry of an activity, opened (once the list came: the panel
     /// shows what it holds when it opens).</summary>
     static void OpenActivity(string id)
@@ -77,7 +86,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.True(Shown(Sign + "/Grid/1/Flag"));
 
         Click(Sign + "/Grid/1");
-        Assert.Equal("恭喜你，今天签到成功！", Text(Dialog + "/Msg"));
+        See("恭喜你，今天签到成功！", Dialog + "/Msg");
         CloseDialog();
         Assert.True(FramesUntil(() => Shown(Sign + "/Grid/1/Checked")));
         Assert.Equal("[ff0000]本月已累计签到[-][00ff00]1[-][ff0000]天[-]", Text(Sign + "/CountLabel"));
@@ -144,11 +153,11 @@ public class RewardsAndEventsTests : ClientAgainstServer
         int drawn = LoginReward.getLoginRewardId();
         Assert.Equal(drawn, GameObject.Find(Lottery + "/BaoCang/Item").GetComponent<LoginRewardItem>().rewardId);
         Click(Lottery + "/BaoCang/GetItBt");
-        Assert.Equal("恭喜你获得[00ff00]" + LoginRewardDataInfo.GetRewardTipsById(drawn) + "[-]", Tip());
+        See("恭喜你获得[00ff00]" + LoginRewardDataInfo.GetRewardTipsById(drawn) + "[-]", TipLabel);
         Assert.False(Shown(Lottery));
 
         OpenActivity("1");
-        Assert.Equal("您已经领取过了！", Text(Dialog + "/Msg"));
+        See("您已经领取过了！", Dialog + "/Msg");
         Assert.False(Shown(Lottery));
     }
 
@@ -164,16 +173,16 @@ public class RewardsAndEventsTests : ClientAgainstServer
 
         GameObject.Find(Cdk + "/CdkInput").GetComponent<UIInput>().value = "NOSUCHCODE";
         Click(Cdk + "/RewardBt");
-        Assert.Equal("激活码无效", Text(Dialog + "/Msg"));
+        See("激活码无效", Dialog + "/Msg");
         CloseDialog();
 
         GameObject.Find(Cdk + "/CdkInput").GetComponent<UIInput>().value = "xingji2015";
         Click(Cdk + "/RewardBt");
-        Assert.Equal("兑换成功，获得军费x100", Text(Dialog + "/Msg"));
+        See("兑换成功，获得军费x100", Dialog + "/Msg");
         Assert.True(FramesUntil(() => UserData.Instance.Gold == 600));
         CloseDialog();
         Click(Cdk + "/RewardBt");
-        Assert.Equal("该激活码已经使用过了", Text(Dialog + "/Msg"));
+        See("该激活码已经使用过了", Dialog + "/Msg");
         Player.Frames(30);
         Assert.Equal(600, UserData.Instance.Gold);
     }
@@ -220,7 +229,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
         LogInToTheHomeBase();
         OpenActivity("10");
         // Day 1: the home base of level 1 (met) and a sign-in (not yet); the days after are shut.
-        Assert.Equal("1/2", Text(Days + "/Day1/Progress"));
+        See("1/2", Days + "/Day1/Progress");
         Assert.False(GameObject.Find(Days + "/Day1/PickBtn").GetComponent<BoxCollider>().enabled);
         Assert.Equal("未开启", Text(Days + "/Day2/Progress"));
         Click(Stretch + "/SevenDaysEvent/CloseBtn");
@@ -230,10 +239,10 @@ public class RewardsAndEventsTests : ClientAgainstServer
         CloseDialog();
         Click(Sign + "/CloseBt");
         OpenActivity("10");
-        Assert.Equal("2/2", Text(Days + "/Day1/Progress"));
+        See("2/2", Days + "/Day1/Progress");
         Click(Days + "/Day1/PickBtn");
         Assert.True(FramesUntil(() => Text(Days + "/Day1/PickBtn/Label") == "已领取"));
-        Assert.Equal("恭喜你获得[00ff00]军费x100[-]", Tip());
+        See("恭喜你获得[00ff00]军费x100[-]", TipLabel);
         Assert.True(FramesUntil(() => UserData.Instance.Gold == 600));
     }
 
@@ -342,9 +351,9 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.Equal(price.ToString(), Text(Panel + "/BuyGoods/Marks/NowPrice"));
 
         Click(Panel + "/BuyGoods/BuyBtn");
-        Assert.Equal("购买特购商品成功！!", Tip());
+        See("购买特购商品成功！!", TipLabel);
         Assert.True(FramesUntil(() => UserData.Instance.Gold == 500 - price));
-        Assert.Equal("1/10", Text(Panel + "/Bottom/CurNum"));
+        See("1/10", Panel + "/Bottom/CurNum");
         Click(Panel + "/BuyGoods/BuyBtn");
         Assert.Equal("您今天已经购买了特购礼包，请明天再来！!", Tip());
         Player.Frames(30);
@@ -371,7 +380,8 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.Equal("本次投资:[FF0000]38[-]军费，预期利润[FF0000]53[-]至[FF0000]78[-]军费", Text(Panel + "/NeedMoney"));
         Assert.Equal("还能投资8次", Text(Panel + "/Infos/LeftTimes"));
         Click(Panel + "/BuyBtn");
-        // While the drop rolls, a second buy is refused.
+        // While the drop rolls (the price hidden), a second buy is refused.
+        Assert.True(FramesUntil(() => !Shown(Panel + "/NeedMoney")));
         Click(Panel + "/BuyBtn");
         Assert.Equal(" 土豪舰队正在努力运转中", Tip());
         Assert.True(FramesUntil(() => Shown(Dialog) && Text(Dialog + "/Msg").StartsWith("恭喜您投资"), 1500));
@@ -381,7 +391,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.Equal(string.Format("恭喜您投资[FF0000]38[-]军费，土豪舰队掉落了[FF0000]{0}[-]军费给您", drop), msg);
         CloseDialog();
         Assert.True(FramesUntil(() => UserData.Instance.Gold == 500 - 38 + drop));
-        Assert.Equal("还能投资7次", Text(Panel + "/Infos/LeftTimes"));
+        See("还能投资7次", Panel + "/Infos/LeftTimes");
         Assert.Equal(1, Count("[1085,"));
     }
 
@@ -403,7 +413,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
         PlayThePlane(2);
         Click(Stretch + "/PlaneOfMoney/CloseBtn");
         OpenActivity("24");
-        Assert.Equal("136/30000", Text(Panel + "/TotalCount"));
+        See("136/30000", Panel + "/TotalCount");
         Assert.True(Shown(Panel + "/ConsumeLevelList/Item_0/Full"));
         Assert.Equal("您有[FF0000]1[-]轮翻牌机会\n连续点击翻开3张牌获得大奖", Text(Panel + "/NeedMoney"));
         foreach (int card in new[] { 0, 4, 8 })
@@ -415,7 +425,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
             Assert.Contains(Text(Panel + "/Cards/Card_" + card + "/name"), got);
         CloseDialog();
         // The next level is 1000 gold away; the countdown ends the round, and the cards are shut.
-        Assert.Equal("今日24:00前再使用[FF0000]864[-]军费,可获得[FF0000]3[-]次翻牌机会", Text(Panel + "/NeedMoney"));
+        See("今日24:00前再使用[FF0000]864[-]军费,可获得[FF0000]3[-]次翻牌机会", Panel + "/NeedMoney");
         Assert.True(FramesUntil(() => Shown(Panel + "/CountDown")));
         Assert.True(FramesUntil(() => !Shown(Panel + "/CountDown"), 900));
         Click(Panel + "/Cards/Card_1");
