@@ -176,11 +176,6 @@ internal sealed partial class GameSession
                 Push(2060, 1);
                 Push(2061, new List<object> { player.MonthCardDays, player.MonthCardPicked ? 1 : 0 });
                 break;
-            case 2080:
-                Push(2070, 0);
-                Push(2072, new List<object> { 0, player.ChargedAmount, new Dictionary<string, object>() });
-                break;
-            case 2050: Push(2037, 0); break;
             case 1031: ArenaRanking(args); break;
             case 1036: MilitaryRanking(args); break;
             case 1037: AllianceRanking(args); break;
