@@ -4,11 +4,12 @@ using System;
 public class SundriesUIConst
 {
     /// <summary>
-    /// Only the remove button is bound here.
+    /// The remove and cancel buttons are bound here.
     /// </summary>
     public static Hashtable clickEventTable = new Hashtable
 	{
         { PATH_SUNDRIES_BTN_REMOVE, new UIStaticEvent.EventHandler(SundriesUI.OnRemoveBtnClick) },
+        { PATH_SUNDRIES_BTN_CANCEL, new UIStaticEvent.EventHandler(SundriesUI.OnCancelBtnClick) },
 	};
 
     public const string PATH_PREFAB_SUNDRIES_MENU = "UI/Panels/SundriesMenu";
