@@ -29,6 +29,15 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         // The server's clock goes with the game's, so that a countdown run in frames ends on both.
         int start = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         server.Clock = () => start + (int)Time.time;
+        ForgetTheMainButtonsLastPress();
+    }
+
+    /// <summary>The main button's debounce keeps the time of its last press in a static, which
+    /// outlives the engine's clock that each test starts again: a press late in one test would
+    /// drop the presses early in the next.</summary>
+    static void ForgetTheMainButtonsLastPress()
+    {
+        typeof(MainInfo).GetField("lastCallTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0f);
     }
 
     bool Sent(string fragment)
@@ -202,6 +211,8 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         Assert.True(FramesUntil(() => Text(MainTaskPanel + "/TaskItem/Name") == "【剧情关卡】通关关卡-初生的巢穴"));
         Assert.Equal(mineral + 1000, UserData.Instance.Mineral);
         Assert.Equal("指引我", Text(MainTaskPanel + "/TaskItem/GuideBtn/Label"));
+        Click(MainTaskPanel + "/CloseBtn");
+        ForgetTheMainButtonsLastPress();
     }
 
     /// <summary>The task panel from the activities' tasks button.</summary>
