@@ -44,6 +44,10 @@ public abstract class ClientAgainstServer : IDisposable
         server.Start(0);
         Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
         Player.Reset();
+        // The main button's debounce keeps the time of its last press in a static, which outlives
+        // the engine's clock that each test starts again: a press late in one test would drop the
+        // presses early in the next.
+        typeof(MainInfo).GetField("lastCallTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0f);
         BootScene.Build();
     }
 

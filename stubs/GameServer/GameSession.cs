@@ -156,9 +156,6 @@ internal sealed partial class GameSession
             case 2007: PickMissionReward(args, now); break;
             case 2030: PushDailyMissions(now); break;
             case 2032: PickDailyReward(args, now); break;
-            // Achievements: none yet, since every row of the achievement table rewards an id
-            // (reward_id 1 to 3) that LoginRewardData has not, and the task panel throws on it.
-            case 2100: Push(1062, new Dictionary<string, object>()); break;
             case 1045: PushActivities(now); break;
             case 1039: SignToday(now); break;
             case 1047: Push(1011, new List<object>()); break; // notices

@@ -89,6 +89,9 @@ internal sealed partial class Player
         Gas = 100000;
         Gold = 5000;
         Dark = 10000;
+        // White blueprints from the VIP gifts that a player so far on has taken: researched, they
+        // give the credits of one blueprint exchange.
+        Pictures[1] = 12;
     }
 
     /// <summary>The free corner cell nearest the home base's centre where a building of the size
