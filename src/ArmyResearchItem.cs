@@ -275,11 +275,11 @@ public class ArmyResearchItem : MonoBehaviour
             return;
         }
 
-        // CurrentLevel is the level from before this research, so 0 means an unlock, and otherwise
-        // the new level is CurrentLevel+1.
+        // CurrentLevel is the level from before this research, so 0 means an unlock (named by its
+        // level-1 row, as level 0 has none), and otherwise the new level is CurrentLevel+1.
         if (CurrentLevel == 0)
         {
-            TinyTip.Instance().SetTip(ArmyNatureInfo.GetName(UtilString.GetIdFromTypeLevel(ArmyId, CurrentLevel)) + "解锁成功!");
+            TinyTip.Instance().SetTip(ArmyNatureInfo.GetName(UtilString.GetIdFromTypeLevel(ArmyId, CurrentLevel + 1)) + "解锁成功!");
         }
         else
         {

@@ -863,7 +863,7 @@ public class BuildingInfoCtrl : MonoBehaviour
                 ResourceBuilding resourceBuilding = (ResourceBuilding)SelectedBuilding;
                 int maxcap = BuildingInfo.GetCapacity(resourceBuilding.Id);
                 int nextCapacity = BuildingInfo.GetCapacity(UtilString.GetIdFromTypeLevel(resourceBuilding.Type, nextLevel));
-                int curCapacity = BuildingInfo.GetCapacity(UtilString.GetIdFromTypeLevel(resourceBuilding.Type, nextLevel - 1));
+                int curCapacity = BuildingInfo.GetCapacity(UtilString.GetIdFromTypeLevel(resourceBuilding.Type, level));
                 Capacity.gameObject.SetActive(true);
                 Capacity.localPosition = new Vector3(0, -50, 0);
                 CapacityValue.text = string.Format("{0}/{1}", resourceBuilding.Resources[resourceBuilding.CapacityType], curCapacity);

@@ -7,7 +7,8 @@ using System.Collections.Generic;
 /// workshop) gather. The server keeps positions as integers scaled by ten (12.5 on the ground is
 /// 125), so Pos2ScaledInt2 and ScaledInt2ToPos convert between the two. The soldiers standing in
 /// the base are kept by server id in soldierTable. A point is moved by selecting its building,
-/// pressing the mass point button and tapping the ground; confirm sends it, cancel puts it back.
+/// pressing the mass point button and tapping the ground or dragging the marker; confirm sends it,
+/// cancel puts it back.
 /// </summary>
 public class MassPointCtrl
 {
@@ -24,10 +25,18 @@ public class MassPointCtrl
 	/// moves the point.
 	/// </summary>
 	const int TAP_ORDER = 500;
+	/// <summary>
+	/// A drag that starts this near the marker (on the ground) moves it.
+	/// </summary>
+	const float DRAG_RADIUS = 1.5f;
 	const string MARKER_PREFAB = "Building/Widget/MassPoint.prefab";
 	const string ALPHA_MARKER_PREFAB = "Building/Widget/MassPointAlpha.prefab";
 
 	public static Dictionary<string, Soldier> soldierTable = new Dictionary<string, Soldier>();
+	/// <summary>
+	/// Where the server last put each soldier of soldierTable, scaled by ten.
+	/// </summary>
+	static Dictionary<string, Int2> serverPositions = new Dictionary<string, Int2>();
 
 	/// <summary>
 	/// Mass point of each military building by building uid, in world coordinates.
@@ -37,6 +46,7 @@ public class MassPointCtrl
 	static List<Transform> alphaMarkers = new List<Transform>();
 	static MilitaryBuilding settingBuilding;
 	static Vector3 settingOrigin;
+	static bool draggingMarker;
 
 	public static Int2 Pos2ScaledInt2(Vector3 pos)
 	{
@@ -110,6 +120,7 @@ public class MassPointCtrl
 		{
 			Soldier soldier = soldierTable[uid];
 			soldierTable.Remove(uid);
+			serverPositions.Remove(uid);
 			if (soldier != null)
 			{
 				SoldierUtil.DestroySoldier(soldier);
@@ -120,18 +131,29 @@ public class MassPointCtrl
 		{
 			Dictionary<string, object> info = (Dictionary<string, object>)kv.Value;
 			int hp = Convert.ToInt32(info["hp"]);
+			List<object> pos = (List<object>)info["pos"];
+			Int2 serverPos = new Int2(Convert.ToInt32(pos[0]), Convert.ToInt32(pos[1]));
+			Vector3 worldPos = ScaledInt2ToPos(serverPos);
 			Soldier soldier;
 			if (soldierTable.TryGetValue(kv.Key, out soldier) && soldier != null)
 			{
 				soldier.hp = hp;
 				soldier.RefreshHpBar();
-				continue;
+				// A soldier whose place the server moved (its building's mass point was set) walks
+				// there.
+				Int2 lastPos;
+				if (serverPositions.TryGetValue(kv.Key, out lastPos) && !lastPos.Equals(serverPos))
+				{
+					soldier.GiveMoveOrder(new Vector2(worldPos.x, worldPos.z), false);
+				}
 			}
-			List<object> pos = (List<object>)info["pos"];
-			Vector3 worldPos = ScaledInt2ToPos(new Int2(Convert.ToInt32(pos[0]), Convert.ToInt32(pos[1])));
-			soldier = SpawnSoldier(kv.Key, (string)info["type"], Convert.ToInt32(info["level"]), worldPos);
-			soldier.hp = hp;
-			soldier.RefreshHpBar();
+			else
+			{
+				soldier = SpawnSoldier(kv.Key, (string)info["type"], Convert.ToInt32(info["level"]), worldPos);
+				soldier.hp = hp;
+				soldier.RefreshHpBar();
+			}
+			serverPositions[kv.Key] = serverPos;
 			if (info.ContainsKey("state"))
 			{
 				soldier.SetCommandState((SoldierCommandState)Convert.ToInt32(info["state"]));
@@ -244,6 +266,9 @@ public class MassPointCtrl
 		settingOrigin = GetMassPoint(building);
 		ShowMassPointOfBuilding(building);
 		FingerManager.RegisterEvent(FingerManager.GestureType.Tap, TAP_ORDER, OnSettingTap);
+		FingerManager.RegisterEvent(FingerManager.GestureType.DragBegin, TAP_ORDER, OnMarkerDragBegin);
+		FingerManager.RegisterEvent(FingerManager.GestureType.DragMove, TAP_ORDER, OnMarkerDragMove);
+		FingerManager.RegisterEvent(FingerManager.GestureType.DragEnd, TAP_ORDER, OnMarkerDragEnd);
 	}
 
 	/// <summary>
@@ -257,6 +282,10 @@ public class MassPointCtrl
 			return;
 		}
 		FingerManager.UnregisterEvent(FingerManager.GestureType.Tap, TAP_ORDER);
+		FingerManager.UnregisterEvent(FingerManager.GestureType.DragBegin, TAP_ORDER);
+		FingerManager.UnregisterEvent(FingerManager.GestureType.DragMove, TAP_ORDER);
+		FingerManager.UnregisterEvent(FingerManager.GestureType.DragEnd, TAP_ORDER);
+		draggingMarker = false;
 		MilitaryBuilding building = settingBuilding;
 		settingBuilding = null;
 		if (cancel)
@@ -283,6 +312,15 @@ public class MassPointCtrl
 		{
 			return false;
 		}
+		MoveMarkerTo(param);
+		return true;
+	}
+
+	/// <summary>
+	/// The marker goes to the ground under the finger, kept inside the map.
+	/// </summary>
+	static void MoveMarkerTo(object param)
+	{
 		List<object> paramList = param as List<object>;
 		Vector2 fingerPos = (Vector2)paramList[1];
 		Vector3 pos = MainCamera.Instance.GetEyesightPos(fingerPos);
@@ -291,6 +329,42 @@ public class MassPointCtrl
 		{
 			marker.position = pos;
 		}
+	}
+
+	/// <summary>
+	/// A drag that starts on the marker carries it; any other drag is left to the camera.
+	/// </summary>
+	static bool OnMarkerDragBegin(object param)
+	{
+		if (settingBuilding == null || marker == null || UIManager.IsUITouched())
+		{
+			return false;
+		}
+		List<object> paramList = param as List<object>;
+		Vector3 pos = MainCamera.Instance.GetEyesightPos((Vector2)paramList[1]);
+		Vector3 markerPos = marker.position;
+		draggingMarker = new Vector2(pos.x - markerPos.x, pos.z - markerPos.z).magnitude <= DRAG_RADIUS;
+		return draggingMarker;
+	}
+
+	static bool OnMarkerDragMove(object param)
+	{
+		if (!draggingMarker)
+		{
+			return false;
+		}
+		MoveMarkerTo(param);
+		return true;
+	}
+
+	static bool OnMarkerDragEnd(object param)
+	{
+		if (!draggingMarker)
+		{
+			return false;
+		}
+		draggingMarker = false;
+		MoveMarkerTo(param);
 		return true;
 	}
 
@@ -356,6 +430,7 @@ public class MassPointCtrl
 			marker = null;
 		}
 		soldierTable.Clear();
+		serverPositions.Clear();
 		massPoints.Clear();
 	}
 

@@ -370,32 +370,44 @@ internal sealed partial class GameSession
         PushBuilding(b);
     }
 
-    /// <summary>[uid]: stops the upgrade and gives its resource cost back.</summary>
+    /// <summary>[uid]: stops the upgrade and gives half its resource cost back, as the client's
+    /// dialog promises (BuildingBase.TryCancelUpgrade); a building still being built (level 0) is
+    /// taken away, as the client takes it off the map.</summary>
     void CancelUpgrade(List<object> args)
     {
         Building b = Find(args);
         if (b == null || !b.Upgrading)
             return;
         int[] cost = GameData.Row(b.Type, b.Level + 1).Cost;
+        int[] back = { cost[0] / 2, cost[1] / 2, cost[2] / 2, cost[3] / 2 };
         b.UpgradeStart = 0;
         b.UpgradeNeed = 0;
-        player.Mineral += cost[0];
-        player.Gas += cost[1];
-        player.Gold += cost[2];
-        player.Dark += cost[3];
-        PushChange(cost[0], cost[1], cost[2], cost[3]);
+        player.Mineral += back[0];
+        player.Gas += back[1];
+        player.Gold += back[2];
+        player.Dark += back[3];
+        PushChange(back[0], back[1], back[2], back[3]);
         PushProductList();
+        if (b.Level == 0)
+        {
+            player.Buildings.Remove(b.Uid);
+            PushUserData();
+            return;
+        }
         PushBuilding(b);
     }
 
-    /// <summary>[uid]: ends the upgrade at once for a gold a started 300 seconds left.</summary>
+    /// <summary>[uid]: ends the upgrade at once for a gold a started 300 seconds left, free when
+    /// less is left than the player's VIP level finishes free (UtilMath.ConvertBuildTimeToGold,
+    /// VipInfo.GetFreeBuildTime).</summary>
     void FinishUpgradeNow(List<object> args, int now)
     {
         Building b = Find(args);
         if (b == null || !b.Upgrading)
             return;
         int left = Math.Max(0, b.UpgradeStart + b.UpgradeNeed - now);
-        if (!Pay(new[] { 0, 0, (left + 299) / 300, 0 }, 0))
+        int gold = left < VipFreeSeconds(player.VipLevel(), true) ? 0 : (left + 299) / 300;
+        if (!Pay(new[] { 0, 0, gold, 0 }, 0))
             return;
         player.FinishUpgrade(b, now);
         PushProductList();
@@ -601,7 +613,8 @@ internal sealed partial class GameSession
         PushTrainInfo(now);
     }
 
-    /// <summary>[building uid]: the whole queue done at once, a gold a started 300 seconds left.</summary>
+    /// <summary>[building uid]: the whole queue done at once, a gold a started 300 seconds left, free
+    /// when less is left than the player's VIP level trains free (TrainArmyCtrl.OnFinishBtnClicked).</summary>
     void FinishTrainNow(List<object> args, int now)
     {
         Building b = MilitaryBuilding(args);
@@ -612,7 +625,8 @@ internal sealed partial class GameSession
         int left = -(now - player.TrainStart[b.Uid]);
         foreach (KeyValuePair<string, int> item in queue)
             left += item.Value * TrainSeconds(item.Key);
-        if (!Pay(new[] { 0, 0, (Math.Max(0, left) + 299) / 300, 0 }, 0))
+        left = Math.Max(0, left);
+        if (!Pay(new[] { 0, 0, left < VipFreeSeconds(player.VipLevel(), false) ? 0 : (left + 299) / 300, 0 }, 0))
             return;
         foreach (KeyValuePair<string, int> item in queue)
             AddSoldiers(item.Key, item.Value);

@@ -3,8 +3,9 @@
 // server id of its own ("s001-3": its type and number), with its type, researched level, hit
 // points (ArmyNatureData) and where it stands, [x, y] scaled by ten. Soldiers gather at the mass
 // point of the first building of their type's training building (bldType), in rows of five, until
-// the player moves them (call 1018, SelectArmy.MoveSoldiersTo). While a fight is on, the army is
-// out fighting and none stands in the base.
+// the player moves them (call 1018, SelectArmy.MoveSoldiersTo). Each keeps the order the army menu
+// gave it (call 1035, ArmyMenu: 0 wait, 1 defend, 2 attack; state). While a fight is on, the army
+// is out fighting and none stands in the base.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,8 @@ internal sealed partial class Player
 {
     /// <summary>Where the player sent each soldier of the base, by its server id ([x, y] scaled by ten).</summary>
     public readonly Dictionary<string, int[]> SoldierPositions = new Dictionary<string, int[]>();
+    /// <summary>The order given to each soldier of the base, by its server id (none: waiting).</summary>
+    public readonly Dictionary<string, int> SoldierStates = new Dictionary<string, int>();
 }
 
 internal sealed partial class GameSession
@@ -38,16 +41,22 @@ internal sealed partial class GameSession
                 int[] pos;
                 if (!player.SoldierPositions.TryGetValue(id, out pos))
                     pos = new[] { point[0] + (i % SoldiersInARow - SoldiersInARow / 2) * PosScale, point[1] - i / SoldiersInARow * PosScale };
+                int state;
+                player.SoldierStates.TryGetValue(id, out state);
                 soldiers[id] = new Dictionary<string, object>
                 {
                     { "type", type }, { "level", Math.Max(1, level) }, { "hp", hp }, { "pos", new List<object> { pos[0], pos[1] } },
+                    { "state", state },
                 };
             }
         }
-        // The positions of soldiers that are no more (fallen in a fight) go with them.
+        // The positions and orders of soldiers that are no more (fallen in a fight) go with them.
         foreach (string id in new List<string>(player.SoldierPositions.Keys))
             if (!soldiers.ContainsKey(id))
                 player.SoldierPositions.Remove(id);
+        foreach (string id in new List<string>(player.SoldierStates.Keys))
+            if (!soldiers.ContainsKey(id))
+                player.SoldierStates.Remove(id);
         return soldiers;
     }
 
@@ -85,5 +94,21 @@ internal sealed partial class GameSession
             if (inBase.ContainsKey(kv.Key))
                 player.SoldierPositions[kv.Key] = new[] { Convert.ToInt32(pos[0]), Convert.ToInt32(pos[1]) };
         }
+    }
+
+    /// <summary>[{server id: order}]: the order the army menu gave soldiers of the base (0 wait, 1
+    /// defend, 2 attack: SoldierCommandState); the train info push shows it on them.</summary>
+    [Call(1035)]
+    void SetSoldierStates(List<object> args, int now)
+    {
+        Dictionary<string, object> states = (Dictionary<string, object>)args[0];
+        Dictionary<string, object> inBase = SoldiersInBase();
+        foreach (KeyValuePair<string, object> kv in states)
+        {
+            int state = Convert.ToInt32(kv.Value);
+            if (inBase.ContainsKey(kv.Key) && state >= 0 && state <= 2)
+                player.SoldierStates[kv.Key] = state;
+        }
+        PushTrainInfo(now);
     }
 }

@@ -12,6 +12,15 @@ namespace UnityEngine
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
         public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
-        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
+        /// <summary>The rigidbody's transform when the collider belongs to one (on it or a parent), else the collider's.</summary>
+        public Transform transform
+        {
+            get
+            {
+                if (m_Collider == null) return null;
+                Rigidbody body = m_Collider.GetComponentInParent<Rigidbody>();
+                return body != null ? body.transform : m_Collider.transform;
+            }
+        }
     }
 }

@@ -4,7 +4,7 @@
 //
 // View format, one line per node:   path: [inactive] Type Type(field=value,...)
 // "." is the root; intermediate nodes of a path are made empty; "inactive" marks a node that the
-// editor left switched off; a GameObject/Transform/Component field takes a path relative to the
+// editor left switched off, "layer=Name" gives it a layer; a GameObject/Transform/Component field takes a path relative to the
 // root; an art field (clip, texture, material) a blank one of that name (a clip written
 // "name>Function" has an end event calling Function); an array field takes its elements separated
 // by spaces; other values are parsed to the field's type.
@@ -95,6 +95,11 @@ namespace UnityEngine
                     if (typeName == "inactive")
                     {
                         node.m_ActiveSelf = false;
+                        continue;
+                    }
+                    if (typeName.StartsWith("layer="))
+                    {
+                        node.layer = LayerMask.NameToLayer(typeName.Substring(6));
                         continue;
                     }
                     Type type = Player.FindType(typeName);
