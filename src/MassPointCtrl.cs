@@ -139,12 +139,13 @@ public class MassPointCtrl
 			{
 				soldier.hp = hp;
 				soldier.RefreshHpBar();
-				// A soldier whose place the server moved (its building's mass point was set) walks
-				// there.
+				// A soldier whose place the server moved (its building's mass point was set, or the
+				// player sent it away) walks there: outside a fight no order drives the soldier, only
+				// its move handler.
 				Int2 lastPos;
 				if (serverPositions.TryGetValue(kv.Key, out lastPos) && !lastPos.Equals(serverPos))
 				{
-					soldier.GiveMoveOrder(new Vector2(worldPos.x, worldPos.z), false);
+					soldier.moveHandler.MoveTo(new Vector2(worldPos.x, worldPos.z));
 				}
 			}
 			else

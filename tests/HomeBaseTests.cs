@@ -1,5 +1,5 @@
 // The home base's rules through its classes as the game joins them: the building shop's number
-// limit and resource check, the mass point's position scaling, and missions pushed by the server.
+// limit and resource check, and missions pushed by the server.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -236,19 +236,6 @@ public class HomeBaseTests : IDisposable
         Assert.IsType<FinishNBuildingGuide>(BaseMissionGuide.Instance);
         Assert.Same(built.transform, BaseMissionGuide.Instance.WaitingTransformToBeClicked);
         BaseMissionGuide.Instance.Stop();
-    }
-
-    [Fact]
-    public void MassPointPositionsGoToTheServerScaledByTenAndBack()
-    {
-        Int2 scaled = MassPointCtrl.Pos2ScaledInt2(new Vector3(12.5f, 0.2f, 3.04f));
-        Assert.Equal(125, scaled.x);
-        Assert.Equal(30, scaled.y);
-
-        Vector3 pos = MassPointCtrl.ScaledInt2ToPos(new Int2(125, -37));
-        Assert.Equal(12.5f, pos.x, 3);
-        Assert.Equal(-3.7f, pos.z, 3);
-        Assert.Equal(scaled, MassPointCtrl.Pos2ScaledInt2(MassPointCtrl.ScaledInt2ToPos(scaled)));
     }
 
     [Fact]

@@ -4,8 +4,8 @@
 // points (ArmyNatureData) and where it stands, [x, y] scaled by ten. Soldiers gather at the mass
 // point of the first building of their type's training building (bldType), in rows of five, until
 // the player moves them (call 1018, SelectArmy.MoveSoldiersTo). Each keeps the order the army menu
-// gave it (call 1035, ArmyMenu: 0 wait, 1 defend, 2 attack; state). While a fight is on, the army
-// is out fighting and none stands in the base.
+// gave it (call 1035, ArmyMenu: 0 wait, 1 defend, 2 attack; state, sent once an order was given).
+// While a fight is on, the army is out fighting and none stands in the base.
 using System;
 using System.Collections.Generic;
 
@@ -41,13 +41,14 @@ internal sealed partial class GameSession
                 int[] pos;
                 if (!player.SoldierPositions.TryGetValue(id, out pos))
                     pos = new[] { point[0] + (i % SoldiersInARow - SoldiersInARow / 2) * PosScale, point[1] - i / SoldiersInARow * PosScale };
-                int state;
-                player.SoldierStates.TryGetValue(id, out state);
-                soldiers[id] = new Dictionary<string, object>
+                Dictionary<string, object> soldier = new Dictionary<string, object>
                 {
                     { "type", type }, { "level", Math.Max(1, level) }, { "hp", hp }, { "pos", new List<object> { pos[0], pos[1] } },
-                    { "state", state },
                 };
+                int state;
+                if (player.SoldierStates.TryGetValue(id, out state))
+                    soldier["state"] = state;
+                soldiers[id] = soldier;
             }
         }
         // The positions and orders of soldiers that are no more (fallen in a fight) go with them.
@@ -82,7 +83,8 @@ internal sealed partial class GameSession
         return new[] { (at.X * 2 + size) * PosScale / 2, (at.Y - 1) * PosScale };
     }
 
-    /// <summary>[{server id: [x, y] scaled by ten}]: where the player moved soldiers of the base.</summary>
+    /// <summary>[{server id: [x, y] scaled by ten}]: where the player moved soldiers of the base;
+    /// the train info push gives them their new places.</summary>
     [Call(1018)]
     void MoveSoldiers(List<object> args, int now)
     {
@@ -94,6 +96,7 @@ internal sealed partial class GameSession
             if (inBase.ContainsKey(kv.Key))
                 player.SoldierPositions[kv.Key] = new[] { Convert.ToInt32(pos[0]), Convert.ToInt32(pos[1]) };
         }
+        PushTrainInfo(now);
     }
 
     /// <summary>[{server id: order}]: the order the army menu gave soldiers of the base (0 wait, 1

@@ -366,13 +366,20 @@ namespace UnityEngine
             s_Destroys.Add(new KeyValuePair<Object, double>(obj, Time.exactTime + delay));
         }
 
+        /// <summary>Destroys what is due, and what their OnDestroy destroys in turn, before the frame ends.</summary>
         private static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, double> d in s_Destroys.ToArray())
+            bool any = true;
+            while (any)
             {
-                if (d.Value > Time.exactTime + Eps) continue;
-                s_Destroys.Remove(d);
-                if (!d.Key.m_Destroyed) DestroyNow(d.Key);
+                any = false;
+                foreach (KeyValuePair<Object, double> d in s_Destroys.ToArray())
+                {
+                    if (d.Value > Time.exactTime + Eps) continue;
+                    s_Destroys.Remove(d);
+                    if (!d.Key.m_Destroyed) DestroyNow(d.Key);
+                    any = true;
+                }
             }
         }
 
