@@ -97,8 +97,12 @@ public static class Program
                     UICamera.Click(target);
                 return true;
             case "tap":
-                GameObject tapped = Need(Unquote(rest));
-                if (tapped != null)
+                // an object's path, or a world point x,y,z (the ground where soldiers are put down)
+                Vector3? ground = rest.StartsWith("/") ? null : WorldPoint(rest);
+                GameObject tapped = ground == null ? Need(Unquote(rest)) : null;
+                if (ground != null)
+                    Tap(ScreenPoint(ground.Value));
+                else if (tapped != null)
                     Tap(ScreenPoint(tapped.transform.position));
                 return true;
             case "drag":
@@ -112,10 +116,16 @@ public static class Program
             case "type":
                 GameObject field = args.Count > 0 ? Need(args[0]) : Need(null);
                 UIInput uiInput = field == null ? null : field.GetComponent<UIInput>();
-                if (field != null && uiInput == null)
+                UIPopupList popup = field == null ? null : field.GetComponent<UIPopupList>();
+                string typed = args.Count > 1 ? string.Join(" ", args.GetRange(1, args.Count - 1)) : string.Empty;
+                if (field != null && uiInput == null && popup == null)
                     Console.WriteLine("! no input field at " + args[0]);
                 else if (uiInput != null)
-                    uiInput.value = args.Count > 1 ? string.Join(" ", args.GetRange(1, args.Count - 1)) : string.Empty;
+                    uiInput.value = typed;
+                else if (popup != null && !popup.items.Contains(typed))
+                    Console.WriteLine("! no item " + typed + " in the list at " + args[0]);
+                else if (popup != null)
+                    popup.value = typed; // a popup list's item chosen by its text
                 return true;
             case "dump":
                 Console.Write(Dump(rest.Length > 0 ? Unquote(rest) : null));
@@ -253,6 +263,7 @@ public static class Program
             if (c is UILabel) sb.Append("  text=\"").Append(((UILabel)c).text).Append('"');
             else if (c is UISprite) sb.Append("  sprite=").Append(((UISprite)c).spriteName);
             else if (c is UIInput) sb.Append("  input=\"").Append(((UIInput)c).value).Append('"');
+            else if (c is UIPopupList) sb.Append("  chosen=\"").Append(((UIPopupList)c).value).Append('"');
             else if (c is UIProgressBar) sb.Append("  value=").Append(((UIProgressBar)c).value);
         }
         sb.AppendLine();

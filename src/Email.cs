@@ -50,6 +50,13 @@ public class Email
     private static Transform rootTr;
 
     /// <summary>
+    /// Set when the first counts after the login asked for the reports to open
+    /// (EmailBattleReport.FirstLoginOpenReport): the mails that come next open the attacks'
+    /// reports if someone attacked.
+    /// </summary>
+    public static bool openReportInfo = false;
+
+    /// <summary>
     /// The mails of one store, newest first (create_time descending); mails of the same second
     /// keep the order of their keys, so the list is the same on every call.
     /// </summary>
@@ -92,6 +99,14 @@ public class Email
             int type = Convert.ToInt32(mail["type"]);
             Dictionary<string, Dictionary<string, object>> store = type == MAIL_TYPE_BATTLE ? EmailsBattle : EmailsSystem;
             store[mailKey] = mail;
+        }
+        if (openReportInfo)
+        {
+            openReportInfo = false;
+            if (BattleReportInfo.IsSomeoneAttackMe())
+            {
+                BattleReportInfo.Open();
+            }
         }
 
         if (emailType == EmailType.Email)
@@ -388,6 +403,7 @@ public class Email
         totalEmailCount = 0;
         EmailBattleReport.RevangeList.Clear();
         EmailBattleReport.firstOpenLock = false;
+        openReportInfo = false;
         NewMessageCount.Clear();
     }
 }

@@ -133,5 +133,11 @@ public class EmailInbox : MonoBehaviour
 
         NewMessageCount.SetCount(emailCount, NewMessageCount.NewsCountType.Email);
         NewMessageCount.SetCount(reportCount, NewMessageCount.NewsCountType.Junqing);
+        // The first counts after the login decide, once, whether the attacks' reports open.
+        if (!EmailBattleReport.firstOpenLock)
+        {
+            Email.openReportInfo = EmailBattleReport.FirstLoginOpenReport();
+            EmailBattleReport.firstOpenLock = true;
+        }
 	}
 }

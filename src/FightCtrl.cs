@@ -609,7 +609,7 @@ public class FightCtrl : MonoBehaviour
     public void RestartTeachFight(int teachFightId)
     {
         UtilLog.LogDebug("RestartTeachFight~~~~~~~~");
-        StartCoroutine(_RestartTeachFight(teachFightId));
+        Main.Instance.StartCoroutine(_RestartTeachFight(teachFightId));
     }
 
     public IEnumerator IntoEvpFight(int evpid)
@@ -649,7 +649,7 @@ public class FightCtrl : MonoBehaviour
     {
         if (instance != null)
         {
-            instance.StartCoroutine(instance.IntoPvpFightNext());
+            Main.Instance.StartCoroutine(instance.IntoPvpFightNext());
         }
         else
         {
@@ -661,7 +661,7 @@ public class FightCtrl : MonoBehaviour
     {
         if (instance != null)
         {
-            instance.StartCoroutine(instance.IntoEvpFight(evpid));
+            Main.Instance.StartCoroutine(instance.IntoEvpFight(evpid));
         }
         else
         {
@@ -673,7 +673,7 @@ public class FightCtrl : MonoBehaviour
     {
         if (instance != null)
         {
-            instance.StartCoroutine(instance.IntoPveFight(level));
+            Main.Instance.StartCoroutine(instance.IntoPveFight(level));
         }
         else
         {

@@ -4,19 +4,25 @@
 // takes the fight events the client reports (6: [[1, soldier] deployed, [2, soldier, hp], [3,
 // building, hp taken], ...]) and at the end (7) works out from them what was destroyed, the stars,
 // the resources robbed and the soldiers lost, answered by 7 (PVE) or 6 (PVP) in the layouts
-// PVEFightLogic.EndFight and PVPFightLogic.EndFight read. An enemy base is another player's, or
-// one generated from the game's building data (a home base and defences growing with the stage).
+// PVEFightLogic.EndFight and PVPFightLogic.EndFight read (the fields in the meaning of the result
+// beans they fill). An enemy base is another player's, or one generated from the game's building
+// data (a home base and defences growing with the stage). As the client refuses a fight with no
+// soldiers (StarUserInfo.IsCanFight) and greys the result's fight-again and next buttons when none
+// are left, a fight is refused when the army is empty. A PVP fight ends in battle reports
+// (Reports.cs); revenge (19) attacks the player who attacked.
 using System;
 using System.Collections.Generic;
 
 internal sealed partial class GameSession
 {
-    const int MSG_START_PVE = 4, MSG_START_PVP = 5, MSG_FIGHT_EVENT = 6, MSG_END_FIGHT = 7, MSG_PVP_NEXT = 17, MSG_CLIENT_TIME = 20;
+    const int MSG_START_PVE = 4, MSG_START_PVP = 5, MSG_FIGHT_EVENT = 6, MSG_END_FIGHT = 7, MSG_PVP_NEXT = 17, MSG_REVENGE = 19, MSG_CLIENT_TIME = 20;
     const int TO_PVE = 3, TO_PVP = 4, TO_PVP_END = 6, TO_PVE_END = 7, TO_PVP_NEXT = 15;
     /// <summary>A search for an opponent costs this much mineral a player level (the server's own price).</summary>
     const int SearchCostPerLevel = 50;
     /// <summary>Stages: six chapters of ten (FightChoose); a stage is passed at half destroyed.</summary>
     const int PveStages = 60, StagesPerChapter = 10;
+    /// <summary>Military merit a star of a won attack.</summary>
+    const int MeritPerStar = 5;
     static readonly string[] DefenceTypes = { "b1009", "b1016", "b1017", "b1018", "b1019", "b1021" };
 
     sealed class Fight
@@ -39,6 +45,7 @@ internal sealed partial class GameSession
         {
             case MSG_START_PVE: StartPve(Convert.ToInt32(data), now); return true;
             case MSG_START_PVP: StartPvp(Convert.ToString(data), now); return true;
+            case MSG_REVENGE: Revenge(Convert.ToString(data), now); return true;
             case MSG_FIGHT_EVENT: FightEvents(data as List<object>); return true;
             case MSG_END_FIGHT: EndFight(now); return true;
             case MSG_PVP_NEXT: PvpNext(Convert.ToInt32(data) == 1, now); return true;
@@ -127,6 +134,15 @@ internal sealed partial class GameSession
         return seed;
     }
 
+    /// <summary>No soldiers to fight with: the client's own refusal.</summary>
+    bool NoArmy()
+    {
+        if (player.Army.Count > 0)
+            return false;
+        Tip("您没有任何兵力，无法进行战斗！");
+        return true;
+    }
+
     /// <summary>[stage]: a stage up to the one after the highest won.</summary>
     void StartPve(int stage, int now)
     {
@@ -135,6 +151,8 @@ internal sealed partial class GameSession
             Tip("无法进入该关卡");
             return;
         }
+        if (NoArmy())
+            return;
         Fight f = new Fight { Stage = stage, Cash = 200 * stage, Mine = 200 * stage };
         Dictionary<string, object> self = AttackSide(f);
         Dictionary<string, object> enemy = DefenceSide(f, GeneratedBase(stage, stage), "关卡" + stage, 1 + stage / 10);
@@ -152,6 +170,8 @@ internal sealed partial class GameSession
             Tip(fight != null ? "正在战斗中" : "对方处于保护中");
             return;
         }
+        if (NoArmy())
+            return;
         Fight f = new Fight { Opponent = opponent, OpponentId = opponentId, BattleId = Guid.NewGuid().ToString("N") };
         Dictionary<string, object> enemy;
         if (opponent != null)
@@ -280,6 +300,10 @@ internal sealed partial class GameSession
                 player.Army.Remove(type);
         }
         int exp = win ? (f.Opponent == null && f.OpponentId == null ? 10 * f.Stage : 20) : 0;
+        // A won attack takes merit, MeritPerStar a star: the attacker gains it, a player defending
+        // loses it (not below none).
+        int merit = f.OpponentId != null && win ? MeritPerStar * stars : 0;
+        player.Jungong += merit;
         player.Mineral += cash;
         player.Gas += mine;
         player.Dark += dark;
@@ -290,6 +314,7 @@ internal sealed partial class GameSession
                 f.Opponent.Mineral = Math.Max(0, f.Opponent.Mineral - cash);
                 f.Opponent.Gas = Math.Max(0, f.Opponent.Gas - mine);
                 f.Opponent.Dark = Math.Max(0, f.Opponent.Dark - dark);
+                f.Opponent.Jungong = Math.Max(0, f.Opponent.Jungong - merit);
             }
         PushChange(cash, mine, 0, dark);
         PushUserData();
@@ -303,12 +328,20 @@ internal sealed partial class GameSession
             player.PveStars[f.Stage] = Math.Max(had, stars);
             if (win)
                 player.PveMax = Math.Max(player.PveMax, f.Stage);
-            send(TO_PVE_END, new List<object> { deployed, cash, mine, win ? 1 : 0, stars, exp, 0, 0, 0 });
+            // As PveBattleResult.BattleResultBean takes them: [3] won, [5] stars, [6] the stage
+            // fought, [7] the next (the same for the last: "已经是最后一关!"), [8] soldiers left
+            // for another fight (1) or none (0); [4] the experience gained.
+            send(TO_PVE_END, new List<object> { deployed, cash, mine, win ? 1 : 0, exp, stars, f.Stage, Math.Min(PveStages, f.Stage + 1), player.Army.Count > 0 ? 1 : 0 });
         }
         else
         {
             player.Attacks++;
-            send(TO_PVP_END, new List<object> { deployed, cash, mine, dark, win ? 1 : 0, exp, home ? 1 : 0, stars, 0, 0, share, 0 });
+            int percent = (int)Math.Round(100 * share);
+            Fought(f, win, stars, percent, cash, mine, dark, merit, deployed, now);
+            // As PvpBattleResult.BattleResultBean takes them: [4] won, [5] merit gained, [6] the
+            // share destroyed in percent, [10] the rank bonus (none: the stand-in adds nothing to
+            // what is robbed), [11] first victory (above 1; none); [7] the stars.
+            send(TO_PVP_END, new List<object> { deployed, cash, mine, dark, win ? 1 : 0, merit, percent, stars, 0, 0, 0, 0 });
         }
     }
 

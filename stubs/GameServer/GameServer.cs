@@ -225,14 +225,20 @@ public sealed class GameServer
         int q = target.IndexOf('?');
         string path = q < 0 ? target : target.Substring(0, q);
         Dictionary<string, string> fields = ParseForm(q < 0 ? string.Empty : target.Substring(q + 1));
-        foreach (KeyValuePair<string, string> kv in ParseForm(Encoding.UTF8.GetString(body)))
-            fields[kv.Key] = kv.Value;
+        if (!path.StartsWith(Replays.Path))
+            foreach (KeyValuePair<string, string> kv in ParseForm(Encoding.UTF8.GetString(body)))
+                fields[kv.Key] = kv.Value;
         Write("http: " + requestLine[0] + " " + path + " " + Json.Serialize(fields) + (range != null ? " Range: " + range : string.Empty));
 
         int status;
         byte[] replyBytes;
         string contentType = "text/html; charset=utf-8", extraHeaders = string.Empty;
-        if (path.StartsWith(Downloads.Path))
+        if (path.StartsWith(Replays.Path))
+        {
+            replyBytes = Replays.Answer(this, path, fields, body, out status);
+            contentType = "application/octet-stream";
+        }
+        else if (path.StartsWith(Downloads.Path))
         {
             string contentRange;
             replyBytes = Downloads.Answer(this, path, range, out status, out contentRange);

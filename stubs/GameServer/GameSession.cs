@@ -164,7 +164,7 @@ internal sealed partial class GameSession
             case 1047: Push(1011, new List<object>()); break; // notices
             case 1028: BuyGood(args, now); break;
             case 1029: PushGoods(now); break;
-            case 1050: Push(2035, new List<object>()); break; // who may be revenged: nobody attacked
+            case 1050: PushRevengeList(); break; // who may be revenged (Reports.cs)
             case 2001: PushPveStages(); break;
             case 2002: TakeChest(args, now); break;
             // Reinforcements come from alliance members.

@@ -6,8 +6,8 @@
 // "." is the root; intermediate nodes of a path are made empty; "inactive" marks a node that the
 // editor left switched off; a GameObject/Transform/Component field takes a path relative to the
 // root; an art field (clip, texture, material) a blank one of that name (a clip written
-// "name>Function" has an end event calling Function); an array field takes its elements separated
-// by spaces; other values are parsed to the field's type.
+// "name>Function" has an end event calling Function); an array or list field takes its elements
+// separated by spaces; other values are parsed to the field's type.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -160,6 +160,13 @@ namespace UnityEngine
                 return go.GetComponent(type);
             }
             if (type == typeof(string)) return text;
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                // a list field (an NGUI popup's items) is written as an array is
+                var list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (object item in (Array)Parse(root, type.GetGenericArguments()[0].MakeArrayType(), text)) list.Add(item);
+                return list;
+            }
             if (type.IsArray)
             {
                 string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
