@@ -87,6 +87,43 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => GameObject.Find(Fight + "/autoai") != null && GameObject.Find(Pve) == null));
         Assert.Equal("关卡2", Text(Fight + "/header/fang/username"));
     }
+
+    // ---------------------------------------------------------------- job 08: PVP
+
+    const string Alert = "/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content";
+
+    /// <summary>From the home base past the shield warning to the fight screen of a searched base.</summary>
+    static string SearchABase()
+    {
+        Click(InfoPanel + "/FightBtn");
+        Click(Stretch + "/FightChoose/main/randomsearch/RandomSearchBtn");
+        Assert.Contains("能量盾", Text(Alert + "/Msg"));
+        Click(Alert + "/BtSure");
+        Assert.True(FramesUntil(() => GameObject.Find(Fight + "/changetarget") != null));
+        return Text(Fight + "/header/fang/username");
+    }
+
+    [Fact]
+    public void ASearchedBaseShowsBothPowersItsNextIsSearchedAndTheFightEndsInItsReport()
+    {
+        LogInWithSoldiers();
+        string first = SearchABase();
+        Assert.Equal("149,850", Text(Fight + "/hasresource/jingnum"));
+        Assert.StartsWith("战斗力:", Text(Fight + "/FightPowerLabel/defFightPower"));
+        Assert.Equal("[00FF00]150", Text(Fight + "/changetarget/num"));
+
+        // The next base: the search is paid again and another base comes.
+        Click(Fight + "/changetarget");
+        Assert.True(FramesUntil(() => GameObject.Find(Fight + "/changetarget") != null && Text(Fight + "/header/fang/username") != first));
+        Assert.True(FramesUntil(() => Text(Fight + "/hasresource/jingnum") == "149,700"));
+
+        PutSoldiersDown(3);
+        Click(Fight + "/returnbutton");
+        Assert.True(FramesUntil(() => GameObject.Find(Pvp + "/Button/Lost") != null || GameObject.Find(Pvp + "/Button/Win") != null, 3000));
+        Assert.NotNull(GameObject.Find(Pvp + "/Detail/Destroy/Destroy"));
+        // Its report is in the mail, the player the attacker.
+        Assert.True(FramesUntil(() => Email.EmailsBattle.Count == 1));
+    }
 }
 
 /// <summary>Branches of the game's own code that the battle and mail jobs rest on, on the boot
