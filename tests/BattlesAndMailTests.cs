@@ -124,6 +124,135 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         // Its report is in the mail, the player the attacker.
         Assert.True(FramesUntil(() => Email.EmailsBattle.Count == 1));
     }
+
+    // ---------------------------------------------------------------- job 13: replay
+
+    const string Replay = "/TopUIRoot/Camera/Stretch/StretchPanel/ReplayPanel";
+    const string WorldChat = Stretch + "/Chat/Middle/ContentLists/WorldScrollParent/Content";
+
+    static void OpenMail()
+    {
+        // The bar of the main screen's buttons folds out when folded.
+        if (GameObject.Find(InfoPanel + "/Horizontal/Btn3") == null)
+            Click(InfoPanel + "/MainCtrlBtn");
+        Click(InfoPanel + "/Horizontal/Btn3");
+        Assert.True(FramesUntil(() => GameObject.Find(EmailPanel + "/ClassesBtns/ReportBtn") != null));
+    }
+
+    /// <summary>The texts of the chat's world channel.</summary>
+    static string WorldChatText()
+    {
+        GameObject content = GameObject.Find(WorldChat);
+        string all = string.Empty;
+        if (content != null)
+            foreach (UILabel l in content.GetComponentsInChildren<UILabel>())
+                all += l.text + "\n";
+        return all;
+    }
+
+    [Fact]
+    public void AFightIsRecordedSharedAndReplayedFromItsReport()
+    {
+        LogInWithSoldiers();
+        SearchABase();
+        PutSoldiersDown(5);
+        Player.Frames(150);
+        Click(Fight + "/returnbutton");
+        // The recording uploaded, the result's share button is ready.
+        Assert.True(FramesUntil(() => GameObject.Find(Pvp + "/Button/Lost/Share/label") != null && Text(Pvp + "/Button/Lost/Share/label") == "分享战况", 3000));
+        Click(Pvp + "/Button/Lost/Share");
+        Click(Pvp + "/Button/Lost/Home");
+        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel) != null && !FightCtrl.IsFighting()));
+
+        Click(InfoPanel + "/ChatBtn");
+        Assert.True(FramesUntil(() => WorldChatText().Contains("观看录像")));
+        Assert.Contains("摧毁了0%", WorldChatText());
+        Click(Stretch + "/Chat/Middle/CloseBtn");
+
+        OpenMail();
+        Click(EmailPanel + "/ClassesBtns/ReportBtn");
+        Assert.True(FramesUntil(() => GameObject.FindObjectsOfType<BattleReportItem>().Length == 1));
+        BattleReportItem report = GameObject.FindObjectsOfType<BattleReportItem>()[0];
+        Assert.Equal("进攻", report.transform.Find("Type").GetComponent<UILabel>().text);
+        Assert.Null(report.transform.Find("RevengeBtn").gameObject.activeSelf ? report : null);
+        UICamera.Click(report.transform.Find("ReplayBtn").gameObject);
+        Assert.True(FramesUntil(() => GameObject.Find(Replay + "/ProgressBar") != null && GameObject.Find(Replay + "/Loading") == null));
+        Click(Replay + "/SpeedUp");
+        Assert.Equal("2 x", Text(Replay + "/CurrentSpeed"));
+        Click(Replay + "/SlowDown");
+        Click(Replay + "/SlowDown");
+        Assert.Equal("1 x", Text(Replay + "/CurrentSpeed"));
+        Assert.True(FramesUntil(() => GameObject.Find(Replay + "/Finish/Btn") != null, 3000));
+        Click(Replay + "/Finish/Btn");
+        Assert.True(FramesUntil(() => GameObject.Find(InfoPanel + "/FightBtn") != null));
+    }
+
+    // ---------------------------------------------------------------- job 14: mail
+
+    const string Read = EmailPanel + "/CenterPanel/EmailRead";
+
+    /// <summary>The inbox row of a mail type's name and a title.</summary>
+    static EmailItemValue InboxItem(string type, string title)
+    {
+        foreach (EmailItemValue item in GameObject.FindObjectsOfType<EmailItemValue>())
+            if (item.titleL.text == type && item.intrL.text == title)
+                return item;
+        return null;
+    }
+
+    [Fact]
+    public void MailsAreReadTheAttachmentTakenOnceAndFeedbackOfAChosenTypeAnswered()
+    {
+        LogInWithSoldiers();
+        OpenMail();
+        Assert.True(FramesUntil(() => InboxItem("系统消息", "欢迎") != null));
+        int gold = UserData.Instance.Gold;
+        UICamera.Click(InboxItem("系统消息", "欢迎").gameObject);
+        Assert.True(FramesUntil(() => GameObject.Find(Read + "/Content/Label") != null && Text(Read + "/Content/Label").Contains("欢迎来到星际3，指挥官！")));
+        Click(Read + "/GetBt");
+        Assert.True(FramesUntil(() => UserData.Instance.Gold == gold + 100));
+        Click(Read + "/GetBt");
+        Player.Frames(30);
+        Assert.Equal(gold + 100, UserData.Instance.Gold);
+        Click(Read + "/Back");
+
+        // Feedback: an empty one is refused, one of the chosen type is answered by mail.
+        Click(EmailPanel + "/ClassesBtns/ContactBtn");
+        Click(EmailPanel + "/CenterPanel/Feedback/Reply");
+        Assert.Equal("发送内容不能为空", Text(Alert + "/Msg"));
+        Click(Alert + "/BtSure");
+        GameObject.Find(EmailPanel + "/CenterPanel/Feedback/Content").GetComponent<UIInput>().value = "充值没有到账";
+        GameObject.Find(EmailPanel + "/CenterPanel/Feedback/MailType").GetComponent<UIPopupList>().value = "充值问题";
+        Click(EmailPanel + "/CenterPanel/Feedback/Reply");
+        Click(Alert + "/BtSure");
+        Click(EmailPanel + "/ClassesBtns/InboxBtn");
+        Assert.True(FramesUntil(() => InboxItem("调查反馈", "调查反馈") != null));
+        UICamera.Click(InboxItem("调查反馈", "调查反馈").gameObject);
+        Assert.True(FramesUntil(() => Text(Read + "/Content/Label") == "[00ff00]充值没有到账[-]\n[ff0000]您的充值问题已收到，我们会尽快处理。[-]"));
+    }
+
+    // ---------------------------------------------------------------- job 15: chat
+
+    [Fact]
+    public void TheChatSubmenuInvitesToVisitAndToFightAndRefusesAnAllianceInvitationWithoutOne()
+    {
+        LogInWithSoldiers();
+        Click(InfoPanel + "/ChatBtn");
+        const string Menu = Stretch + "/Chat/Middle/inputkuang/more/SubMenu";
+        Click(Stretch + "/Chat/Middle/inputkuang/more");
+        Click(Menu + "/Btn/VisitBtn");
+        Assert.True(FramesUntil(() => WorldChatText().Contains("邀请大家来参观在下的主基地")));
+
+        Click(Stretch + "/Chat/Middle/inputkuang/more");
+        Click(Menu + "/Btn/LianmengBtn");
+        Assert.Contains("指挥官还未加入联盟", UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label").GetComponent<UILabel>().text);
+
+        int gold = UserData.Instance.Gold;
+        Click(Stretch + "/Chat/Middle/inputkuang/more");
+        Click(Menu + "/Btn/FightBtn");
+        Click(Alert + "/BtSure");
+        Assert.True(FramesUntil(() => WorldChatText().Contains("挑战") && UserData.Instance.Gold == gold - 10));
+    }
 }
 
 /// <summary>Branches of the game's own code that the battle and mail jobs rest on, on the boot

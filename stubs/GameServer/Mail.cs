@@ -7,8 +7,8 @@ using System.Collections.Generic;
 
 internal sealed partial class Player
 {
-    /// <summary>Mails that answer the player's feedback (mail type 1).</summary>
-    public readonly HashSet<int> FeedbackAnswers = new HashSet<int>();
+    /// <summary>Mails that answer the player's feedback (mail type 1), with the feedback they answer.</summary>
+    public readonly Dictionary<int, string> FeedbackAnswers = new Dictionary<int, string>();
     /// <summary>When the player last sent an alliance invitation.</summary>
     public int LastAllianceInvite;
 }
@@ -34,12 +34,16 @@ internal sealed partial class GameSession
         }
         Dictionary<string, object> d = new Dictionary<string, object>();
         d["mailKey"] = m.Id.ToString();
-        d["type"] = player.FeedbackAnswers.Contains(m.Id) ? MailTypeFeedback : MailTypeSystem;
+        string question;
+        bool answer = player.FeedbackAnswers.TryGetValue(m.Id, out question);
+        d["type"] = answer ? MailTypeFeedback : MailTypeSystem;
         d["status"] = m.AccessoryPicked ? 2 : m.Read ? 1 : 0;
         d["create_time"] = m.Time;
         d["expire_time"] = m.Time + 30 * 24 * 3600;
         d["title"] = m.Title;
-        d["details"] = new Dictionary<string, object> { { "content", m.Content }, { "from", m.From } };
+        // A system mail's text is its content; a feedback answer holds the question and the answer.
+        d["details"] = answer ? new Dictionary<string, object> { { "question", question }, { "answer", m.Content }, { "from", m.From } }
+            : new Dictionary<string, object> { { "content", m.Content }, { "from", m.From } };
         d["resource"] = resource;
         d["accessory"] = new Dictionary<string, object>
         {
@@ -129,8 +133,8 @@ internal sealed partial class GameSession
             Tip(string.IsNullOrEmpty(words) ? "发送内容不能为空" : words.Length > 500 ? "内容过长" : "请选择反馈类型");
             return;
         }
-        Mail m = player.AddMail("客服", "调查反馈", string.Format("您的{0}已收到，我们会尽快处理：{1}", FeedbackTypes[type - 1], words), now, null);
-        player.FeedbackAnswers.Add(m.Id);
+        Mail m = player.AddMail("客服", "调查反馈", string.Format("您的{0}已收到，我们会尽快处理。", FeedbackTypes[type - 1]), now, null);
+        player.FeedbackAnswers[m.Id] = words;
         Push(C_EMAIL_INFO, new List<object> { MailJson(m) });
         PushMailCounts();
     }
