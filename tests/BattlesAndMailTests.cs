@@ -20,13 +20,16 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
     public BattlesAndMailTests()
     {
         server.StartingPlayer = PlayerStart.Further;
-        // The mails are kept between logins of one run of the game; a new account starts with none.
+        // The mails and the stages are kept between logins of one run of the game; a new account
+        // starts with none, as after a logout.
         Email.ReLoginClear();
+        Main.ClearUserData();
     }
 
     public new void Dispose()
     {
         Email.ReLoginClear();
+        Main.ClearUserData();
         base.Dispose();
     }
 
@@ -84,6 +87,8 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => GameObject.Find(Pve + "/Button/Lost") != null));
         Assert.Null(GameObject.Find(Pve + "/Detail/Star/Star1"));
         Click(Pve + "/Button/Lost/FightAgain");
+        // A stage never won comes with its story again.
+        Click(Stretch + "/FightDialog/JumpBtn");
         Assert.True(FramesUntil(() => GameObject.Find(Fight + "/autoai") != null && GameObject.Find(Pve) == null));
         Assert.Equal("关卡2", Text(Fight + "/header/fang/username"));
     }
@@ -132,9 +137,17 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
 
     static void OpenMail()
     {
-        // The bar of the main screen's buttons folds out when folded.
-        if (GameObject.Find(InfoPanel + "/Horizontal/Btn3") == null)
-            Click(InfoPanel + "/MainCtrlBtn");
+        // The bar of the main screen's buttons folds out when folded (its button takes a click
+        // half a second after the last, on the clock since the start).
+        int frames = 0;
+        Assert.True(FramesUntil(() =>
+        {
+            if (GameObject.Find(InfoPanel + "/Horizontal/Btn3") != null)
+                return true;
+            if (frames++ % 20 == 0)
+                UICamera.Click(GameObject.Find(InfoPanel + "/MainCtrlBtn"));
+            return false;
+        }, 9000));
         Click(InfoPanel + "/Horizontal/Btn3");
         Assert.True(FramesUntil(() => GameObject.Find(EmailPanel + "/ClassesBtns/ReportBtn") != null));
     }
