@@ -24,12 +24,16 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         // starts with none, as after a logout.
         Email.ReLoginClear();
         Main.ClearUserData();
+        SoldierUtil.Init();
     }
 
     public new void Dispose()
     {
         Email.ReLoginClear();
         Main.ClearUserData();
+        // The main screen's bar takes a click half a second after the last one, timed on the clock
+        // since the start, which the next test starts again: the last click is forgotten.
+        typeof(MainInfo).GetField("lastCallTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0f);
         base.Dispose();
     }
 
@@ -101,6 +105,9 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
     static string SearchABase()
     {
         Click(InfoPanel + "/FightBtn");
+        // The search's price comes first.
+        Assert.True(FramesUntil(() => GameObject.Find(Stretch + "/FightChoose/main/randomsearch/randomsearchcost") != null
+            && Text(Stretch + "/FightChoose/main/randomsearch/randomsearchcost") == "150"));
         Click(Stretch + "/FightChoose/main/randomsearch/RandomSearchBtn");
         Assert.Contains("能量盾", Text(Alert + "/Msg"));
         Click(Alert + "/BtSure");
