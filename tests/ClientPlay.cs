@@ -54,6 +54,10 @@ public abstract class ClientAgainstServer : IDisposable
     public void Dispose()
     {
         server.Stop();
+        // A test may end on a fight's result screen, whose way home clears the fight's buildings
+        // and soldiers.
+        FBManager.Clear();
+        SoldierUtil.Init();
         Main.ClearSceneMain(true);
         Player.Reset();
     }

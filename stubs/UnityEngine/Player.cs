@@ -283,6 +283,10 @@ namespace UnityEngine
                 c.m_Wait = y;
                 c.m_WaitFrame = Time.frameCount;
                 c.m_Seq++;
+                // Suspended coroutines resume in the order they yielded, as in the engine: one
+                // started inside another and yielding first resumes before it.
+                s_Coroutines.Remove(c);
+                s_Coroutines.Add(c);
                 if (y is WaitForSeconds w) c.m_WaitUntil = Time.exactTime + w.m_Seconds;
                 if (!(y is Coroutine inner) || !inner.m_Done) return;
             }
