@@ -14,7 +14,7 @@ public class DonateTroopListItem : MonoBehaviour
             return;
 
         int cnt = 0;
-        Hashtable soldiers = null;
+        Hashtable soldiers = UserData.Instance.GetSoldiers();
         if (soldiers != null)
         {
             if (soldiers.ContainsKey(soldierType))
@@ -23,6 +23,7 @@ public class DonateTroopListItem : MonoBehaviour
 
         if (cnt > 0)
         {
+            TcpRpc.Call(2041, new System.Collections.Generic.List<object> { recvUid, soldierType, 1 });
         }
     }
 }

@@ -58,9 +58,9 @@ public class DonateTroopListWnd : MonoBehaviour
             UILabel starUILabel = soldierTr.Find("Star").GetComponent<UILabel>();
             UISprite iconUISprite = soldierTr.Find("Icon").GetComponent<UISprite>();
 
-            string soldierType = string.Empty;
+            string soldierType = soldierTr.gameObject.name;
             int level = 0;
-            Hashtable soldiers = null;
+            Hashtable soldiers = UserData.Instance.GetSoldiers();
             int cnt = 0;
 
             if (soldiers != null && soldiers.ContainsKey(soldierType))

@@ -259,6 +259,14 @@ public class UserData : MonoBehaviour
     }
 
     /// <summary>
+    /// The soldiers the player has, soldier type to number (the chat's troop donation list).
+    /// </summary>
+    public Hashtable GetSoldiers()
+    {
+        return new Hashtable(armyMap);
+    }
+
+    /// <summary>
     /// The researched level of a soldier type; 0 (locked) for a type the server did not list.
     /// </summary>
     public int GetSoldierLevel(string soldierType)

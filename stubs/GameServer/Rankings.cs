@@ -1,10 +1,15 @@
 // Game server stand-in: the rankings other than the arena (Ranking's lists, asked by [first place,
-// how many]) and the visit of another base (VisitCtrl). Players rank by military merit, by gold
-// spent and by money paid (none: the store platform's stand-in never completes a payment), in the
-// order they came on equal amounts; alliances by their quarks (none earned yet: in order of
-// founding). The prizes of the top places are the client's own table; the server adds none.
+// how many]), the hall of fame (FamouseMan: four lists that come as login activities 8, 20, 22 and
+// 23) and the visit of another base (VisitCtrl). Players rank by military merit, by gold spent, by
+// money paid (none: the store platform's stand-in never completes a payment) and by fighting power
+// (the client's own scores of soldiers and armed weapons, src/ArmyScoreData.cs and
+// src/WeaponScoreData.cs), in the order they came on equal amounts; alliances by their quarks (none
+// earned yet: in order of founding). The prizes of the top places are the client's own table; the
+// server adds none.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
 
 internal sealed partial class GameSession
 {
@@ -58,20 +63,109 @@ internal sealed partial class GameSession
     }
 
     /// <summary>[[own alliance id, its name, its quarks, its place, rows, first place, alliances]],
-    /// a row [id, name, level, members, quarks].</summary>
+    /// a row [id, name, level, members, quarks]; [[]] while there is no alliance (the client's "no
+    /// data").</summary>
     void AllianceRanking(List<object> args)
     {
         int[] page = Page(args);
-        List<Alliance> all = new List<Alliance>(server.accounts.Alliances.Values);
-        Alliance own = OwnAlliance();
-        List<object> rows = new List<object>();
-        for (int i = page[0] - 1; i < all.Count && i < page[0] - 1 + page[1]; i++)
-            rows.Add(new List<object> { all[i].Id.ToString(), all[i].Name, 1, all[i].Members.Count, 0 });
-        Push(1022, new List<object> { new List<object>
+        List<object> board;
+        lock (server.accounts)
         {
-            own == null ? string.Empty : own.Id.ToString(), own == null ? string.Empty : own.Name, 0, own == null ? 0 : all.IndexOf(own) + 1,
-            rows, page[0], all.Count,
-        } });
+            List<Alliance> all = new List<Alliance>(server.accounts.Alliances.Values);
+            Alliance own = OwnAlliance();
+            List<object> rows = new List<object>();
+            for (int i = page[0] - 1; i < all.Count && i < page[0] - 1 + page[1]; i++)
+                rows.Add(new List<object> { all[i].Id.ToString(), all[i].Name, 1, all[i].Members.Count, 0 });
+            board = all.Count == 0 ? new List<object>() : new List<object>
+            {
+                own == null ? string.Empty : own.Id.ToString(), own == null ? string.Empty : own.Name, 0, own == null ? 0 : all.IndexOf(own) + 1,
+                rows, page[0], all.Count,
+            };
+        }
+        Push(1022, new List<object> { board });
+    }
+
+    // ---------------------------------------------------------------- hall of fame
+
+    /// <summary>Places a list of the hall of fame shows.</summary>
+    const int FamePlaces = 10;
+
+    /// <summary>The players by a figure, the higher first, in the order they came on equal figures.</summary>
+    List<Player> RankedBy(Func<Player, int> figure)
+    {
+        List<Player> all = server.accounts.AllPlayers();
+        List<Player> ranked = new List<Player>(all);
+        ranked.Sort((a, b) => figure(b) != figure(a) ? figure(b).CompareTo(figure(a)) : all.IndexOf(a).CompareTo(all.IndexOf(b)));
+        return ranked;
+    }
+
+    /// <summary>The data of a hall of fame list: its text, the player's place (0 when not listed)
+    /// and the first places' rows.</summary>
+    Dictionary<string, object> FameList(string desc, List<Player> ranked, Func<Player, List<object>> row)
+    {
+        List<object> rows = new List<object>();
+        for (int i = 0; i < ranked.Count && i < FamePlaces; i++)
+            rows.Add(row(ranked[i]));
+        int place = ranked.IndexOf(player) + 1;
+        return new Dictionary<string, object> { { "desc", desc }, { "my_rank", place <= FamePlaces ? place : 0 }, { "rank_info", rows } };
+    }
+
+    /// <summary>The hall of fame's lists: military merit (8), fighting power (20), the arena in its
+    /// order (22, as Arena.cs ranks: in the order players came) and money paid (23), each
+    /// [uid, figure, nickname] ([uid, nickname] for the arena).</summary>
+    [Activity]
+    void HallOfFame(Dictionary<string, object> list, int now)
+    {
+        List<Player> all = server.accounts.AllPlayers();
+        list["8"] = ActivityEntry(now, 21, "军功榜", "军衔提升：按军功排名", FameList("按军功排名，军功越高排名越前",
+            RankedBy(p => p.Jungong), p => new List<object> { p.Uid, p.Jungong, p.Nickname }));
+        list["20"] = ActivityEntry(now, 22, "战神榜", "按战斗力排名", FameList("按战斗力排名：士兵和已装备武器的战斗力之和",
+            RankedBy(FightingPower), p => new List<object> { p.Uid, FightingPower(p), p.Nickname }));
+        list["22"] = ActivityEntry(now, 23, "竞技场霸主", "竞技场排名", FameList("竞技场排名",
+            all, p => new List<object> { p.Uid, p.Nickname }));
+        list["23"] = ActivityEntry(now, 24, "土豪集结号", "按充值排名", FameList("按充值金额排名",
+            RankedBy(p => p.ChargedAmount), p => new List<object> { p.Uid, p.ChargedAmount, p.Nickname }));
+    }
+
+    static readonly Regex ScoreRow = new Regex(@"""(\w+_\d\d)"",\s*new Dictionary<(?:System\.)?[Oo]bject,\s*(?:System\.)?[Oo]bject>\(\)\s*\{\s*\{\s*""score"",\s*(\d+)\s*\}");
+    static Dictionary<string, int> armyScores, weaponScores;
+
+    static Dictionary<string, int> Scores(string file)
+    {
+        Dictionary<string, int> scores = new Dictionary<string, int>();
+        string path = GameData.SourceFile(file);
+        foreach (Match m in ScoreRow.Matches(path == null ? string.Empty : File.ReadAllText(path)))
+            scores[m.Groups[1].Value] = int.Parse(m.Groups[2].Value);
+        return scores;
+    }
+
+    /// <summary>Fighting power as FamouseMan counts it: each soldier's score at its type's level
+    /// (level 1 at least) and each armed weapon's score by its quality and level.</summary>
+    static int FightingPower(Player p)
+    {
+        lock (ScoreRow)
+        {
+            if (armyScores == null)
+            {
+                armyScores = Scores("ArmyScoreData.cs");
+                weaponScores = Scores("WeaponScoreData.cs");
+            }
+        }
+        int power = 0, score;
+        foreach (KeyValuePair<string, int> kv in p.Army)
+        {
+            int level;
+            p.SoldierLevels.TryGetValue(kv.Key, out level);
+            if (armyScores.TryGetValue(string.Format("{0}_{1:d2}", kv.Key, Math.Max(1, level)), out score))
+                power += score * kv.Value;
+        }
+        foreach (WeaponPart w in p.WeaponParts.Values)
+        {
+            GameData.WeaponRow row = w.Armed ? GameData.Weapons().Find(r => r.Type == w.Type && r.Level == w.Level) : null;
+            if (row != null && weaponScores.TryGetValue(string.Format("{0}_{1:d2}", row.Quality, w.Level), out score))
+                power += score;
+        }
+        return power;
     }
 
     /// <summary>[uid]: another player's base as VisitCtrl shows it, or one generated for an id
