@@ -151,14 +151,19 @@ public class BuildingMenu : MonoBehaviour
 
 	/// <summary>
 	/// Shows the buttons of the building selected in the city, or hides the menu when nothing is
-	/// selected or the selection is still waiting to be confirmed.
+	/// selected or the selection is still waiting to be confirmed. The menu is built again when
+	/// it is gone (the way home from a visit clears it, and the city is only switched back on).
 	/// </summary>
 	public static void Show()
 	{
 		CancelDelayHide();
-		if (menuTr == null || CityBuildingCtrl.Instance == null)
+		if (CityBuildingCtrl.Instance == null)
 		{
 			return;
+		}
+		if (menuTr == null)
+		{
+			Init();
 		}
 		BuildingBase building = CityBuildingCtrl.Instance.SelectedBuilding;
 		if (building == null || building.IsUnconfirmed)

@@ -92,8 +92,8 @@ internal sealed partial class GameSession
         }
     }
 
-    /// <summary>Checks in once a day: 1 (the other members online get the new list); -1 in no
-    /// alliance, -2 checked in already.</summary>
+    /// <summary>Checks in once a day: 1; -1 in no alliance, -2 checked in already. The others see
+    /// the new list when they next ask for it (the client asks on opening the check-in).</summary>
     [Call(2024)]
     void CheckIn(List<object> args, int now)
     {
@@ -108,11 +108,6 @@ internal sealed partial class GameSession
             if (result == 1)
                 a.CheckedIn.Add(player);
             Push(C_CHECKIN_DONE, new List<object> { player.Uid, result });
-            if (result != 1)
-                return;
-            foreach (Player p in a.Members)
-                if (p != player)
-                    PushTo(p, C_CHECKIN_INFO, CheckinInfo(a, p));
         }
     }
 
