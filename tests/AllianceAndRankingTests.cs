@@ -69,19 +69,14 @@ public class AllianceAndRankingTests : ClientAgainstServer
         Click(AllianceMain + "/RightPart/CloseBtn");
     }
 
-    /// <summary>The ranking by the main panel's bar of buttons, slid out first (its button takes
-    /// a click half a second after the last one, on the real-time clock that a login restarts).</summary>
+    /// <summary>The ranking by the activities panel's military merit list (the hall of fame
+    /// first), then its military board.</summary>
     static void OpenRanking()
     {
-        Assert.True(FramesUntil(() =>
-        {
-            if (GameObject.Find(InfoPanel + "/Horizontal/Btn6") != null)
-                return true;
-            UICamera.Click(GameObject.Find(InfoPanel + "/MainCtrlBtn"));
-            Player.Frames(20);
-            return false;
-        }, 3000));
-        Click(InfoPanel + "/Horizontal/Btn6");
+        Click(InfoPanel + "/HuodongBtn");
+        Click(Stretch + "/LoginActivityPanel/Normal/Activity/8");
+        Assert.True(FramesUntil(() => GameObject.Find(Ranking + "/MidPart/FamouseList") != null));
+        Click(Ranking + "/LeftPart/MilitaryBtn");
     }
 
     /// <summary>The piece of the alliance channel asking troops for a player, by his uid.</summary>
