@@ -5,7 +5,8 @@
 // View format, one line per node:   path: [inactive] Type Type(field=value,...)
 // "." is the root; intermediate nodes of a path are made empty; "inactive" marks a node that the
 // editor left switched off; a GameObject/Transform/Component field takes a path relative to the
-// root; an art field (clip, texture, material) a blank one of that name (a clip written
+// root (so does a field of the base type Object when such a node exists); an art field (clip,
+// texture, material) a blank one of that name (a clip written
 // "name>Function" has an end event calling Function); an array field takes its elements separated
 // by spaces; other values are parsed to the field's type.
 using System;
@@ -160,6 +161,12 @@ namespace UnityEngine
                 return go.GetComponent(type);
             }
             if (type == typeof(string)) return text;
+            if (type == typeof(Object))
+            {
+                // a field of the base type takes the object at the path, as the editor sets it
+                GameObject node = Node(root, text, false);
+                if (node != null) return node;
+            }
             if (type.IsArray)
             {
                 string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
