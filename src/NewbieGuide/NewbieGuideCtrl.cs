@@ -19,7 +19,7 @@ namespace NewbieGuide
         private static NewbieGuideCtrl mInstance;
         private static GuideState guideState;
         /// <summary>
-        /// Set to -1 until the first StartStep.
+        /// Set to -1 until the first StartStep, and again by Clear.
         /// </summary>
         static int guideStep = -1;
         private static GameObject mainCityBase; //新手引导中结束扫描闪动效果的主基地
@@ -159,6 +159,7 @@ namespace NewbieGuide
                 Destroy(mInstance.gameObject);
             }
             guideState = GuideState.None;
+            guideStep = -1;
             //删除新手引导相关图片资源
             Transform UIRenwu = UIManager.GetUITransform("/UIRoot/Camera/Stretch/StretchPanel/InfoPanel/Horizontal/Btn7");
             if (UIRenwu != null)
