@@ -18,8 +18,12 @@ public class UIProgressBar : MonoBehaviour
             if (mValue == val) return;
             mValue = val;
             ForceUpdate();
+            OnValueChange();
         }
     }
+
+    /// <summary>Tells of a new value (a slider tells its receiver).</summary>
+    protected virtual void OnValueChange() { }
 
     /// <summary>Shows the current value on the foreground widget.</summary>
     public void ForceUpdate()
