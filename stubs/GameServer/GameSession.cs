@@ -112,13 +112,6 @@ internal sealed partial class GameSession
         int now = server.Now();
         switch (rpcId)
         {
-            case 1027: // newbie guide step
-                Push(C_UPDATE_NEWBIE_GUIDE, new List<object> { new List<object> { player.GuideStep, player.GuideData } });
-                break;
-            case 1026: // store the guide step: [step, data]
-                player.GuideStep = Convert.ToInt32(args[0]);
-                player.GuideData = args[1] as Dictionary<string, object> ?? new Dictionary<string, object>();
-                break;
             case 1001: // the home base
                 player.SettleUpgrades(now);
                 SettleResearch(now);
@@ -158,7 +151,6 @@ internal sealed partial class GameSession
             case 2032: PickDailyReward(args, now); break;
             case 1045: PushActivities(now); break;
             case 1039: SignToday(now); break;
-            case 1047: Push(1011, new List<object>()); break; // notices
             case 1028: BuyGood(args, now); break;
             case 1029: PushGoods(now); break;
             case 1050: PushRevengeList(); break; // who may be revenged (Reports.cs)

@@ -5,9 +5,10 @@
 // View format, one line per node:   path: [inactive] [layer=Name] Type Type(field=value,...)
 // "." is the root; intermediate nodes of a path are made empty; "inactive" marks a node that the
 // editor left switched off, "layer=Name" gives it a layer; a GameObject/Transform/Component field
-// takes a path relative to the root; an art field (clip, texture, material) a blank one of that
-// name (a clip written "name>Function" has an end event calling Function); an array or list field
-// takes its elements separated by spaces; other values are parsed to the field's type.
+// takes a path relative to the root (so does a field of the base type Object when such a node
+// exists); an art field (clip, texture, material) a blank one of that name (a clip written
+// "name>Function" has an end event calling Function); an array or list field takes its elements
+// separated by spaces; other values are parsed to the field's type.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -171,6 +172,12 @@ namespace UnityEngine
                 var list = (System.Collections.IList)Activator.CreateInstance(type);
                 foreach (object item in (Array)Parse(root, type.GetGenericArguments()[0].MakeArrayType(), text)) list.Add(item);
                 return list;
+            }
+            if (type == typeof(Object))
+            {
+                // a field of the base type takes the object at the path, as the editor sets it
+                GameObject node = Node(root, text, false);
+                if (node != null) return node;
             }
             if (type.IsArray)
             {
