@@ -200,7 +200,8 @@ public class UIArena {
 		{PATH_MAIN_ARENAREWARD_TABLE_REWARD4, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_Reward4)},
 		{PATH_MAIN_ARENAREWARD_TABLE_REWARD5, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_Reward5)},
 		{PATH_MAIN_ARENAREWARD_TABLE_REWARD6, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_Reward6)},
-		{PATH_MAIN_ARENAREWARD_TABLE_REWARD7, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_Reward8)},
+		{PATH_MAIN_ARENAREWARD_TABLE_REWARD7, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_Reward7)},
+		{PATH_MAIN_ARENAREWARD_TABLE_REWARD8, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_Reward8)},
 		{PATH_MAIN_ARENAREWARD_CONTENT_SHOWREWARD_CLOSE, new UIStaticEvent.EventHandler(ArenaCtrl.Arena_Reward_ShowReward_Close)},
 		
 		
