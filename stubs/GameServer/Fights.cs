@@ -273,6 +273,8 @@ internal sealed partial class GameSession
         if (f == null)
             return;
         fight = null;
+        if (EndArenaFight(f, now) || EndChallengeFight(f, now))
+            return;
         int destroyed = 0;
         bool home = false;
         foreach (KeyValuePair<string, int> kv in f.BuildingHp)
