@@ -6,8 +6,9 @@
 //   frames N | click /path | tap /path | drag /from /to | type /path text | dump [/path] | quit
 // click, tap and dump take the rest of the line as the path, so a path may hold spaces; in drag
 // and type, an argument with spaces is written in double quotes. tap and drag are screen touches
-// where the main camera sees the object (drag's end may also be a world point "x,y,z"), read by
-// the game's gesture reader; two taps in a row make a double tap.
+// where the main camera sees the object (a tap's place and drag's end may also be a world point
+// "x,y,z": the ground where soldiers are put down), read by the game's gesture reader; two taps
+// in a row make a double tap.
 // The game's log goes to standard output; `dump` prints the active hierarchy with each widget's
 // text, sprite and value, the stand-in for a screen.
 using System;
@@ -97,9 +98,11 @@ public static class Program
                     UICamera.Click(target);
                 return true;
             case "tap":
-                GameObject tapped = Need(Unquote(rest));
-                if (tapped != null)
-                    Tap(ScreenPoint(tapped.transform.position));
+                Vector3? tapped = WorldPoint(Unquote(rest));
+                if (tapped == null)
+                    Console.WriteLine("! nothing active at " + Unquote(rest));
+                else
+                    Tap(ScreenPoint(tapped.Value));
                 return true;
             case "drag":
                 GameObject from = args.Count > 0 ? Need(args[0]) : Need(null);

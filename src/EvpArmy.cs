@@ -45,7 +45,9 @@ public class EvpArmy : MonoBehaviour
 	{
 	    if (soldier == null)
 	        return false;
-		if (soldier.side == Side.defenseSide)
+		// The invaders of a space fortress chapter are the attacking side; the player selects his own
+		// soldiers, which defend.
+		if (soldier.side == Side.attackSide)
 			return false;
 		// Soldiers younger than two seconds of real time cannot be selected by any path that goes
 		// through this check.

@@ -212,3 +212,12 @@ insert into fuben_pline values
 (4,'p_line_06','[20,23]','b1001_01',1),
 (5,'p_line_06','[14,22]','b1016_01',1),
 (6,'p_line_06','[30,22]','b1017_01',1);
+-- The garrisons of the stars whose mapFile has no stage above (space.mapFile).
+insert into fuben_pline values
+(7,'p_line_02','[20,23]','b1001_01',1),
+(8,'p_line_02','[14,22]','b1016_01',1),
+(9,'p_line_03','[20,23]','b1001_01',1),
+(10,'p_line_03','[28,17]','b1017_01',1),
+(11,'p_line_05','[20,23]','b1001_01',1),
+(12,'p_line_05','[14,22]','b1016_01',1),
+(13,'p_line_05','[30,22]','b1017_01',1);
