@@ -1,7 +1,7 @@
 // Game server stand-in: the space fortress (EVP), an event in which the player defends his own
 // base against waves of attackers, chapter after chapter. The event's times go with the home base
-// (push 1065 [[start, end, end of the ranking]]: a week from Monday, the last day of it showing
-// the ranking); the player's progress (call 1052, push 1043 {now_chapter: chapters cleared since
+// (push 1065 [[start, end, end of the ranking]]: each week it runs five days from Monday, shows
+// its ranking on Saturday and is off on Sunday); the player's progress (call 1052, push 1043 {now_chapter: chapters cleared since
 // the last reset, max_chapter: the best, reset_cnt, buy_fix_cnt}); the ranking by best chapter
 // (1053, push 1044 [[uid, best chapter, name]...]); a reset of the progress for gold (1054, 200
 // more each time). A chapter's fight: TcpRpc message 14 [chapter] (the next one, while the event
@@ -66,13 +66,13 @@ internal sealed partial class GameSession
     }
 
     /// <summary>The event's week: [start, end, end of the ranking], from Monday 00:00 (UTC) of the
-    /// current week; it runs six days and shows the ranking on the seventh.</summary>
+    /// current week; it runs five days and shows the ranking on the sixth.</summary>
     static int[] EvpWeek(int now)
     {
         const int Day = 86400;
         // 1970-01-01 was a Thursday: three days after a Monday.
         int start = now - now % Day - (now / Day + 3) % 7 * Day;
-        return new[] { start, start + 6 * Day, start + 7 * Day };
+        return new[] { start, start + 5 * Day, start + 6 * Day };
     }
 
     [AtHomeBase]
@@ -137,7 +137,9 @@ internal sealed partial class GameSession
         List<object> attackers = new List<object>();
         foreach (KeyValuePair<string, int[]> s in b.Soldiers)
         {
-            int hp = SourceTables.Int(SourceTables.Get("ArmyNatureData.cs").TryGetValue(string.Format("{0}_{1:d2}", s.Key, s.Value[0]), out Dictionary<string, object> row) ? row : null, "hp");
+            Dictionary<string, object> row;
+            SourceTables.Get("ArmyNatureData.cs").TryGetValue(string.Format("{0}_{1:d2}", s.Key, s.Value[0]), out row);
+            int hp = SourceTables.Int(row, "hp");
             for (int i = 0; i < s.Value[1]; i++)
             {
                 string id = "evp" + (f.SoldierType.Count + 1);
@@ -145,7 +147,8 @@ internal sealed partial class GameSession
                 attackers.Add(new Dictionary<string, object> { { "id", id }, { "type", s.Key }, { "hp", hp }, { "level", s.Value[0] } });
             }
         }
-        // The base with the soldiers standing in it (before the fight begins: during one, none stands there).
+        // The base with the soldiers standing in it as the base lists them (before the fight begins:
+        // during one, none stands there).
         List<object> defenders = new List<object>();
         foreach (KeyValuePair<string, object> kv in SoldiersInBase())
         {
