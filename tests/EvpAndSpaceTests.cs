@@ -151,6 +151,22 @@ public class EvpAndSpaceTests : ClientAgainstServer
         Assert.Equal(gold, UserData.Instance.Gold);
     }
 
+    [Fact]
+    public void SelectAllTakesThePlayersOwnSoldiersAndNoInvader()
+    {
+        OpenTheLobby();
+        FightTheNextChapter();
+        // Soldiers are selectable two seconds after they came into the fight.
+        Assert.True(FramesUntil(() => SoldierUtil.attackSoldierMap.Count > 0));
+        Player.Frames(60);
+        Click(Stretch + "/EvpFighting/selectall");
+        List<Soldier> selected = EvpArmy.GetSelectedSoldiers();
+        Assert.Equal(15, selected.Count);
+        Assert.All(selected, s => Assert.Equal(Side.defenseSide, s.side));
+        Click(Stretch + "/EvpFighting/UnselectSoldier");
+        Assert.Empty(EvpArmy.GetSelectedSoldiers());
+    }
+
     [Fact(Skip = NeedsTheFightEndHook)]
     public void AChapterIsLostWhenHalfTheBaseFalls()
     {
