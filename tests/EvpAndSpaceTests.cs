@@ -263,6 +263,12 @@ public class EvpAndSpaceTests : ClientAgainstServer
         GameObject.Find(Space + "/SearchPanel/Input").GetComponent<UIInput>().value = "贝塔";
         Click(Space + "/SearchPanel/Button");
         Assert.False(Shown(Space + "/SearchPanel"));
+
+        Click(Space + "/Help");
+        Click(Stretch + "/SpaceHelp/Close");
+        Assert.False(Shown(Stretch + "/SpaceHelp"));
+        Click(Space + "/Close");
+        Assert.False(Shown(Space));
     }
 
     [Fact(Skip = NeedsTheFightEndHook)]
