@@ -60,6 +60,17 @@ public class EvpAndSpaceTests : ClientAgainstServer
         Assert.True(FramesUntil(() => Shown(Stretch + "/EvpFighting/completed/precent")));
     }
 
+    /// <summary>The chapter paused from its home button: the server is told (message 16) and the
+    /// fight is left for the lobby, the chapter still to be fought.</summary>
+    static void LeaveTheChapter()
+    {
+        Click(Stretch + "/EvpFighting/HomeBtn");
+        Assert.Equal("指挥官是否决定暂停本关防守？", Text("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/Msg"));
+        Click("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/BtSure");
+        Assert.True(FramesUntil(() => FightCtrl.instance == null && Shown(Lobby + "/main/main/guan") && !Shown("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel")));
+        Assert.Equal("0/27", Text(Lobby + "/main/main/guan"));
+    }
+
     [Fact]
     public void TheEventButtonShowsWhileTheEventRunsAndTheLobbyListsTheChapters()
     {
@@ -149,6 +160,8 @@ public class EvpAndSpaceTests : ClientAgainstServer
         Assert.True(FramesUntil(() => Shown("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog") && Text("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/Title") == "军费不足!"));
         Assert.Equal(9, EvpCtrl.buy_fix_cnt);
         Assert.Equal(gold, UserData.Instance.Gold);
+        Click("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/BtCancel");
+        LeaveTheChapter();
     }
 
     [Fact]
@@ -165,6 +178,7 @@ public class EvpAndSpaceTests : ClientAgainstServer
         Assert.All(selected, s => Assert.Equal(Side.defenseSide, s.side));
         Click(Stretch + "/EvpFighting/UnselectSoldier");
         Assert.Empty(EvpArmy.GetSelectedSoldiers());
+        LeaveTheChapter();
     }
 
     [Fact(Skip = NeedsTheFightEndHook)]
