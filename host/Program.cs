@@ -6,8 +6,9 @@
 //   frames N | click /path | tap /path | drag /from /to | type /path text | dump [/path] | quit
 // click, tap and dump take the rest of the line as the path, so a path may hold spaces; in drag
 // and type, an argument with spaces is written in double quotes. tap and drag are screen touches
-// where the main camera sees the object (drag's end may also be a world point "x,y,z"), read by
-// the game's gesture reader; two taps in a row make a double tap.
+// where the main camera sees the object (a tap's place and drag's end may also be a world point
+// "x,y,z": the ground where soldiers are put down), read by the game's gesture reader; two taps
+// in a row make a double tap.
 // The game's log goes to standard output; `dump` prints the active hierarchy with each widget's
 // text, sprite and value, the stand-in for a screen.
 using System;

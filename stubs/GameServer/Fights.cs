@@ -47,7 +47,10 @@ internal sealed partial class GameSession
             case MSG_START_PVP: StartPvp(Convert.ToString(data), now); return true;
             case MSG_REVENGE: Revenge(Convert.ToString(data), now); return true;
             case MSG_FIGHT_EVENT: FightEvents(data as List<object>); return true;
-            case MSG_END_FIGHT: EndFight(now); return true;
+            case MSG_END_FIGHT:
+                if (!EndEvpFight(now) && !EndStarFight(now))
+                    EndFight(now);
+                return true;
             case MSG_PVP_NEXT: PvpNext(Convert.ToInt32(data) == 1, now); return true;
             case MSG_CLIENT_TIME: return true; // the client's clock during a fight: nothing to answer
         }

@@ -47,7 +47,8 @@ internal sealed partial class GameSession
             {
                 lock (player)
                 {
-                    OnCall(callId, call[1] as List<object> ?? new List<object>());
+                    // A call's arguments are a list, or one bare value (TcpRpc.Call(id, 3)).
+                    OnCall(callId, call[1] as List<object> ?? (call[1] == null || "".Equals(call[1]) ? new List<object>() : new List<object> { call[1] }));
                     PushChangedMissions();
                 }
             }
