@@ -214,6 +214,7 @@ public class FightChooseCtrl
 		}
 		else
 		{
+			PvpFightChoose.Deal(rpcData);
 			if(FightChoose.GetInstance() != null)
 			{
 				pvprandomplayerdata = (List<object>)rpcData;

@@ -23,6 +23,8 @@ internal sealed partial class GameSession
     const int PveStages = 60, StagesPerChapter = 10;
     /// <summary>Military merit a star of a won attack.</summary>
     const int MeritPerStar = 5;
+    /// <summary>An attack on a player may rob a quarter of what he holds.</summary>
+    const int RobbedShare = 4;
     static readonly string[] DefenceTypes = { "b1009", "b1016", "b1017", "b1018", "b1019", "b1021" };
 
     sealed class Fight
@@ -176,10 +178,9 @@ internal sealed partial class GameSession
         Dictionary<string, object> enemy;
         if (opponent != null)
         {
-            // A quarter of what the defender holds may be robbed.
-            f.Cash = opponent.Mineral / 4;
-            f.Mine = opponent.Gas / 4;
-            f.Dark = opponent.Dark / 4;
+            f.Cash = opponent.Mineral / RobbedShare;
+            f.Mine = opponent.Gas / RobbedShare;
+            f.Dark = opponent.Dark / RobbedShare;
             lock (opponent)
                 enemy = DefenceSide(f, new List<Building>(opponent.Buildings.Values), opponent.Nickname, GameData.Level(opponent.Exp));
         }
