@@ -416,7 +416,8 @@ public class MassPointCtrl
 	#endregion
 
 	/// <summary>
-	/// Drops the points, markers and soldier table; the soldiers themselves go with the scene.
+	/// Drops the points, markers and the soldiers of the table: the scene that shows them is left
+	/// (a fight or a visit clears the soldier registry before it builds its own units).
 	/// </summary>
 	public static void Clear()
 	{
@@ -429,6 +430,13 @@ public class MassPointCtrl
 		{
 			UnityEngine.Object.Destroy(marker.gameObject);
 			marker = null;
+		}
+		foreach (Soldier soldier in soldierTable.Values)
+		{
+			if (soldier != null)
+			{
+				SoldierUtil.DestroySoldier(soldier);
+			}
 		}
 		soldierTable.Clear();
 		serverPositions.Clear();

@@ -126,10 +126,13 @@ public class EvpAndSpaceTests : ClientAgainstServer
     {
         OpenTheLobby();
         FightTheNextChapter();
-        // The attackers come at the base; a repair puts every building back to full hit points.
+        // The attackers come at the base, its soldiers kept away; a repair puts every building
+        // back to full hit points.
         FightBuilding hit = null;
         Assert.True(FramesUntil(() =>
         {
+            HerdTheDefendersAway();
+            Player.Frames(60);
             foreach (FightBuilding fb in FightCtrl.instance.fightLogic.AllBuildings.Values)
                 if (fb.hp > 0 && fb.hp < fb.MaxHp / 2)
                     hit = fb;
@@ -139,6 +142,7 @@ public class EvpAndSpaceTests : ClientAgainstServer
         int gold = UserData.Instance.Gold;
         for (int i = 1; i <= 9; i++)
         {
+            HerdTheDefendersAway();
             int hp = hit.hp;
             Click(Stretch + "/EvpFighting/RepairBtn");
             Assert.Equal(string.Format("指挥官是否需要使用[00FF00]{0}[-]军费,超时空修复基地？", i * 100f), Text("/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content/Msg"));
@@ -179,13 +183,50 @@ public class EvpAndSpaceTests : ClientAgainstServer
         LeaveTheChapter();
     }
 
+    /// <summary>All the player's soldiers, selected, sent to the far corner of the map: away from
+    /// the base, which the invaders then have to themselves until the soldiers walk back.</summary>
+    static void HerdTheDefendersAway()
+    {
+        if (!EvpArmy.GetSelectedSoldiers().Exists(s => s != null))
+        {
+            Assert.True(FramesUntil(() => SoldierUtil.attackSoldierMap.Count > 0));
+            Player.Frames(60); // soldiers are selectable two seconds after they came
+            Click(Stretch + "/EvpFighting/selectall");
+        }
+        Program.Tap(Program.ScreenPoint(new Vector3(-20, 0, 60)));
+    }
+
+    [Fact]
+    public void AChapterIsWonWhenTheDefendersKillTheInvadersAndTheNextOpens()
+    {
+        OpenTheLobby();
+        FightTheNextChapter();
+        // The soldiers in the base and its guns meet the five invaders of the first chapter.
+        Assert.True(FramesUntil(() => Shown(Stretch + "/EvpFightEndWin/nextbtn"), 12000));
+        Assert.Empty(SoldierUtil.attackSoldierMap);
+        Assert.Equal("1000", Text(Stretch + "/EvpFightEndWin/detail/jing"));
+        Assert.Equal("1000", Text(Stretch + "/EvpFightEndWin/detail/gas"));
+        Click(Stretch + "/EvpFightEndWin/nextbtn");
+        Assert.True(FramesUntil(() => Shown(Stretch + "/EvpFightStart/play") && !Shown(Stretch + "/EvpFightEndWin")));
+        Assert.Equal("2", Text(Stretch + "/EvpFightStart/level"));
+        Click(Stretch + "/EvpFightStart/returnhome");
+        Assert.True(FramesUntil(() => Shown(Lobby + "/main/main/guan") && !Shown("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel")));
+        Assert.Equal("1/27", Text(Lobby + "/main/main/guan"));
+        Assert.Equal("2", Text(Lobby + "/main/main/level"));
+    }
+
     [Fact]
     public void AChapterIsLostWhenHalfTheBaseFalls()
     {
         OpenTheLobby();
         FightTheNextChapter();
-        // Nobody stops the invaders: at half the base the fight ends, lost.
-        Assert.True(FramesUntil(() => Shown(Stretch + "/EvpFightEndLost/returnhome"), 12000));
+        // The soldiers kept away from the base: at half the base the fight ends, lost.
+        Assert.True(FramesUntil(() =>
+        {
+            HerdTheDefendersAway();
+            Player.Frames(60);
+            return Shown(Stretch + "/EvpFightEndLost/returnhome");
+        }, 200));
         Click(Stretch + "/EvpFightEndLost/returnhome");
         Assert.True(FramesUntil(() => Shown(Lobby + "/main/main/guan") && !Shown("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel")));
         Assert.Equal("0/27", Text(Lobby + "/main/main/guan"));

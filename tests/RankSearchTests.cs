@@ -91,7 +91,7 @@ public class RankSearchTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => Shown(Rows + "/player1") && !Shown(Panel + "/Middle/Main/Loading")));
         Assert.False(Shown(Rows + "/player2"));
 
-        // Bob's base, fought to its end: all of it destroyed, a quarter of his mineral taken.
+        // Bob's base, fought to its end against its guns: past half of it destroyed, merit won.
         Click(Rows + "/player1/FightBtn");
         Assert.True(FramesUntil(() => Shown(Fight + "/autoai")));
         Assert.Equal("bob", Text(Fight + "/header/fang/username"));
@@ -102,15 +102,17 @@ public class RankSearchTests : ClientAgainstServer, IDisposable
             Player.Frames(10);
         }
         Assert.True(FramesUntil(() => Shown(Result + "/Button/Win/Home"), 12000));
-        Assert.Equal("100", Text(Result + "/Detail/Destroy/Destroy"));
-        Assert.True(FramesUntil(() => Text(Result + "/Detail/Res/Crystal") == "37462" && Text(Result + "/Detail/Res/Jungong") == "15"));
+        Assert.InRange(int.Parse(Text(Result + "/Detail/Destroy/Destroy")), 50, 100);
+        // (The player had no merit before: what he has now is what he won.)
+        Assert.True(FramesUntil(() => UserData.Instance.Jungong > 0 && Text(Result + "/Detail/Res/Jungong") == UserData.Instance.Jungong.ToString()));
+        string merit = Text(Result + "/Detail/Res/Jungong");
 
         // Home, the list comes back with the merit won; its close leads back to the fight screen.
         Click(Result + "/Button/Win/Home");
-        Assert.True(FramesUntil(() => FightCtrl.instance == null && Shown(Rows + "/player1") && Text(Panel + "/Middle/Main/JunGong/Num") == "15"));
+        Assert.True(FramesUntil(() => FightCtrl.instance == null && Shown(Rows + "/player1") && Text(Panel + "/Middle/Main/JunGong/Num") == merit));
         Click(Panel + "/Middle/CloseBtn");
         Assert.True(FramesUntil(() => Shown(Stretch + "/FightChoose/main") && !Shown(Panel)));
-        Assert.Equal("15", Text(Stretch + "/FightChoose/main/jungong"));
+        Assert.Equal(merit, Text(Stretch + "/FightChoose/main/jungong"));
     }
 
     /// <summary>The random tab takes the search's price as the fight screen does (the reply to

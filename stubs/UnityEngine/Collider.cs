@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Collider, BoxCollider and SphereCollider: shapes in the owner's
-// local space that Physics casts rays against. There is no simulation, so no trigger events fire.
+// local space that Physics casts rays against and tests for overlaps, from which it sends the
+// trigger events (nothing moves or collides).
 using System;
 
 namespace UnityEngine
@@ -7,6 +8,24 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+
+        /// <summary>The Rigidbody that this collider moves with: on its own object or an ancestor.</summary>
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        /// <summary>A sphere round the shape in world space, for a quick test before the exact one.</summary>
+        internal virtual void Bounds(out Vector3 center, out float radius)
+        {
+            center = transform.position;
+            radius = 0f;
+        }
+
+        /// <summary>Whether this shape and the other touch. Two boxes are not tested: none of the
+        /// game's triggers is a box.</summary>
+        internal virtual bool Touches(Collider other)
+        {
+            return other is SphereCollider && other.Touches(this);
+        }
 
         /// <summary>Distance along ray to where it enters this shape, within maxDistance; the world point and normal there.</summary>
         internal virtual bool Cast(Ray ray, float maxDistance, out float distance, out Vector3 normal)
@@ -62,6 +81,14 @@ namespace UnityEngine
             return true;
         }
 
+        internal override void Bounds(out Vector3 c, out float radius)
+        {
+            Transform t = transform;
+            Vector3 s = t.lossyScale;
+            c = t.TransformPoint(center);
+            radius = new Vector3(size.x * s.x, size.y * s.y, size.z * s.z).magnitude * 0.5f;
+        }
+
         internal override bool Overlaps(Vector3 point, float radius)
         {
             Transform t = transform;
@@ -100,6 +127,17 @@ namespace UnityEngine
             distance = t;
             normal = (ray.GetPoint(t) - c).normalized;
             return true;
+        }
+
+        internal override void Bounds(out Vector3 c, out float r)
+        {
+            c = transform.TransformPoint(center);
+            r = WorldRadius();
+        }
+
+        internal override bool Touches(Collider other)
+        {
+            return other.Overlaps(transform.TransformPoint(center), WorldRadius());
         }
 
         internal override bool Overlaps(Vector3 point, float r)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Physics queries: rays and spheres tested against the enabled box
-// and sphere colliders on active objects in the scene, placed by their world transforms.
+// and sphere colliders on active objects in the scene, placed by their world transforms; and after
+// each fixed step, the trigger events of the colliders that began or ceased to touch.
 using System;
 using System.Collections.Generic;
 
@@ -55,6 +56,65 @@ namespace UnityEngine
             foreach (Collider c in Colliders(layerMask))
                 if (c.Overlaps(position, radius)) found.Add(c);
             return found.ToArray();
+        }
+    
+        private static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        private struct Shape
+        {
+            public Collider collider;
+            public Rigidbody body;
+            public Vector3 center;
+            public float radius;
+        }
+
+        /// <summary>As the engine does after a fixed step: OnTriggerEnter to both objects of each pair
+        /// of colliders that has come to touch, OnTriggerExit to both of each pair that no longer does,
+        /// where one of the two is a trigger and one moves with a Rigidbody (not the same one). A pair
+        /// of which one was switched off or destroyed is dropped without an exit, as in the engine.</summary>
+        internal static void SendTriggerEvents()
+        {
+            var shapes = new List<Shape>();
+            foreach (Collider c in Colliders(AllLayers))
+            {
+                Shape s = new Shape { collider = c, body = c.attachedRigidbody };
+                c.Bounds(out s.center, out s.radius);
+                shapes.Add(s);
+            }
+            var touching = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < shapes.Count; i++)
+                for (int j = i + 1; j < shapes.Count; j++)
+                {
+                    Shape a = shapes[i], b = shapes[j];
+                    if (!a.collider.isTrigger && !b.collider.isTrigger) continue;
+                    if ((a.body == null && b.body == null) || a.body == b.body) continue;
+                    if (Vector3.Distance(a.center, b.center) > a.radius + b.radius) continue;
+                    if (a.collider.Touches(b.collider))
+                        touching.Add(a.collider.GetInstanceID() < b.collider.GetInstanceID() ? (a.collider, b.collider) : (b.collider, a.collider));
+                }
+            var live = new HashSet<Collider>(shapes.ConvertAll(s => s.collider));
+            var exits = new List<(Collider, Collider)>();
+            foreach (var pair in s_Touching)
+                if (!touching.Contains(pair) && live.Contains(pair.Item1) && live.Contains(pair.Item2)) exits.Add(pair);
+            var enters = new List<(Collider, Collider)>();
+            foreach (var pair in touching)
+                if (!s_Touching.Contains(pair)) enters.Add(pair);
+            s_Touching = touching;
+            foreach (var pair in exits) Send("OnTriggerExit", pair);
+            foreach (var pair in enters) Send("OnTriggerEnter", pair);
+        }
+
+        private static void Send(string message, (Collider, Collider) pair)
+        {
+            if (pair.Item1 == null || pair.Item2 == null) return; // destroyed by an earlier event
+            pair.Item1.gameObject.SendMessage(message, pair.Item2, SendMessageOptions.DontRequireReceiver);
+            if (pair.Item1 == null || pair.Item2 == null) return;
+            pair.Item2.gameObject.SendMessage(message, pair.Item1, SendMessageOptions.DontRequireReceiver);
+        }
+
+        internal static void ResetAll()
+        {
+            s_Touching.Clear();
         }
     }
 }

@@ -53,6 +53,7 @@ namespace UnityEngine
             Input.ResetAll();
             Random.ResetAll();
             Animation.ResetAll();
+            Physics.ResetAll();
         }
 
         public static void Frames(int n)
@@ -60,7 +61,7 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Frame();
         }
 
-        /// <summary>One frame: Start for new scripts, FixedUpdate steps, Update, coroutines, Invoke,
+        /// <summary>One frame: Start for new scripts, FixedUpdate steps with their trigger events, Update, coroutines, Invoke,
         /// LateUpdate, end-of-frame coroutines, deferred Destroy; then the clock moves on.</summary>
         public static void Frame()
         {
@@ -71,6 +72,7 @@ namespace UnityEngine
                 try
                 {
                     foreach (MonoBehaviour mb in Live()) Call(mb, "FixedUpdate");
+                    Physics.SendTriggerEvents();
                     Resume(c => c.m_Wait is WaitForFixedUpdate);
                 }
                 finally { Time.s_InFixedStep = false; }
