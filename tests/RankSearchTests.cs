@@ -55,7 +55,7 @@ public class RankSearchTests : ClientAgainstServer, IDisposable
     /// the list has come.</summary>
     static void OpenTheRankSearch()
     {
-        Assert.True(FramesUntil(() => SoldierUtil.soldierMap.Count == 15));
+        Assert.True(FramesUntil(() => SoldierUtil.soldierMap.Count == 15), "soldiers: " + SoldierUtil.soldierMap.Count + " " + string.Join(",", SoldierUtil.soldierMap.Values) + " table " + MassPointCtrl.soldierTable.Count + " scene " + Main.GetSceneType());
         Click(InfoPanel + "/FightBtn");
         Click(Stretch + "/FightChoose/main/RankSearchBtn");
         Assert.Contains("能量盾", Text(Dialog + "/Msg"));

@@ -7,6 +7,8 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
+        public Collider() { Physics.Register(this); }
+
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
 

@@ -59,6 +59,19 @@ namespace UnityEngine
         }
     
         private static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+        private static List<Collider> s_All = new List<Collider>();
+
+        /// <summary>Every collider made, so that a fixed step need not walk the whole scene; those
+        /// of loaded templates (not in the scene) and destroyed ones are dropped at the next step.</summary>
+        internal static void Register(Collider c) { s_All.Add(c); }
+
+        private static bool Gone(Collider c)
+        {
+            if (c.m_Destroyed) return true;
+            Transform t = c.transform;
+            while (t.parent != null) t = t.parent;
+            return !t.gameObject.m_InScene;
+        }
 
         private struct Shape
         {
@@ -74,24 +87,30 @@ namespace UnityEngine
         /// of which one was switched off or destroyed is dropped without an exit, as in the engine.</summary>
         internal static void SendTriggerEvents()
         {
+            s_All.RemoveAll(Gone);
             var shapes = new List<Shape>();
-            foreach (Collider c in Colliders(AllLayers))
+            foreach (Collider c in s_All)
             {
+                if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
                 Shape s = new Shape { collider = c, body = c.attachedRigidbody };
                 c.Bounds(out s.center, out s.radius);
                 shapes.Add(s);
             }
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < shapes.Count; i++)
-                for (int j = i + 1; j < shapes.Count; j++)
+            {
+                Shape a = shapes[i];
+                if (!a.collider.isTrigger) continue;
+                for (int j = 0; j < shapes.Count; j++)
                 {
-                    Shape a = shapes[i], b = shapes[j];
-                    if (!a.collider.isTrigger && !b.collider.isTrigger) continue;
+                    Shape b = shapes[j];
+                    if (j == i || (b.collider.isTrigger && j < i)) continue; // each pair once
                     if ((a.body == null && b.body == null) || a.body == b.body) continue;
                     if (Vector3.Distance(a.center, b.center) > a.radius + b.radius) continue;
                     if (a.collider.Touches(b.collider))
                         touching.Add(a.collider.GetInstanceID() < b.collider.GetInstanceID() ? (a.collider, b.collider) : (b.collider, a.collider));
                 }
+            }
             var live = new HashSet<Collider>(shapes.ConvertAll(s => s.collider));
             var exits = new List<(Collider, Collider)>();
             foreach (var pair in s_Touching)
@@ -115,6 +134,7 @@ namespace UnityEngine
         internal static void ResetAll()
         {
             s_Touching.Clear();
+            s_All.RemoveAll(Gone);
         }
     }
 }
