@@ -44,6 +44,8 @@ public abstract class ClientAgainstServer : IDisposable
         server.Start(0);
         Program.PointConfigAtGameServer("127.0.0.1:" + server.Port);
         Player.Reset();
+        // A fresh program has no soldiers: tests that make soldiers by hand leave theirs registered.
+        SoldierUtil.Init();
         // The main button's debounce keeps the time of its last press in a static, which outlives
         // the engine's clock that each test starts again: a press late in one test would drop the
         // presses early in the next.
