@@ -486,15 +486,9 @@ internal sealed partial class GameSession
             if (freeArenaFights == null)
             {
                 freeArenaFights = new Dictionary<int, int>();
-                string src = GameData.SourceFile("ArenaData.cs");
-                string script = src == null ? null : Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(src)), "Assets", "StreamingAssets", "Database.sql");
-                if (script != null && File.Exists(script))
-                    using (SqliteConnection db = new SqliteConnection("Data Source=:memory:"))
+                using (SqliteConnection db = GameData.OpenDatabase())
+                    if (db != null)
                     {
-                        db.Open();
-                        SqliteCommand create = db.CreateCommand();
-                        create.CommandText = File.ReadAllText(script);
-                        create.ExecuteNonQuery();
                         SqliteCommand select = db.CreateCommand();
                         select.CommandText = "select level, freeArenaFightCnt from vip";
                         using (SqliteDataReader r = select.ExecuteReader())

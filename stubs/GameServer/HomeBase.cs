@@ -28,17 +28,10 @@ internal sealed partial class GameSession
     static Dictionary<int, int[]> ReadVipFreeTimes()
     {
         Dictionary<int, int[]> times = new Dictionary<int, int[]>();
-        // The data file sits beside src/ under the repo root.
-        string source = GameData.SourceFile("VipInfo.cs");
-        string script = source == null ? null : Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(source)), "Assets", "StreamingAssets", "Database.sql");
-        if (script == null || !File.Exists(script))
-            return times;
-        using (SqliteConnection db = new SqliteConnection("Data Source=:memory:"))
+        using (SqliteConnection db = GameData.OpenDatabase())
         {
-            db.Open();
-            SqliteCommand create = db.CreateCommand();
-            create.CommandText = File.ReadAllText(script);
-            create.ExecuteNonQuery();
+            if (db == null)
+                return times;
             SqliteCommand select = db.CreateCommand();
             select.CommandText = "select level, freeBuildTime, freeTrainTime from vip";
             using (SqliteDataReader r = select.ExecuteReader())

@@ -319,16 +319,10 @@ internal sealed partial class GameSession
             if (achievementRows != null)
                 return achievementRows;
             achievementRows = new List<AchievementRow>();
-            string src = GameData.SourceFile("MissionData.cs");
-            string script = src == null ? null : Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(src)), "Assets", "StreamingAssets", "Database.sql");
-            if (script == null || !File.Exists(script))
-                return achievementRows;
-            using (SqliteConnection db = new SqliteConnection("Data Source=:memory:"))
+            using (SqliteConnection db = GameData.OpenDatabase())
             {
-                db.Open();
-                SqliteCommand create = db.CreateCommand();
-                create.CommandText = File.ReadAllText(script);
-                create.ExecuteNonQuery();
+                if (db == null)
+                    return achievementRows;
                 SqliteCommand select = db.CreateCommand();
                 select.CommandText = "select id, reward_id, amount from achievement order by id";
                 using (SqliteDataReader r = select.ExecuteReader())

@@ -338,15 +338,10 @@ internal static class GameData
             List<WeaponRow> weaponRows = new List<WeaponRow>();
             Dictionary<int, int[]> pictureRows = new Dictionary<int, int[]>();
             List<KeyValuePair<int, int>> vipRows = new List<KeyValuePair<int, int>>();
-            string script = FindDataScript();
-            if (script != null)
+            using (SqliteConnection db = OpenDatabase())
             {
-                using (SqliteConnection db = new SqliteConnection("Data Source=:memory:"))
+                if (db != null)
                 {
-                    db.Open();
-                    SqliteCommand create = db.CreateCommand();
-                    create.CommandText = File.ReadAllText(script);
-                    create.ExecuteNonQuery();
                     SqliteCommand select = db.CreateCommand();
                     select.CommandText = "select ID, build_type, Size, InfoLimit, MaxGrade, CostTime, Cost, CapacityType, Capacity, CashProducity, MineProducity, Interval from building";
                     using (SqliteDataReader r = select.ExecuteReader())
@@ -445,6 +440,21 @@ internal static class GameData
             return null;
         string path = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(script))), "src", name);
         return File.Exists(path) ? path : null;
+    }
+
+    /// <summary>The game's data made in memory from Database.sql, open; null when the script is not
+    /// found.</summary>
+    public static SqliteConnection OpenDatabase()
+    {
+        string script = FindDataScript();
+        if (script == null)
+            return null;
+        SqliteConnection db = new SqliteConnection("Data Source=:memory:");
+        db.Open();
+        SqliteCommand create = db.CreateCommand();
+        create.CommandText = File.ReadAllText(script);
+        create.ExecuteNonQuery();
+        return db;
     }
 
     /// <summary>Assets/StreamingAssets/Database.sql under the repo root (the folder with

@@ -51,16 +51,10 @@ internal sealed partial class GameSession
             if (spaceStars != null)
                 return spaceStars;
             spaceStars = new SortedDictionary<int, SpaceStarRow>();
-            string src = GameData.SourceFile("TableSpace.cs");
-            string script = src == null ? null : Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(src)), "Assets", "StreamingAssets", "Database.sql");
-            if (script == null || !File.Exists(script))
-                return spaceStars;
-            using (SqliteConnection db = new SqliteConnection("Data Source=:memory:"))
+            using (SqliteConnection db = GameData.OpenDatabase())
             {
-                db.Open();
-                SqliteCommand create = db.CreateCommand();
-                create.CommandText = File.ReadAllText(script);
-                create.ExecuteNonQuery();
+                if (db == null)
+                    return spaceStars;
                 Dictionary<int, string> mapFiles = new Dictionary<int, string>();
                 SqliteCommand stars = db.CreateCommand();
                 stars.CommandText = "select s.id, s.type, s.productivity, s.mapFile, n.CashName, n.MineName, n.DarkName from space s left join space_star_name n on n.ID = s.name order by s.id";
