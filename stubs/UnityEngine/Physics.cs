@@ -12,14 +12,11 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = ~0;
 
-        private static IEnumerable<Collider> Colliders(int layerMask)
+        /// <summary>The enabled colliders on active objects of the scene in the layers of the mask.</summary>
+        private static List<Collider> Colliders(int layerMask)
         {
-            foreach (GameObject go in Player.AllObjects(false))
-            {
-                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
-                foreach (Collider c in go.GetComponents<Collider>())
-                    if (c.enabled) yield return c;
-            }
+            s_All.RemoveAll(Gone);
+            return s_All.FindAll(c => c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0);
         }
 
         /// <summary>Every collider the ray enters within maxDistance, in no set order.</summary>
@@ -61,8 +58,9 @@ namespace UnityEngine
         private static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
         private static List<Collider> s_All = new List<Collider>();
 
-        /// <summary>Every collider made, so that a fixed step need not walk the whole scene; those
-        /// of loaded templates (not in the scene) and destroyed ones are dropped at the next step.</summary>
+        /// <summary>Every collider made, so that a query or a fixed step need not walk the whole
+        /// scene; those of loaded templates (not in the scene) and destroyed ones are dropped at the
+        /// next.</summary>
         internal static void Register(Collider c) { s_All.Add(c); }
 
         private static bool Gone(Collider c)
@@ -87,11 +85,9 @@ namespace UnityEngine
         /// of which one was switched off or destroyed is dropped without an exit, as in the engine.</summary>
         internal static void SendTriggerEvents()
         {
-            s_All.RemoveAll(Gone);
             var shapes = new List<Shape>();
-            foreach (Collider c in s_All)
+            foreach (Collider c in Colliders(AllLayers))
             {
-                if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
                 Shape s = new Shape { collider = c, body = c.attachedRigidbody };
                 c.Bounds(out s.center, out s.radius);
                 shapes.Add(s);
