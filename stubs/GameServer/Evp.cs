@@ -174,12 +174,13 @@ internal sealed partial class GameSession
             Tip("不在太空堡垒战斗中");
             return;
         }
-        if (player.Gold < (player.EvpRepairs + 1) * EvpRepairGold)
+        int cost = (player.EvpRepairs + 1) * EvpRepairGold;
+        if (player.Gold < cost)
         {
             send(TO_EVP_REPAIR, new List<object> { "fail" });
             return;
         }
-        Pay(new[] { 0, 0, (player.EvpRepairs + 1) * EvpRepairGold, 0 }, 0);
+        Pay(new[] { 0, 0, cost, 0 }, 0);
         player.EvpRepairs++;
         foreach (string id in new List<string>(evpFight.FullHp.Keys))
             evpFight.BuildingHp[id] = evpFight.FullHp[id];

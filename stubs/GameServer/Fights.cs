@@ -268,6 +268,17 @@ internal sealed partial class GameSession
         return full == 0 ? 0 : (int)(amount * taken / full);
     }
 
+    /// <summary>The soldiers that fell in the fight are gone from the player's army.</summary>
+    void LoseTheDead(Fight f)
+    {
+        foreach (string id in f.Dead)
+        {
+            string type = f.SoldierType[id];
+            if (player.Army.ContainsKey(type) && --player.Army[type] <= 0)
+                player.Army.Remove(type);
+        }
+    }
+
     /// <summary>The end: the share of buildings destroyed decides the win (half) and the stars (one
     /// at half, one for the home base, one for all); the robbed resources follow the hit points
     /// taken; dead soldiers are gone.</summary>
@@ -292,19 +303,8 @@ internal sealed partial class GameSession
         bool win = share >= 0.5;
         int stars = (win ? 1 : 0) + (home ? 1 : 0) + (destroyed == f.BuildingHp.Count && win ? 1 : 0);
         int cash = Robbed(f, f.Cash, "b1001", "b1004"), mine = Robbed(f, f.Mine, "b1002", "b1005"), dark = Robbed(f, f.Dark, "b1006", "b1006");
-        Dictionary<string, object> deployed = new Dictionary<string, object>();
-        foreach (string id in f.Deployed)
-        {
-            string type = f.SoldierType[id];
-            object n;
-            deployed[type] = (deployed.TryGetValue(type, out n) ? Convert.ToInt32(n) : 0) + 1;
-        }
-        foreach (string id in f.Dead)
-        {
-            string type = f.SoldierType[id];
-            if (player.Army.ContainsKey(type) && --player.Army[type] <= 0)
-                player.Army.Remove(type);
-        }
+        Dictionary<string, object> deployed = SentSoldiers(f);
+        LoseTheDead(f);
         int exp = win ? (f.Opponent == null && f.OpponentId == null ? 10 * f.Stage : 20) : 0;
         // A won attack takes merit, MeritPerStar a star: the attacker gains it, a player defending
         // loses it (not below none).

@@ -293,18 +293,8 @@ internal sealed partial class GameSession
         SpaceStarRow row = SpaceStars()[starFightId];
         int percent = DestroyedPercent(f, starScores);
         bool win = percent >= 50 && HolderOf(row.Id) == starHolder;
-        Dictionary<string, object> deployed = new Dictionary<string, object>();
-        foreach (string id in f.Deployed)
-        {
-            object n;
-            deployed[f.SoldierType[id]] = (deployed.TryGetValue(f.SoldierType[id], out n) ? Convert.ToInt32(n) : 0) + 1;
-        }
-        foreach (string id in f.Dead)
-        {
-            string type = f.SoldierType[id];
-            if (player.Army.ContainsKey(type) && --player.Army[type] <= 0)
-                player.Army.Remove(type);
-        }
+        Dictionary<string, object> deployed = SentSoldiers(f);
+        LoseTheDead(f);
         int[] got = new int[3];
         if (win)
         {
