@@ -19,17 +19,6 @@ public class AllianceAndRankingTests : ClientAgainstServer
 
     bool loggedIn;
 
-    static string Text(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        return go == null ? null : go.GetComponent<UILabel>().text;
-    }
-
-    static string Tip()
-    {
-        return UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label").GetComponent<UILabel>().text;
-    }
-
     static void Type(string path, string text)
     {
         GameObject.Find(path).GetComponent<UIInput>().value = text;
@@ -117,7 +106,7 @@ public class AllianceAndRankingTests : ClientAgainstServer
             OpenAlliance();
             Click(Mid + "/Alliance List/CreationBtn");
             Click(Mid + "/Create Alliance/CreateBtn");
-            Assert.Equal("[FF0000]名字不能为空[-]", Tip());
+            Assert.Equal("[FF0000]名字不能为空[-]", TipText());
             Type(Mid + "/Create Alliance/Inputs/Name", "银河联盟");
             Type(Mid + "/Create Alliance/Inputs/QQ", "12345678");
             Type(Mid + "/Create Alliance/Inputs/JungongLimit", "0");
@@ -135,7 +124,7 @@ public class AllianceAndRankingTests : ClientAgainstServer
                 OpenAlliance();
                 WaitFor(Mid + "/Alliance List/List/Alliance Item 1/Name", "银河联盟");
                 Click(Mid + "/Alliance List/List/Alliance Item 1/ApplyBtn");
-                Assert.Equal("申请已发送，请等待批准", Tip());
+                Assert.Equal("申请已发送，请等待批准", TipText());
                 CloseAlliance();
             }
 
@@ -181,11 +170,11 @@ public class AllianceAndRankingTests : ClientAgainstServer
             WaitFor(ChatPanel + "/TroopDonateListPanel/Icons/s001/Num", "10");
             Click(ChatPanel + "/TroopDonateListPanel/Icons/s001");
             WaitFor(ChatPanel + "/TroopDonateListPanel/Icons/s001/Num", "9");
-            Assert.Equal("已向alice捐赠1个士兵", Tip());
+            Assert.Equal("已向alice捐赠1个士兵", TipText());
             // A type he has none of is greyed and sends nothing.
             Assert.Equal("s002_1", GameObject.Find(ChatPanel + "/TroopDonateListPanel/Icons/s002/Icon").GetComponent<UISprite>().spriteName);
             Click(ChatPanel + "/TroopDonateListPanel/Icons/s002");
-            Assert.Equal("已向alice捐赠1个士兵", Tip());
+            Assert.Equal("已向alice捐赠1个士兵", TipText());
             Click(ChatPanel + "/TroopDonateListPanel/returnBtn");
             Type(ChatPanel + "/Middle/inputkuang", "会长好");
             Click(ChatPanel + "/Middle/SubmitBtn");
@@ -203,7 +192,7 @@ public class AllianceAndRankingTests : ClientAgainstServer
             CloseAlliance();
             Click(InfoPanel + "/ChatBtn");
             Click(ChatPanel + "/Middle/ClassesBtns/LianmengBtn");
-            Assert.Equal("指挥官还未加入联盟!", Tip());
+            Assert.Equal("指挥官还未加入联盟!", TipText());
             Click(ChatPanel + "/Middle/CloseBtn");
 
             // The founder is alone again, with the soldier given to her.
@@ -400,7 +389,7 @@ public class AllianceAndRankingTests : ClientAgainstServer
             LogInAs("player");
             Click(InfoPanel + "/HuodongBtn");
             Click(Stretch + "/LoginActivityPanel/Normal/Activity/18");
-            Assert.Equal("进入联盟先遣军需要主基地 2 级！", Tip());
+            Assert.Equal("进入联盟先遣军需要主基地 2 级！", TipText());
             Assert.Null(GameObject.Find(Vanguard));
 
             server.StartingPlayer = PlayerStart.Further;

@@ -20,7 +20,6 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
 {
     const string Arena = Stretch + "/Arena";
     const string MyRank = Arena + "/arena_myrank";
-    const string Tip = "/TopUIRoot/TinyTip/Label";
 
     readonly List<OtherPlayer> others = new List<OtherPlayer>();
 
@@ -35,21 +34,6 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
         OtherPlayer p = new OtherPlayer(server.Port, account);
         others.Add(p);
         return p;
-    }
-
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
-    static string TipText()
-    {
-        return UIManager.GetUITransformForAnyRoot(Tip).GetComponent<UILabel>().text;
-    }
-
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
     }
 
     /// <summary>From the home base: the sign's top ten, and from there the arena's first tab.</summary>

@@ -37,11 +37,6 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         base.Dispose();
     }
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     /// <summary>Soldiers put down by taps on the ground left of the base, with the automatic
     /// fighting on.</summary>
     static void PutSoldiersDown(int n)
@@ -265,7 +260,7 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
 
         Click(Stretch + "/Chat/Middle/inputkuang/more");
         Click(Menu + "/Btn/LianmengBtn");
-        Assert.Contains("指挥官还未加入联盟", UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label").GetComponent<UILabel>().text);
+        Assert.Contains("指挥官还未加入联盟", TipText());
 
         int gold = UserData.Instance.Gold;
         Click(Stretch + "/Chat/Middle/inputkuang/more");

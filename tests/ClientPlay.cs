@@ -21,6 +21,26 @@ static class ClientPlay
         return true;
     }
 
+    /// <summary>Whether an active object stands at the path.</summary>
+    public static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
+    /// <summary>The text of the label at the path; null when nothing active stands there.</summary>
+    public static string Text(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+
+    /// <summary>The tiny tip's text, shown or faded out; null before the first tip.</summary>
+    public static string TipText()
+    {
+        Transform tip = UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label");
+        return tip == null ? null : tip.GetComponent<UILabel>().text;
+    }
+
     /// <summary>Waits for the object at the path, then taps it.</summary>
     public static void Tap(string path)
     {

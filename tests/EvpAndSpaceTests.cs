@@ -32,11 +32,6 @@ public class EvpAndSpaceTests : ClientAgainstServer
         return UIManager.GetUITransformForAnyRoot(path).GetComponent<UILabel>().text;
     }
 
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     // ------------------------------------------------------------------ space fortress
 
     static void OpenTheLobby()

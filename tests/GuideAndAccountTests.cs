@@ -14,16 +14,6 @@ public class GuideAndAccountTests : ClientAgainstServer
     const string Account = Stretch + "/AccountInformation";
     const string NickName = Stretch + "/NickName";
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     /// <summary>A finger down and up on the screen (anywhere: the guide reads the touch).</summary>
     static void TapScreen()
     {

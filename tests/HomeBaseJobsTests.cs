@@ -47,11 +47,6 @@ public class HomeBaseJobsTests : ClientAgainstServer
             return traffic.Exists(line => line.StartsWith(prefix, StringComparison.Ordinal));
     }
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     static BuildingBase Building(string uid)
     {
         return CityBuildingCtrl.Instance.GetBuildingByKey(uid);

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
+using static ClientPlay;
 
 public class HomeBaseTests : IDisposable
 {
@@ -98,11 +99,6 @@ public class HomeBaseTests : IDisposable
             }
         }
         return ctrl;
-    }
-
-    static string TipText()
-    {
-        return UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label").GetComponent<UILabel>().text;
     }
 
     [Fact]

@@ -35,22 +35,6 @@ public class RankSearchTests : ClientAgainstServer, IDisposable
         return p;
     }
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
-    static string TipText()
-    {
-        Transform tip = UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label");
-        return tip == null ? null : tip.GetComponent<UILabel>().text;
-    }
-
     /// <summary>From the home base: the fight screen, its rank search past the shield warning, until
     /// the list has come.</summary>
     static void OpenTheRankSearch()

@@ -35,11 +35,6 @@ public class RewardsAndEventsTests : ClientAgainstServer
             return traffic.FindAll(line => line.Contains(fragment)).Count;
     }
 
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     static string Text(string path)
     {
         Assert.True(FramesUntil(() => Shown(path)), "nothing at " + path);

@@ -40,11 +40,6 @@ public class ShopTests : ClientAgainstServer
         return Text("/TopUIRoot/TinyTip/Label");
     }
 
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     /// <summary>The home base's shop button, which opens the shop on its time-limited tab.</summary>
     static void OpenTheShop()
     {

@@ -11,11 +11,6 @@ public class StartServerTests : ClientAgainstServer
 {
     const string TopStretch = "/TopUIRoot/Camera/Stretch/StretchPanel";
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void TheOfferedUpdateIsDownloadedInRangesIntoTheNewPackage()
     {
@@ -76,7 +71,7 @@ public class StartServerTests : ClientAgainstServer
 
         // No soldiers and no barracks: the fight is refused.
         Click(InfoPanel + "/FightBtn");
-        Assert.Equal("请建造兵营！", UIManager.GetUITransformForAnyRoot("/TopUIRoot/TinyTip/Label").GetComponent<UILabel>().text);
+        Assert.Equal("请建造兵营！", TipText());
         Assert.Null(GameObject.Find(Stretch + "/FightChoose"));
 
         // A barracks built and five soldiers trained there, finished at once, through the calls

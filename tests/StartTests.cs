@@ -8,11 +8,6 @@ using static ClientPlay;
 
 public class StartTests : ClientAgainstServer
 {
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void TheLoginLeadsToTheHomeBaseWithThePlayersPanelAndBuildings()
     {
@@ -46,11 +41,6 @@ public class StartTests : ClientAgainstServer
     {
         Assert.True(Program.Run(line));
         Assert.True(FramesUntil(then), line);
-    }
-
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
     }
 
     [Fact]

@@ -37,11 +37,6 @@ public class WeaponsAndTasksTests : ClientAgainstServer
             return traffic.Exists(line => line.Contains(fragment));
     }
 
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     static string Text(string path)
     {
         Assert.True(FramesUntil(() => Shown(path)), "nothing at " + path);
