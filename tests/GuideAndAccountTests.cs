@@ -140,11 +140,13 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_4/s4_Defend")));
         Assert.IsType<NewbieEvpLogic>(FightCtrl.instance.fightLogic);
         Assert.Equal(10, SoldierUtil.GetSoldiersBySide(Side.attackSide).Count);
+        // The laser shoots the zerg down, and the guide ends the fight.
+        Assert.True(FramesUntil(() => Shown(Guide + "/Step_4/s5_Won"), 9000));
+        Assert.Empty(SoldierUtil.GetSoldiersBySide(Side.attackSide));
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_5/s1_Mission") && FightCtrl.instance == null, 9000));
 
         // The end: the guide gone, the seven days event added, the main panel put away for the
-        // current mission's screen (the first mission trains soldiers, and with no barracks none
-        // opens).
+        // first mission's training screen at the barracks, whose close gives it back.
         TapScreen();
         Assert.True(FramesUntil(() => !Shown(Guide)));
         Assert.False(NewbieGuide.NewbieGuideCtrl.IsRunningGuide());
@@ -152,6 +154,9 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.NotNull(SevenDaysEvent.Instance);
         Assert.Equal("1001", MainSceneAccesories.Instance.CurrentTaskEntity.MissionId);
         Assert.False(Shown(InfoPanel));
+        Assert.Equal("兵营", Text(Stretch + "/TrainPanel/Title/Name"));
+        Click(Stretch + "/TrainPanel/CloseBtn");
+        Assert.True(Shown(InfoPanel));
 
         // Back in the game later, the base comes straight up, with the name and the laser kept.
         Restart();

@@ -1,6 +1,7 @@
 // Game server stand-in: the starting player, chosen by the server's setting GAME_START (read by
-// Program.cs): "new" (the default) is a new player as the server makes one, the newbie guide ahead;
-// "guide-done" the same player with the guide behind him; "further" a player further on: the guide
+// Program.cs): "new" (the default) is a new player as the server makes one, the newbie guide ahead
+// and a barracks for its first mission; "guide-done" the same player with the guide behind him and
+// no barracks yet; "further" a player further on: the guide
 // done, a home base of level 3 with the buildings such a base has built (types and numbers within
 // the level-3 limits of src/BuildNumLimitData.cs, sizes and levels from the building table),
 // soldiers of two researched types trained at the barracks, and resources enough for every job.
@@ -51,7 +52,12 @@ internal sealed partial class Player
     public void Begin(PlayerStart start, int now)
     {
         if (start == PlayerStart.New)
+        {
+            // The barracks where the guide's first mission (1001) trains its machine-gunners, below
+            // the home base, a free row between them.
+            AddBuilding("b1007", 1, 20, 25, now);
             return;
+        }
         FinishGuide(now);
         if (start == PlayerStart.Further)
             MoveFurtherOn(now);
