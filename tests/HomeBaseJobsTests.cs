@@ -104,18 +104,19 @@ public class HomeBaseJobsTests : ClientAgainstServer
         Assert.Equal(mineral - 1600 - 1200, UserData.Instance.Mineral);
 
         // A third upgrade finds the queue full: the panel offers to finish one of the two (its
-        // model shown), for free within the VIP's five minutes, and then starts the bunker's
-        // upgrade.
+        // model shown), for a gold a five minutes of its half hour, past the VIP's free five
+        // minutes, and then starts the bunker's upgrade.
         Upgrade(Bunker);
         Transform model = GameObject.Find(Stretch + "/CompletedImmediately/ScrollView/model").transform.GetChild(0);
         BuildingBase finished = Building(model.name.Replace("(Clone)", string.Empty));
         BuildingBase other = finished == Building(Laser) ? Building(Armoury) : Building(Laser);
         Assert.Equal(BuildingState.Upgrading, finished.State);
-        Assert.NotNull(GameObject.Find(Stretch + "/CompletedImmediately/certain/VipTip"));
+        Assert.Null(GameObject.Find(Stretch + "/CompletedImmediately/certain/VipTip"));
+        Assert.Equal("6", Text(Stretch + "/CompletedImmediately/certain/tip/junfei"));
         Click(Stretch + "/CompletedImmediately/certain");
         Assert.True(FramesUntil(() => finished.Level == 2 && Building(Bunker).State == BuildingState.Upgrading));
         Assert.Null(GameObject.Find(Stretch + "/CompletedImmediately"));
-        Assert.Equal(gold, UserData.Instance.Gold);
+        Assert.Equal(gold - 6, UserData.Instance.Gold);
 
         // The other's upgrade cancelled gives half its cost back.
         Select(other.Uid);
@@ -126,14 +127,14 @@ public class HomeBaseJobsTests : ClientAgainstServer
         Assert.Equal(1, other.Level);
         Assert.Equal(mineral - 1600 - 1200 - 1600 + (other == Building(Laser) ? 800 : 600), UserData.Instance.Mineral);
 
-        // The bunker's finished at once.
+        // The bunker's finished at once, for its gold.
         Select(Bunker);
         Click(Menu + "btn04/Main");
-        Assert.Equal("[FF0000]使用vip特权加速！[-]", Text(Dialog + "Msg"));
+        Assert.Equal("是否花费[00FF00]6[-]军费立即完成建造", Text(Dialog + "Msg"));
         Confirm();
         Assert.True(FramesUntil(() => Building(Bunker).Level == 2));
         Assert.Equal("0/2", Text(InfoPanel + "/UserInfo/pruductlist"));
-        Assert.Equal(gold, UserData.Instance.Gold);
+        Assert.Equal(gold - 12, UserData.Instance.Gold);
     }
 
     [Fact]
