@@ -236,6 +236,31 @@ public class HomeBaseJobsTests : ClientAgainstServer
     }
 
     [Fact]
+    public void TheLabRisenToLevelTwoOffersTheMedicsResearchAtOnce()
+    {
+        LogInAs(PlayerStart.Further);
+        string medic = Research + "LeftContent/Content/Lists/s002/";
+        Select(Lab);
+        Click(Menu + "btn08/Main");
+        Assert.True(FramesUntil(() => GameObject.Find(Research + "LeftContent/Content/Lists/s010/ActionButton/ResearchBtn") != null));
+        Assert.Equal("需要研究所\n达到2级", Text(medic + "Tip"));
+        Assert.Null(GameObject.Find(medic + "ActionButton/ResearchBtn"));
+        Click(Research + "CloseBtn");
+
+        // The lab's upgrade finished at once: the medic's research is offered without a new login.
+        Upgrade(Lab);
+        Assert.True(FramesUntil(() => Building(Lab).State == BuildingState.Upgrading));
+        Select(Lab);
+        Click(Menu + "btn04/Main");
+        Confirm();
+        Assert.True(FramesUntil(() => Building(Lab).Level == 2));
+        Select(Lab);
+        Click(Menu + "btn08/Main");
+        Assert.True(FramesUntil(() => GameObject.Find(medic + "ActionButton/ResearchBtn") != null));
+        Assert.Equal("解锁", Text(medic + "ActionButton/ResearchBtn/Label"));
+    }
+
+    [Fact]
     public void TheBarracksMassPointIsDraggedAndSoldiersSelectedThereTakeOrders()
     {
         LogInAs(PlayerStart.Further);

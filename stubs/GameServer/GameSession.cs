@@ -496,6 +496,10 @@ internal sealed partial class GameSession
             queues[b.Uid] = new Dictionary<string, object> { { "train_list", list }, { "train_start_tm", start } };
         }
         Dictionary<string, object> levels = new Dictionary<string, object>();
+        // Every type the fusion lab researches, 0 where not researched, so that the research panel
+        // refreshes each of them when the lab rises a level (ArmyResearchCtrl.RefreshResearchStatus).
+        foreach (Dictionary<string, object> row in SourceTables.Get("ArmyResearchData.cs").Values)
+            levels[SourceTables.Text(row, "SoldierType")] = 0;
         foreach (KeyValuePair<string, int> kv in player.SoldierLevels)
             levels[kv.Key] = kv.Value;
         Dictionary<string, object> army = new Dictionary<string, object>();

@@ -1,7 +1,7 @@
 // Game server stand-in: soldier research in the fusion lab (b1014), the calls of ArmyResearchItem
 // and NormalBuilding, with the costs, times and lab levels of src/ArmyResearchData.cs. The lab's
 // building push carries the running research (bld_tech_research_info); the train info push
-// carries the researched levels (soldier_level_map).
+// carries the researched levels (soldier_level_map: each type researched here, 0 where not yet).
 using System;
 using System.Collections.Generic;
 
