@@ -36,14 +36,15 @@ public class GuideAndAccountTests : ClientAgainstServer
     }
 
     /// <summary>The game quit (its scripts told, so it signs out and closes its connection) and
-    /// started again against the same server, with the guide's static state new as in a new
-    /// process.</summary>
+    /// started again against the same server, with the guide's static state and the rename's
+    /// price new as in a new process.</summary>
     static void Restart()
     {
         Application.Quit();
         Player.Frame();
         LeaveNoGuide();
         Main.ClearSceneMain(true);
+        AccountInformation.firstsetnickname = 0;
         Player.Reset();
         BootScene.Build();
     }
@@ -298,6 +299,24 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.False(Shown(Stretch + "/SettingsPanel/EffectAudio/check"));
         Assert.True(Shown(Stretch + "/SettingsPanel/BgAudio/check"));
         Click(Stretch + "/SettingsPanel/CloseBtn");
+    }
+
+    [Fact]
+    public void ARenameShowsAsPaidAfterANewLogin()
+    {
+        LogInToTheHomeBase();
+        Click(InfoPanel + "/PlayerInfoBtn");
+        OpenRename().value = "Ace1";
+        Click(NickName + "/yes");
+        Assert.Equal("昵称修改成功!", CloseDialog());
+
+        Restart();
+        LogIn();
+        Assert.True(FramesUntil(() => Shown(InfoPanel) && !Shown(Top + "/LoadingPanel")));
+        Click(InfoPanel + "/PlayerInfoBtn");
+        OpenRename();
+        Assert.True(Shown(NickName + "/unfree"));
+        Assert.False(Shown(NickName + "/free"));
     }
 
     [Fact]

@@ -29,7 +29,14 @@ internal sealed partial class GameSession
             Pay(new[] { 0, 0, gold, 0 }, 0);
         player.Nickname = name;
         player.NicknameChanges++;
-        Push(1008, new List<object> { new Dictionary<string, object> { { "nickname", name }, { "firstSetNickname", player.NicknameChanges } } });
+        PushNickname();
+    }
+
+    /// <summary>The name and the number of changes so far (the client learns whether the next rename
+    /// is free only from 1008): after a rename, and with the home base at the login.</summary>
+    void PushNickname()
+    {
+        Push(1008, new List<object> { new Dictionary<string, object> { { "nickname", player.Nickname }, { "firstSetNickname", player.NicknameChanges } } });
     }
 
     string FreeNickname()

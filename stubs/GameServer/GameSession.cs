@@ -117,6 +117,9 @@ internal sealed partial class GameSession
                 player.SettleUpgrades(now);
                 SettleResearch(now);
                 PushUserData();
+                // Not while the guide's name step is ahead: the guide takes a 1008 as its name chosen.
+                if (player.GuideStep >= 2)
+                    PushNickname();
                 PushProductList();
                 foreach (Building b in player.Buildings.Values)
                     PushBuilding(b);
