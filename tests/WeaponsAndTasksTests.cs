@@ -305,12 +305,14 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         Click(DebrisMenu + "/Btn_Remove/Btn_3_Remove");
         Assert.True(FramesUntil(() => Shown(Debris + "/3/CountDown/Label")));
         Assert.True(UserData.Instance.Gas <= gas - 200 + 5);
+        Assert.Equal("1/2", Text(InfoPanel + "/UserInfo/pruductlist"));
         Assert.Equal("取消移除", Text(DebrisMenu + "/Btn_Remove/Btn_3_Remove/Label"));
         Click(DebrisMenu + "/Btn_Cancel/Btn_4_Cancel");
         Assert.Null(SundriesUI.SelectedSundries);
         Assert.True(FramesUntil(() => Text(Debris + "/3/CountDown/Label") == "剩余 20 秒"));
         Assert.True(FramesUntil(() => !Shown(Debris + "/3"), 1200));
         Assert.True(Sent("[1059,[\"3\"]"));
+        Assert.Equal("0/2", Text(InfoPanel + "/UserInfo/pruductlist"));
 
         // The satellite's removal started and stopped: its 2000 gas back.
         Click(Debris + "/1");
@@ -332,15 +334,18 @@ public class WeaponsAndTasksTests : ClientAgainstServer
     [Fact]
     public void DebrisWaitsWhileTheBuildQueueIsFull()
     {
+        // A building going up and a removal fill the queue's two places; a second removal waits.
         LogInToTheHomeBase();
         TcpRpc.Call(1004, new List<object> { "b1007", 30, 20, 0 });
-        TcpRpc.Call(1004, new List<object> { "b1010", 34, 20, 0 });
-        Assert.True(FramesUntil(() => Text(InfoPanel + "/UserInfo/pruductlist") == "2/2"));
+        Assert.True(FramesUntil(() => Text(InfoPanel + "/UserInfo/pruductlist") == "1/2"));
         Assert.True(FramesUntil(() => Items(Debris).Count == 5));
         Click(Debris + "/3");
         Click(DebrisMenu + "/Btn_Remove/Btn_3_Remove");
+        Assert.True(FramesUntil(() => Text(InfoPanel + "/UserInfo/pruductlist") == "2/2"));
+        Click(Debris + "/2");
+        Click(DebrisMenu + "/Btn_Remove/Btn_3_Remove");
         Assert.Equal("建筑列队正忙...", Text(Dialog + "/Msg"));
-        Assert.False(Sent("[1072,"));
+        Assert.False(Sent("[1072,[\"2\"]"));
     }
 
     /// <summary>The event from the activity list.</summary>

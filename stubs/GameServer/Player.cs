@@ -178,12 +178,17 @@ internal sealed partial class Player
         return m;
     }
 
+    /// <summary>The build queue's places in use: the upgrades and the debris removals running.</summary>
     public int UpgradingCount()
     {
         int n = 0;
         foreach (Building b in Buildings.Values)
             if (b.Upgrading)
                 n++;
+        if (Debris != null)
+            foreach (Debris d in Debris.Values)
+                if (d.Start > 0)
+                    n++;
         return n;
     }
 

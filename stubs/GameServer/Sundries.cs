@@ -1,9 +1,11 @@
 // Game server stand-in: the war debris in the home base (SundriesManager): the debris with the home
 // base (1057), removal started for its gas (the "mine" cost, which the client checks against gas)
 // and cancelled with the gas given back (each answered by 1058 [sid, info]), and a removal whose
-// time is up taken away (1059 [sid]). The client has only the kinds' names and models
-// (SundriesData); where each piece lies, its cost and its time are the server's, so a new player's
-// base gets the stand-in's own five pieces, one of each kind.
+// time is up taken away (1059 [sid]). A removal holds a place in the build queue, as an upgrade
+// does, until it ends or is cancelled (each change told by the build queue's push first). The
+// client has only the kinds' names and models (SundriesData); where each piece lies, its cost and
+// its time are the server's, so a new player's base gets the stand-in's own five pieces, one of
+// each kind.
 using System;
 using System.Collections.Generic;
 
@@ -88,6 +90,7 @@ internal sealed partial class GameSession
         if (!QueueFree() || !Pay(new[] { 0, d.CostGas, 0, 0 }, 0))
             return;
         d.Start = now;
+        PushProductList();
         Push(C_SUNDRY_CHANGED, new List<object> { sid, DebrisJson(d) });
     }
 
@@ -102,6 +105,7 @@ internal sealed partial class GameSession
         d.Start = 0;
         player.Gas += d.CostGas;
         PushChange(0, d.CostGas, 0, 0);
+        PushProductList();
         Push(C_SUNDRY_CHANGED, new List<object> { sid, DebrisJson(d) });
     }
 
@@ -115,6 +119,7 @@ internal sealed partial class GameSession
         if (d == null || d.Start <= 0 || now < d.Start + d.CostTime)
             return;
         player.Debris.Remove(sid);
+        PushProductList();
         Push(C_SUNDRY_REMOVED, new List<object> { sid });
     }
 }
