@@ -36,14 +36,15 @@ public class GuideAndAccountTests : ClientAgainstServer
     }
 
     /// <summary>The game quit (its scripts told, so it signs out and closes its connection) and
-    /// started again against the same server, with the guide's static state new as in a new
-    /// process.</summary>
+    /// started again against the same server, with the guide's static state and the rename's
+    /// price new as in a new process.</summary>
     static void Restart()
     {
         Application.Quit();
         Player.Frame();
         LeaveNoGuide();
         Main.ClearSceneMain(true);
+        AccountInformation.firstsetnickname = 0;
         Player.Reset();
         BootScene.Build();
     }
@@ -140,11 +141,13 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_4/s4_Defend")));
         Assert.IsType<NewbieEvpLogic>(FightCtrl.instance.fightLogic);
         Assert.Equal(10, SoldierUtil.GetSoldiersBySide(Side.attackSide).Count);
+        // The laser shoots the zerg down, and the guide ends the fight.
+        Assert.True(FramesUntil(() => Shown(Guide + "/Step_4/s5_Won"), 9000));
+        Assert.Empty(SoldierUtil.GetSoldiersBySide(Side.attackSide));
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_5/s1_Mission") && FightCtrl.instance == null, 9000));
 
         // The end: the guide gone, the seven days event added, the main panel put away for the
-        // current mission's screen (the first mission trains soldiers, and with no barracks none
-        // opens).
+        // first mission's training screen at the barracks, whose close gives it back.
         TapScreen();
         Assert.True(FramesUntil(() => !Shown(Guide)));
         Assert.False(NewbieGuide.NewbieGuideCtrl.IsRunningGuide());
@@ -152,6 +155,9 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.NotNull(SevenDaysEvent.Instance);
         Assert.Equal("1001", MainSceneAccesories.Instance.CurrentTaskEntity.MissionId);
         Assert.False(Shown(InfoPanel));
+        Assert.Equal("兵营", Text(Stretch + "/TrainPanel/Title/Name"));
+        Click(Stretch + "/TrainPanel/CloseBtn");
+        Assert.True(Shown(InfoPanel));
 
         // Back in the game later, the base comes straight up, with the name and the laser kept.
         Restart();
@@ -293,6 +299,24 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.False(Shown(Stretch + "/SettingsPanel/EffectAudio/check"));
         Assert.True(Shown(Stretch + "/SettingsPanel/BgAudio/check"));
         Click(Stretch + "/SettingsPanel/CloseBtn");
+    }
+
+    [Fact]
+    public void ARenameShowsAsPaidAfterANewLogin()
+    {
+        LogInToTheHomeBase();
+        Click(InfoPanel + "/PlayerInfoBtn");
+        OpenRename().value = "Ace1";
+        Click(NickName + "/yes");
+        Assert.Equal("昵称修改成功!", CloseDialog());
+
+        Restart();
+        LogIn();
+        Assert.True(FramesUntil(() => Shown(InfoPanel) && !Shown(Top + "/LoadingPanel")));
+        Click(InfoPanel + "/PlayerInfoBtn");
+        OpenRename();
+        Assert.True(Shown(NickName + "/unfree"));
+        Assert.False(Shown(NickName + "/free"));
     }
 
     [Fact]
