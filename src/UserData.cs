@@ -205,6 +205,8 @@ public class UserData : MonoBehaviour
         LeagueId = ReadInt(data, KEY_LEAGUE_ID, LeagueId, false);
         if (data.ContainsKey(KEY_TITLE))
             Title = (AllianceConsts.AllianceTitle)Convert.ToByte(data[KEY_TITLE]);
+        // The rank tip when the merit has raised the rank since the values saved last time.
+        ExtraTipCtrl.ShowExpJunGong(Exp, Jungong);
     }
 
     static int ReadInt(Dictionary<string, object> data, string key, int current, bool isChange)

@@ -84,6 +84,23 @@ public abstract class ClientAgainstServer : IDisposable
         Player.Reset();
     }
 
+    /// <summary>The server's player of the nickname, for state that a test gives him as earlier play
+    /// would have (merit, money paid, cards), which the server keeps out of the client's reach.</summary>
+    protected object ServerPlayer(string nickname)
+    {
+        object accounts = typeof(GameServer).GetField("accounts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+        foreach (object p in (System.Collections.IEnumerable)accounts.GetType().GetMethod("AllPlayers").Invoke(accounts, null))
+            if ((string)p.GetType().GetField("Nickname").GetValue(p) == nickname)
+                return p;
+        return null;
+    }
+
+    protected void SetOnTheServer(string nickname, string field, object value)
+    {
+        object p = ServerPlayer(nickname);
+        p.GetType().GetField(field).SetValue(p, value);
+    }
+
     protected static void Click(string path)
     {
         ClientPlay.Tap(path);

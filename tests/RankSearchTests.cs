@@ -99,6 +99,37 @@ public class RankSearchTests : ClientAgainstServer, IDisposable
         Assert.Equal(merit, Text(Stretch + "/FightChoose/main/jungong"));
     }
 
+    /// <summary>A win whose merit raises the rank opens the rank tip once: its rank and the next;
+    /// closed, it stays shut on the way home.</summary>
+    [Fact]
+    public void AWinThatRaisesTheRankOpensTheRankTipOnce()
+    {
+        Attacker("bob");
+        LogInToTheHomeBase();
+        // Merit of fights before, a win short of the second rank.
+        SetOnTheServer("player", "Jungong", RankInfo.GetJunGong(2) - 1);
+        OpenTheRankSearch();
+        Click(Rows + "/player1/FightBtn");
+        Assert.True(FramesUntil(() => Shown(Fight + "/autoai")));
+        Click(Fight + "/autoai");
+        for (int i = 0; i < 15; i++)
+        {
+            Program.Tap(Program.ScreenPoint(new Vector3(-30, 0, 5 + 3 * i)));
+            Player.Frames(10);
+        }
+        Assert.True(FramesUntil(() => Shown(Result + "/Button/Win/Home"), 12000));
+        Assert.True(FramesUntil(() => Shown(Stretch + "/RankTip")));
+        Assert.Equal("[00FF00]" + RankInfo.GetNameByLevel(2), Text(Stretch + "/RankTip/level"));
+        Assert.Equal(RankInfo.GetNameByLevel(3), Text(Stretch + "/RankTip/nextviplevel"));
+        Click(Stretch + "/RankTip/CertainBtn");
+        Assert.False(Shown(Stretch + "/RankTip"));
+
+        Click(Result + "/Button/Win/Home");
+        Assert.True(FramesUntil(() => FightCtrl.instance == null && Shown(Rows + "/player1")));
+        Player.Frames(120);
+        Assert.False(Shown(Stretch + "/RankTip"));
+    }
+
     /// <summary>The random tab takes the search's price as the fight screen does (the reply to
     /// the price asked, message 15) and its button pays for a search.</summary>
     [Fact]
