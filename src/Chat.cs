@@ -211,6 +211,23 @@ public class Chat : MonoBehaviour {
 		return cnt;
 	}
 	
+	/// <summary>
+	/// 赠送部队情况: [接收者uid, 已收到的部队, {赠送者uid: 赠送的部队}].
+	/// </summary>
+	public static void OnTroopsGiven(object json) {
+		System.Collections.Generic.List<object> args = (System.Collections.Generic.List<object>)json;
+		int recvUid = System.Convert.ToInt32(args[0]);
+		recvTroopsTable[recvUid] = System.Convert.ToInt32(args[1]);
+		Hashtable giveTable = giveTroopMap[recvUid] as Hashtable;
+		if(giveTable == null) {
+			giveTable = new Hashtable();
+			giveTroopMap[recvUid] = giveTable;
+		}
+		foreach(KeyValuePair<string, object> give in (Dictionary<string, object>)args[2]) {
+			giveTable[System.Convert.ToInt32(give.Key)] = System.Convert.ToInt32(give.Value);
+		}
+	}
+	
 	public RichText GetTroopGroupChannelRichText() {
 		return UIManager.GetUITransform("/UIRoot/Camera/Stretch/StretchPanel/Chat/Middle/ContentLists/LianmengScrollParent/Content").GetComponent<RichText>();
 	}

@@ -395,6 +395,9 @@ public class RpcDispatch : UnityEngine.MonoBehaviour {
 
     public const int RPC_CLIENT_NEW_DONATE_SOLDIER = 1040;
 
+    //赠送部队情况（接收者已收到的部队，本玩家赠送的部队）
+    public const int RPC_CLIENT_TROOPS_GIVEN = 1046;
+
     //VIP
     public const int RPC_CLIENT_ON_GET_VIP_INFO = 1041;
 
@@ -829,6 +832,10 @@ public class RpcDispatch : UnityEngine.MonoBehaviour {
         //治疗兵营伤兵推送（每加入一个伤兵）
         {RPC_CLIENT_NEW_DONATE_SOLDIER, (object rpcParam) =>
             SoldierUtil.RpcNewDonateSoldier(rpcParam)},
+
+        //赠送部队情况
+        {RPC_CLIENT_TROOPS_GIVEN, (object rpcParam) =>
+            Chat.OnTroopsGiven(rpcParam)},
 
         //VIP
         {RPC_CLIENT_ON_GET_VIP_INFO, (object rpcParam) =>

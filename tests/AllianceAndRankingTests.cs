@@ -104,7 +104,10 @@ public class AllianceAndRankingTests : ClientAgainstServer
             LogInAs("alice");
             string alice = ClientStore.GetUserId();
             OpenAlliance();
+            // The price, which the form checks itself, is the view's text.
+            WaitFor(Mid + "/Alliance List/CreationBtn/Price", "80000");
             Click(Mid + "/Alliance List/CreationBtn");
+            Assert.Equal("80000", Text(Mid + "/Create Alliance/CreateBtn/Price"));
             Click(Mid + "/Create Alliance/CreateBtn");
             Assert.Equal("[FF0000]名字不能为空[-]", TipText());
             Type(Mid + "/Create Alliance/Inputs/Name", "银河联盟");
@@ -168,14 +171,19 @@ public class AllianceAndRankingTests : ClientAgainstServer
             Player.Frames(5);
             Click(UtilUnity.GetFullPath(TroopRequestOf(alice).Find("DonateBtn")));
             WaitFor(ChatPanel + "/TroopDonateListPanel/Icons/s001/Num", "10");
+            Assert.Equal("0/5", Text(ChatPanel + "/TroopDonateListPanel/Time"));
             Click(ChatPanel + "/TroopDonateListPanel/Icons/s001");
             WaitFor(ChatPanel + "/TroopDonateListPanel/Icons/s001/Num", "9");
             Assert.Equal("已向alice捐赠1个士兵", TipText());
+            // His window counts his gifts to her.
+            WaitFor(ChatPanel + "/TroopDonateListPanel/Time", "1/5");
             // A type he has none of is greyed and sends nothing.
             Assert.Equal("s002_1", GameObject.Find(ChatPanel + "/TroopDonateListPanel/Icons/s002/Icon").GetComponent<UISprite>().spriteName);
             Click(ChatPanel + "/TroopDonateListPanel/Icons/s002");
             Assert.Equal("已向alice捐赠1个士兵", TipText());
             Click(ChatPanel + "/TroopDonateListPanel/returnBtn");
+            // Her request shows the troops she received.
+            Assert.Equal("1/10", TroopRequestOf(alice).Find("DonateProgress").GetComponent<UILabel>().text);
             Type(ChatPanel + "/Middle/inputkuang", "会长好");
             Click(ChatPanel + "/Middle/SubmitBtn");
             Assert.True(FramesUntil(() => Array.Exists(GameObject.Find(ChatPanel + "/Middle/ContentLists/LianmengScrollParent/Content").GetComponentsInChildren<UILabel>(),
@@ -255,12 +263,15 @@ public class AllianceAndRankingTests : ClientAgainstServer
         Run(() =>
         {
             LogInAs("bob");
+            // Bob has paid for VIP 2 (the store's stand-in never completes a payment).
+            SetOnTheServer("bob", "ChargedAmount", 300);
             LogInAs("alice");
             OpenRanking();
             WaitFor(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem0/Label1", "bob");
             Click(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem0/VisitBtn");
 
             WaitFor(Stretch + "/VisitPanel/UserInfo/NickName", "bob");
+            Assert.Equal("VIP:2", Text(Stretch + "/VisitPanel/UserInfo/VIP"));
             Assert.True(FramesUntil(() => GameObject.Find("/TopUIRoot/Camera/Stretch/StretchPanel/LoadingPanel") == null));
             Transform visited = GameObject.Find("/Main/VisitCtrl").transform;
             Assert.Equal(15, visited.childCount);
@@ -283,7 +294,8 @@ public class AllianceAndRankingTests : ClientAgainstServer
     }
 
     /// <summary>The board asks ten places a page: the next page's button shows while places are
-    /// left below the page, the previous page's from the second page on.</summary>
+    /// left below the page, the previous page's from the second page on. The first three places
+    /// show their prize, the gold of the game's prize table.</summary>
     [Fact]
     public void TheMilitaryBoardTurnsItsPagesByTen()
     {
@@ -293,12 +305,20 @@ public class AllianceAndRankingTests : ClientAgainstServer
                 LogInAs(string.Format("p{0:d2}", i));
             OpenRanking();
             WaitFor(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem9/Label1", "p10");
+            string[] gold = { "500", "350", "200" };
+            for (int place = 0; place < 3; place++)
+            {
+                Assert.Equal(gold[place], Text(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem" + place + "/Prize/Num"));
+                Assert.Equal("junfei", GameObject.Find(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem" + place + "/Prize/Icon").GetComponent<UISprite>().spriteName);
+            }
+            Assert.False(Shown(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem3/Prize"));
             Assert.NotNull(GameObject.Find(Ranking + "/MidPart/NextPageBtn"));
             Assert.Null(GameObject.Find(Ranking + "/MidPart/FrontPageBtn"));
 
             Click(Ranking + "/MidPart/NextPageBtn");
             WaitFor(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem0/Label1", "p11");
             Assert.Equal("11", Text(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem0/Label0"));
+            Assert.False(Shown(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem0/Prize"));
             Assert.Null(GameObject.Find(Ranking + "/MidPart/MilitaryList/ScrollParent/MilitaryItem1"));
             Assert.Null(GameObject.Find(Ranking + "/MidPart/NextPageBtn"));
 

@@ -339,7 +339,9 @@ public class EvpAndSpaceTests : ClientAgainstServer
         Click(Space + "/StarInfo/Close");
 
         // An hour on: the star (gas, 5 every 100 seconds) has yielded 180. The player's gas store is
-        // full, so the details refuse to collect; the star's own button collects.
+        // full (the shop's refill), so the details refuse to collect; the star's own button collects.
+        TcpRpc.Call(1028, new List<object> { "g2004", 1 });
+        Assert.True(FramesUntil(() => UserData.Instance.GetGas() == CityBuildingCtrl.GetGasTotalCapacity()));
         now += 3600;
         Click(Space + "/Close");
         OpenSpace();

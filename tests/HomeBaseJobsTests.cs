@@ -307,9 +307,31 @@ public class HomeBaseJobsTests : ClientAgainstServer
         Click(Menu + "btn01/Main");
         string capacity = Stretch + "/BuildingInfoPanel/Infos/Capacity/";
         ResourceBuilding store = (ResourceBuilding)Building(MineralStore);
-        Assert.Equal(store.Resources[CapacityType.Mineral] + "/10000", Text(capacity + "Value"));
+        Assert.Equal(store.Resources[CapacityType.Mineral] + "/200000", Text(capacity + "Value"));
         Assert.Equal(string.Empty, Text(capacity + "PlusValue"));
         Assert.Null(GameObject.Find(Stretch + "/BuildingInfoPanel/UpgradeBtn"));
+    }
+
+    /// <summary>The further player's stores hold what he has with room to spare: a minute on, the
+    /// home's crystal is collected, and the shop refills a tenth of the room left.</summary>
+    [Fact]
+    public void AFurtherPlayersStoresHaveRoomToCollectAndRefill()
+    {
+        LogInAs(PlayerStart.Further);
+        Player.Frames(61 * 30);
+        string icon = "/3dUiRoot/3dUiPanel/b1001_03/ResourceCollectionIcon";
+        Assert.True(FramesUntil(() => GameObject.Find(icon) != null));
+        int mineral = UserData.Instance.Mineral;
+        Click(icon);
+        Assert.True(FramesUntil(() => UserData.Instance.Mineral > mineral));
+
+        mineral = UserData.Instance.Mineral;
+        Click(InfoPanel + "/ShopBtn");
+        Click(Stretch + "/CashShopPanel/MidPart/ResBtn");
+        Click(Stretch + "/CashShopPanel/MidPart/ContentLists/ScrollParent/g2001/Front/GetBtn");
+        Confirm();
+        Assert.True(FramesUntil(() => UserData.Instance.Mineral > mineral));
+        Assert.InRange(UserData.Instance.Mineral - mineral, 1, (CityBuildingCtrl.GetMineralTotalCapacity() - mineral) / 10);
     }
 
     [Fact]

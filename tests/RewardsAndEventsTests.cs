@@ -180,6 +180,15 @@ public class RewardsAndEventsTests : ClientAgainstServer
         See("该激活码已经使用过了", Dialog + "/Msg");
         Player.Frames(30);
         Assert.Equal(600, UserData.Instance.Gold);
+        CloseDialog();
+
+        // Crystal, with no crystal store to hold it: as the shop's rewards, none past the stores.
+        int mineral = UserData.Instance.Mineral;
+        GameObject.Find(Cdk + "/CdkInput").GetComponent<UIInput>().value = "ZHIHUIGUAN";
+        Click(Cdk + "/RewardBt");
+        See("兑换成功，获得水晶x5000", Dialog + "/Msg");
+        Player.Frames(30);
+        Assert.Equal(mineral, UserData.Instance.Mineral);
     }
 
     // ---------------------------------------------------------------- events (job 25)

@@ -199,6 +199,12 @@ public class ShopTests : ClientAgainstServer
         Assert.Equal("需要VIP[FF0000]1[-]级!", Tip());
         Player.Frames(60);
         Assert.Equal(500, UserData.Instance.Gold);
+        // The VIP 2 gift's content.
+        Click(Vip + "/GiftDetail/CloseBtn");
+        Click(Vip + "/Base/Right/PayParent/g5002");
+        Assert.Equal("2礼包", Text(Vip + "/GiftDetail/Title/Mark1"));
+        Assert.Equal("紫色图纸", Text(Vip + "/GiftDetail/Prize/VipGiftItem0/Name"));
+        Assert.Equal("x1", Text(Vip + "/GiftDetail/Prize/VipGiftItem0/Num"));
         Click(Vip + "/CloseBtn");
         Assert.False(Shown(Vip));
     }

@@ -278,17 +278,43 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         Assert.Equal("x5000", Text(builder + "/Prize/Info0"));
         Assert.False(Shown(builder + "/PickBtn"));
 
-        string[] types = { "b1003", "b1007", "b1008", "b1010", "b1011", "b1012", "b1013" };
+        string[] types = { "b1003", "b1007", "b1008", "b1010", "b1011", "b1012", "b1004" };
         for (int i = 0; i < types.Length; i++)
             Build(types[i], 2 + 4 * i, 40);
         Assert.True(FramesUntil(() => Shown(builder + "/PickBtn")));
-        int mineral = UserData.Instance.Mineral;
+        // Its crystal fills the crystal store built, and no further (a reward stays within the
+        // stores).
+        int capacity = CityBuildingCtrl.GetMineralTotalCapacity();
+        Assert.InRange(UserData.Instance.Mineral, capacity - 5000 + 1, capacity - 1);
         Click(builder + "/PickBtn");
-        Assert.True(FramesUntil(() => UserData.Instance.Mineral == mineral + 5000));
+        Assert.True(FramesUntil(() => UserData.Instance.Mineral == capacity));
         Assert.False(TaskCtrl.achieveData.ContainsKey("1001"));
         TcpRpc.Call(2101, new List<object> { "1001" });
         Assert.True(FramesUntil(() => Tip() == "成就尚未达成"));
-        Assert.Equal(mineral + 5000, UserData.Instance.Mineral);
+        Assert.Equal(capacity, UserData.Instance.Mineral);
+    }
+
+    /// <summary>The rich man's achievement counts the crystal collected from the mines, not the
+    /// crystal held: none at the start, the home base's output once collected.</summary>
+    [Fact]
+    public void TheCrystalAchievementCountsTheCrystalCollected()
+    {
+        LogInToTheHomeBase();
+        OpenTheTasks();
+        Click(Stretch + "/TaskPanel/LeftPart/AchievementBtn");
+        string rich = Stretch + "/TaskPanel/MidPart/Achievement/ScrollParent/1003";
+        Assert.Equal("0 / 10000", Text(rich + "/Progress"));
+        Click(Stretch + "/TaskPanel/RightPart/CloseBtn");
+
+        Player.Frames(61 * 30);
+        string icon = "/3dUiRoot/3dUiPanel/b1001_01/ResourceCollectionIcon";
+        Assert.True(FramesUntil(() => Shown(icon)));
+        int mineral = UserData.Instance.Mineral;
+        Click(icon);
+        Assert.True(FramesUntil(() => UserData.Instance.Mineral > mineral));
+        OpenTheTasks();
+        Click(Stretch + "/TaskPanel/LeftPart/AchievementBtn");
+        Assert.Equal((UserData.Instance.Mineral - mineral) + " / 10000", Text(rich + "/Progress"));
     }
 
     [Fact]
@@ -378,6 +404,48 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         Assert.True(FramesUntil(() => Cards() == 11));
         Assert.Equal(gold - 220, UserData.Instance.Gold);
         Assert.False(Sent("[1084,"));
+    }
+
+    /// <summary>A super soldier trained from one card of each kind stands in the troop review at
+    /// level 1.</summary>
+    [Fact]
+    public void ATrainedSuperSoldierStandsInTheTroopsAtLevelOne()
+    {
+        LogInToTheHomeBase();
+        Build("b1003", 30, 20);
+        // Cards of earlier research, one of each kind.
+        System.Collections.IDictionary cards = (System.Collections.IDictionary)ServerPlayer("player").GetType().GetField("SuperSoldierCards").GetValue(ServerPlayer("player"));
+        for (int i = 1; i <= 9; i++)
+            cards[i.ToString()] = 1;
+        // The event's cards come with the activity list, asked again.
+        Func<int> lists = () => { lock (traffic) return traffic.FindAll(line => line.Contains("[1026,")).Count; };
+        int before = lists();
+        TcpRpc.Call(1045, new List<object>());
+        Assert.True(FramesUntil(() => lists() > before));
+        Player.Frames(30);
+        OpenTheSuperSoldierEvent();
+        Click(SuperSoldier + "/TrainBtn");
+        Assert.True(FramesUntil(() => UserData.Instance.GetSoldiers().ContainsKey("s021")));
+        Click(SuperSoldier + "/CloseBt");
+
+        Click(InfoPanel + "/MainCtrlBtn");
+        Click(InfoPanel + "/Horizontal/Btn4");
+        string item = null;
+        Assert.True(FramesUntil(() => (item = TroopItemOf("s021")) != null));
+        Assert.Equal("金刚雷神", Text(item + "/Name"));
+        Assert.Equal("Lv 1", Text(item + "/Level"));
+    }
+
+    /// <summary>The troop review's slot of a soldier type, by its icon; null while none shows it.</summary>
+    static string TroopItemOf(string type)
+    {
+        GameObject list = GameObject.Find(Stretch + "/TroopReviewPanel/SoldierList/ScrollParent");
+        if (list == null)
+            return null;
+        foreach (UISprite icon in list.GetComponentsInChildren<UISprite>())
+            if (icon.name == "Icon" && icon.spriteName == type)
+                return UtilUnity.GetFullPath(icon.transform.parent);
+        return null;
     }
 
     [Fact]

@@ -99,6 +99,17 @@ insert into fight_building values
 ('b1021_01','爱国者导弹',500,14.0,3,2,50.0,2.0,4.0,0,60,12.0,3,'e019','m141','m143','m077','e008','','missile01.prefab','[0,3.0,0]','[[0,1.5,0.8]]','','[[0,1,0]]',3,'[0,1,0]',0.2,''),
 ('b1021_02','爱国者导弹',600,15.0,3,2,50.0,2.0,4.0,0,72,12.0,3,'e019','m141','m143','m077','e008','','missile01.prefab','[0,3.0,0]','[[0,1.5,0.8]]','','[[0,1,0]]',3,'[0,1,0]',0.2,'');
 
+-- The stores' third level, which a home base of level 3 allows: room for what a base that can
+-- found an alliance (80000 mineral) holds.
+insert into building values
+('b1004_03','b1004','[0,0,0]','[0,0,0]','[1,1,1]',2,'晶体仓库',3,0.0,0.0,3,3,3,300,'[0,3200,0,0]',1,200000,0,0,0,30,'储存水晶','储存水晶','m150','[]',3.5),
+('b1005_03','b1005','[0,0,0]','[0,0,0]','[1,1,1]',2,'气体储藏库',3,0.0,0.0,3,3,3,300,'[3200,0,0,0]',2,200000,0,0,0,30,'储存气体','储存气体','m150','[]',3.5),
+('b1006_03','b1006','[0,0,0]','[0,0,0]','[1,1,1]',2,'暗物质仓库',3,0.0,0.0,3,3,3,300,'[8000,8000,0,0]',3,20000,0,0,0,30,'储存暗物质','储存暗物质','m150','[]',3.5);
+insert into fight_building values
+('b1004_03','晶体仓库',560,0.0,0,0,0.0,0.0,0.0,0,0,0.0,2,'','','','m077','','','','[0,4.0,0]','','','',0,'[0,1,0]',0.0,''),
+('b1005_03','气体储藏库',560,0.0,0,0,0.0,0.0,0.0,0,0,0.0,2,'','','','m077','','','','[0,4.0,0]','','','',0,'[0,1,0]',0.0,''),
+('b1006_03','暗物质仓库',560,0.0,0,0,0.0,0.0,0.0,0,0,0.0,2,'','','','m077','','','','[0,4.0,0]','','','',0,'[0,1,0]',0.0,'');
+
 -- The newbie guide's battle: one row per grid cell "x_z"; info is a list of units in it, each
 -- [kind (1 building, 2 soldier, 3 scenery), id or asset, animation, position, rotation, scale].
 create table newbie_fight (row_col text primary key, info text);
@@ -171,8 +182,10 @@ create table buff (id integer primary key, buff_type integer, buff_effect intege
 insert into buff values (1,1,2,'["s001","s002"]',1),(2,2,4,'["s011"]',1),(3,3,5,'["s015"]',1),(4,4,2,'["b1016"]',2);
 
 -- Blueprints by quality (1 white to 5 orange): credits got for one, needCredits to exchange one.
+-- 'gold' is no blueprint: the gold (military funds) that the military board shows as a prize.
 create table picture (quanlity text primary key, credits integer, needCredits integer, iconName text, "desc" text);
 insert into picture values ('1',10,100,'p0001','白色图纸'),('2',20,200,'p0002','绿色图纸'),('3',40,400,'p0003','蓝色图纸'),('4',80,800,'p0004','紫色图纸'),('5',160,1600,'p0005','橙色图纸');
+insert into picture values ('gold',0,0,'junfei','军费');
 
 -- Achievements: reward_id lists reward ids, star 1 to 3, amount the count to reach.
 create table achievement (id text primary key, reward_id text, name text, "desc" text, star integer, amount integer);

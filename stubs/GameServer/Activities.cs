@@ -311,7 +311,7 @@ internal sealed partial class GameSession
     }
 
     /// <summary>Gives a reward of the activities: its resources and blueprints (GiveReward), the
-    /// percent of each storage, soldiers and weapon parts. A speed-up, arena fights, helpers or a
+    /// percent of each storage (within the storage, as GiveReward), soldiers and weapon parts. A speed-up, arena fights, helpers or a
     /// builder (cdTime, arenaTimes, yuanbingTimes, builderAmount) are kept by no state of the
     /// stand-in and give nothing.</summary>
     void GiveLoginReward(int id, int now)
@@ -325,10 +325,7 @@ internal sealed partial class GameSession
             for (int i = 0; i < 4 && i < list[0].Length; i++)
                 if (i != 2)
                     add[i] = (int)(double.Parse(list[0][i], System.Globalization.CultureInfo.InvariantCulture) * Storage(i + 1));
-            player.Mineral += add[0];
-            player.Gas += add[1];
-            player.Dark += add[3];
-            PushChange(add[0], add[1], 0, add[3]);
+            AddInStorage(add[0], add[1], add[3]);
         }
         if (extras.TryGetValue("soldierList", out list))
         {

@@ -3,7 +3,9 @@
 // picked once a day by each member) and the troops members give each other: every member asks for
 // troops in the alliance channel of the chat (a message carrying the piece #<JieBing;uid|population>#
 // that the client shows with DonateTroops), others give soldiers of their army from the chat's
-// donation list (call 2041), which walk into the receiver's base (push 1040) and are his.
+// donation list (call 2041), which walk into the receiver's base (push 1040) and are his. Each
+// member online learns a request's progress with it and when troops are given (push 1046: the
+// population received, and what he gave that member, for the chat's n/5).
 // The game's data has no table of check-in packages nor a capacity of the alliance station, so
 // the figures below are the stand-in's own; the packages' rewards are rows of the client's reward
 // table (src/LoginRewardDataRows.cs).
@@ -48,7 +50,7 @@ internal sealed partial class Alliance
 
 internal sealed partial class GameSession
 {
-    const int C_CHECKIN_DONE = 2025, C_CHECKIN_PICKED = 2026, C_CHECKIN_INFO = 2027, C_NEW_DONATE_SOLDIER = 1040;
+    const int C_CHECKIN_DONE = 2025, C_CHECKIN_PICKED = 2026, C_CHECKIN_INFO = 2027, C_NEW_DONATE_SOLDIER = 1040, C_TROOPS_GIVEN = 1046;
     /// <summary>Population a member asks for, for each level of his alliance station, and the
     /// soldiers one member gives another at most (DonateTroopListWnd shows n/5).</summary>
     const int TroopRequestPerStationLevel = 10, MostGivenToOne = 5;
@@ -181,11 +183,30 @@ internal sealed partial class GameSession
             foreach (Player p in a.Members)
             {
                 if (p != player && Received(a, p) < TroopRequestSize(p))
+                {
                     PushChat(player, TroopRequestMessage(p, now));
+                    PushTroopsGiven(a, player, p);
+                }
                 if (Received(a, player) < TroopRequestSize(player))
+                {
                     PushChat(p, TroopRequestMessage(player, now));
+                    PushTroopsGiven(a, p, player);
+                }
             }
         }
+    }
+
+    /// <summary>To a member: the troops of a request, [receiver uid, population received, {the
+    /// member's uid: soldiers he gave the receiver} (empty when he gave none)] (Chat.OnTroopsGiven).</summary>
+    void PushTroopsGiven(Alliance a, Player to, Player receiver)
+    {
+        int given;
+        a.Given.TryGetValue(new KeyValuePair<Player, Player>(to, receiver), out given);
+        Dictionary<string, object> gifts = new Dictionary<string, object>();
+        if (given > 0)
+            gifts[to.Uid.ToString()] = given;
+        foreach (GameSession s in SessionsOf(to))
+            s.Push(C_TROOPS_GIVEN, new List<object> { receiver.Uid, Received(a, receiver), gifts });
     }
 
     [AtHomeBase]
@@ -214,8 +235,9 @@ internal sealed partial class GameSession
     /// <summary>[receiver uid, soldier type, number]: soldiers of the giver's army go to a member
     /// of his alliance who has room for them, at most MostGivenToOne from one giver to one
     /// receiver. The giver's army shrinks (train info); the soldiers walk into the receiver's base
-    /// (push 1040, then his train info) and are his. A tip tells each of them; one tells the giver
-    /// why it cannot be done.</summary>
+    /// (push 1040, then his train info) and are his; every member online learns the request's
+    /// progress (push 1046). A tip tells each of them; one tells the giver why it cannot be
+    /// done.</summary>
     [Call(2041)]
     void GiveTroops(List<object> args, int now)
     {
@@ -262,6 +284,8 @@ internal sealed partial class GameSession
                 {
                     Monitor.Exit(receiver);
                 }
+                foreach (Player m in a.Members)
+                    PushTroopsGiven(a, m, receiver);
             }
         }
         if (refusal != null)

@@ -13,7 +13,8 @@
 // (7, after the fight events 6 that Fights.cs records) is answered by 13 [1 won or 0 lost,
 // seconds fought]: lost when the attackers destroyed half of the base (buildings counted by size
 // times level, as the client counts), won when every attacker fell; a win gives the chapter's
-// resources (resourceMap: mineral, gas, gold, dark matter) and opens the next chapter.
+// resources (resourceMap: mineral, gas, gold, dark matter; within the storage, as every reward)
+// and opens the next chapter.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -213,11 +214,9 @@ internal sealed partial class GameSession
             int[] r = EvpBases()[chapter].Resources;
             player.EvpChapter = chapter;
             player.EvpMax = Math.Max(player.EvpMax, chapter);
-            player.Mineral += r[0];
-            player.Gas += r[1];
+            AddInStorage(r[0], r[1], r[3]);
             player.Gold += r[2];
-            player.Dark += r[3];
-            PushChange(r[0], r[1], r[2], r[3]);
+            PushChange(0, 0, r[2], 0);
         }
         send(TO_EVP_END, new List<object> { win ? 1 : 0, now - evpStart });
         return true;

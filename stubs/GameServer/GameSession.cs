@@ -419,7 +419,10 @@ internal sealed partial class GameSession
         int amount = Math.Min(intervals * perInterval, row.Capacity);
         bool mineral = row.CashProducity > 0;
         if (mineral)
+        {
             player.Mineral += amount;
+            player.MineralCollected += amount;
+        }
         else
             player.Gas += amount;
         b.LastCollect = now;

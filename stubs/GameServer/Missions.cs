@@ -5,7 +5,7 @@
 // the player's state by mission type (BaseMissionGuide.MissionType); a mission that asks for a view
 // to be opened (OpenUi) is done once it is open, since the server sees no views. The achievement
 // table names no type: each of its ids counts what its text says (1001 buildings built, 1002 stages
-// won, 1003 crystal held).
+// won, 1003 crystal collected from the mines).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -360,7 +360,7 @@ internal sealed partial class GameSession
                     if (stars > 0)
                         have++;
                 break;
-            case "1003": have = player.Mineral; break;
+            case "1003": have = player.MineralCollected; break;
         }
         have = Math.Min(have, a.Amount);
         return new[] { have >= a.Amount ? 1 : 0, have, a.Amount };
@@ -435,4 +435,6 @@ internal sealed partial class Player
     /// <summary>Achievements whose reward was picked; the states last sent (null until the client asks).</summary>
     public readonly HashSet<string> AchievementsPicked = new HashSet<string>();
     public Dictionary<string, int[]> AchievementsSent;
+    /// <summary>The crystal collected from the mines in all (achievement 1003).</summary>
+    public int MineralCollected;
 }

@@ -390,8 +390,11 @@ internal static class GameData
                     picture.CommandText = "select quanlity, credits, needCredits from picture";
                     using (SqliteDataReader r = picture.ExecuteReader())
                     {
+                        int quality;
+                        // Blueprints only: the gold row is the military board's prize.
                         while (r.Read())
-                            pictureRows[int.Parse(r.GetString(0))] = new[] { r.GetInt32(1), r.GetInt32(2) };
+                            if (int.TryParse(r.GetString(0), out quality))
+                                pictureRows[quality] = new[] { r.GetInt32(1), r.GetInt32(2) };
                     }
                     SqliteCommand vip = db.CreateCommand();
                     vip.CommandText = "select level, rechargeAmount from vip order by level";

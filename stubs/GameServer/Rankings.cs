@@ -4,8 +4,9 @@
 // money paid (none: the store platform's stand-in never completes a payment) and by fighting power
 // (the client's own scores of soldiers and armed weapons, src/ArmyScoreData.cs and
 // src/WeaponScoreData.cs), in the order they came on equal amounts; alliances by their quarks (none
-// earned yet: in order of founding). The prizes of the top places are the client's own table; the
-// server adds none.
+// earned yet: in order of founding). The prizes of the military board's top places are the gold of
+// the client's own table (src/MilitaryRankPrizeData.cs, the rewardMap's gold), each a row's prize
+// [item "gold" (the picture table's gold row, whose icon the board shows), amount].
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +21,27 @@ internal sealed partial class GameSession
         return new[] { start, count };
     }
 
+    static readonly Regex PrizeRow = new Regex(@"\{\s*(\d+)\s*,\s*new Dictionary<object, object>\(\)\s*\{\s*\{\s*""rewardMap""\s*,\s*new object\[\]\s*\{([^}]*)\}");
+    static Dictionary<int, int> prizeGold;
+
+    /// <summary>The prizes of a place of the military board: [["gold", amount]] for a place of
+    /// the prize table, none for the others.</summary>
+    static List<object> MilitaryPrize(int place)
+    {
+        lock (PrizeRow)
+        {
+            if (prizeGold == null)
+            {
+                prizeGold = new Dictionary<int, int>();
+                string path = GameData.SourceFile("MilitaryRankPrizeData.cs");
+                foreach (Match m in PrizeRow.Matches(path == null ? string.Empty : File.ReadAllText(path)))
+                    prizeGold[int.Parse(m.Groups[1].Value)] = int.Parse(m.Groups[2].Value.Split(',')[2].Trim());
+            }
+        }
+        int gold;
+        return prizeGold.TryGetValue(place, out gold) && gold > 0 ? new List<object> { new List<object> { "gold", gold } } : new List<object>();
+    }
+
     /// <summary>[[own merit, own place, rows from the first place asked, first place, players]], a
     /// row [uid, nickname, merit, alliance id, alliance icon, prizes].</summary>
     void MilitaryRanking(List<object> args)
@@ -32,7 +54,7 @@ internal sealed partial class GameSession
         for (int i = page[0] - 1; i < ranked.Count && i < page[0] - 1 + page[1]; i++)
         {
             Player p = ranked[i];
-            rows.Add(new List<object> { p.Uid.ToString(), p.Nickname, p.Jungong, p.LeagueId >= 0 ? p.LeagueId.ToString() : string.Empty, string.Empty, new List<object>() });
+            rows.Add(new List<object> { p.Uid.ToString(), p.Nickname, p.Jungong, p.LeagueId >= 0 ? p.LeagueId.ToString() : string.Empty, string.Empty, MilitaryPrize(i + 1) });
         }
         Push(1021, new List<object> { new List<object> { player.Jungong, ranked.IndexOf(player) + 1, rows, page[0], ranked.Count } });
     }
@@ -182,7 +204,7 @@ internal sealed partial class GameSession
         else
             side = DefenceSide(look, GeneratedBase(Seed(id), 3 * GameData.Level(player.Exp)), "指挥官" + id, GameData.Level(player.Exp));
         side["jungong"] = other == null ? 0 : other.Jungong;
-        side["vip_level"] = 0;
+        side["vip_level"] = other == null ? 0 : other.VipLevel();
         Push(1027, new List<object> { side });
     }
 }

@@ -2,8 +2,9 @@
 // time-limited and VIP tabs: the client knows them only from the server's list) and their purchase,
 // by the rules that the client shows: a resource good refills a percent of the free storage for the
 // gold that the client works out (price 0 in the list), a reward adds resources only up to the
-// storage. The goods paid with money (the army fee tab, AndroidGoodsData) go through the store
-// platform (Payment.cs), whose stand-in never completes a payment, so the server sells none of them.
+// storage, as every reward does (GiveReward); a VIP gift holds blueprints, which its detail lists.
+// The goods paid with money (the army fee tab, AndroidGoodsData) go through the store platform
+// (Payment.cs), whose stand-in never completes a payment, so the server sells none of them.
 using System;
 using System.Collections.Generic;
 
@@ -40,7 +41,7 @@ internal sealed partial class GameSession
         new Good { Id = "g4001", Type = GoodTimeLimited, Name = "水晶x5000", Desc = "每日限购1次", Icon = "mineral", Price = 20, RewardId = 252, UserLimit = 1 },
         new Good { Id = "g4002", Type = GoodTimeLimited, Name = "天然气x12000", Desc = "每日限购1次", Icon = "gas", Price = 50, RewardId = 484, UserLimit = 1 },
         new Good { Id = "g5001", Type = GoodVip, Name = "VIP1礼包", Desc = "橙色图纸x1", Icon = "picture", Price = 200, RewardId = 248, VipLevel = 1 },
-        new Good { Id = "g5002", Type = GoodVip, Name = "VIP2礼包", Desc = "水晶x15000", Icon = "mineral", Price = 60, RewardId = 480, VipLevel = 2 },
+        new Good { Id = "g5002", Type = GoodVip, Name = "VIP2礼包", Desc = "紫色图纸x1", Icon = "picture", Price = 60, RewardId = 331, VipLevel = 2 },
     };
 
     /// <summary>A good as CashShopInfo reads it: [cooldown end, bought, user limit, sold, server
@@ -138,7 +139,7 @@ internal sealed partial class GameSession
         else if (good.RewardId > 0)
         {
             for (int i = 0; i < amount; i++)
-                GiveRewardInStorage(good.RewardId);
+                GiveReward(good.RewardId);
             if (good.UserLimit > 0)
                 player.GoodsBought[id] = Bought(good) + amount;
         }
@@ -164,9 +165,13 @@ internal sealed partial class GameSession
         player.Dark += dark;
         PushChange(mineral, gas, 0, dark);
     }
+}
 
-    /// <summary>A reward of a good: its resources up to the storage, its gold and blueprints.</summary>
-    void GiveRewardInStorage(int id)
+internal sealed partial class GameSession
+{
+    /// <summary>Gives a reward (LoginRewardData), the shop's or any other: its resources up to the
+    /// storage (AddInStorage), its gold and blueprints.</summary>
+    void GiveReward(int id)
     {
         KeyValuePair<int[], List<int[]>>? reward = SourceTables.Reward(id);
         if (reward == null)
@@ -178,31 +183,6 @@ internal sealed partial class GameSession
             player.Gold += r[2];
             PushChange(0, 0, r[2], 0);
         }
-        foreach (int[] p in reward.Value.Value)
-        {
-            int have;
-            player.Pictures.TryGetValue(p[0], out have);
-            player.Pictures[p[0]] = have + p[1];
-        }
-        if (reward.Value.Value.Count > 0)
-            Push(1053, new List<object> { PicturesJson() });
-    }
-}
-
-internal sealed partial class GameSession
-{
-    /// <summary>Gives a reward (LoginRewardData): its resources and blueprints.</summary>
-    void GiveReward(int id)
-    {
-        KeyValuePair<int[], List<int[]>>? reward = SourceTables.Reward(id);
-        if (reward == null)
-            return;
-        int[] r = reward.Value.Key;
-        player.Mineral += r[0];
-        player.Gas += r[1];
-        player.Gold += r[2];
-        player.Dark += r[3];
-        PushChange(r[0], r[1], r[2], r[3]);
         foreach (int[] p in reward.Value.Value)
         {
             int have;

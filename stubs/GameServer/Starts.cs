@@ -3,7 +3,8 @@
 // "guide-done" the same player with the guide behind him; "further" a player further on: the guide
 // done, a home base of level 3 with the buildings such a base has built (types and numbers within
 // the level-3 limits of src/BuildNumLimitData.cs, sizes and levels from the building table),
-// soldiers of two researched types trained at the barracks, and resources enough for every job.
+// soldiers of two researched types trained at the barracks, and resources enough for every job,
+// within stores (level 3) that hold them with room to spare.
 using System;
 using System.Collections.Generic;
 
@@ -37,12 +38,12 @@ internal static class PlayerStarts
 internal sealed partial class Player
 {
     /// <summary>The buildings of the further-on base besides those a new player has, with their
-    /// levels: a second gas mine and two supply depots, the stores, the barracks, the fusion lab,
-    /// the alliance station, the armoury and two defences.</summary>
+    /// levels: a second gas mine and two supply depots, the stores (level 3, as the gas store),
+    /// the barracks, the fusion lab, the alliance station, the armoury and two defences.</summary>
     static readonly KeyValuePair<string, int>[] FurtherBuildings =
     {
         new KeyValuePair<string, int>("b1002", 2), new KeyValuePair<string, int>("b1003", 2), new KeyValuePair<string, int>("b1003", 2),
-        new KeyValuePair<string, int>("b1004", 2), new KeyValuePair<string, int>("b1006", 1), new KeyValuePair<string, int>("b1007", 2),
+        new KeyValuePair<string, int>("b1004", 3), new KeyValuePair<string, int>("b1006", 3), new KeyValuePair<string, int>("b1007", 2),
         new KeyValuePair<string, int>("b1014", 1), new KeyValuePair<string, int>("b1020", 1), new KeyValuePair<string, int>("b1010", 1),
         new KeyValuePair<string, int>("b1009", 1), new KeyValuePair<string, int>("b1016", 1),
     };
@@ -65,15 +66,15 @@ internal sealed partial class Player
         GuideData = new Dictionary<string, object> { { "finishTime", (long)now } };
     }
 
-    /// <summary>Home base level 3, the new player's mine and store at level 2, the further
-    /// buildings each on the first free cells nearest the home base (a free row around each), the
-    /// first soldier type researched to level 2 and the second (s003, the fusion lab's level 1)
-    /// to level 1 with soldiers of both in the army, some experience, and resources enough for
-    /// every job (founding an alliance takes 80000 mineral).</summary>
+    /// <summary>Home base level 3, the new player's mine at level 2 and store at level 3, the
+    /// further buildings each on the first free cells nearest the home base (a free row around
+    /// each), the first soldier type researched to level 2 and the second (s003, the fusion lab's
+    /// level 1) to level 1 with soldiers of both in the army, some experience, and resources
+    /// enough for every job (founding an alliance takes 80000 mineral), which the stores hold.</summary>
     void MoveFurtherOn(int now)
     {
         foreach (Building b in Buildings.Values)
-            b.Level = b.Type == "b1001" ? 3 : 2;
+            b.Level = b.Type == "b1001" || b.Type == "b1005" ? 3 : 2;
         foreach (KeyValuePair<string, int> kv in FurtherBuildings)
         {
             int size = GameData.Row(kv.Key, kv.Value).Size;

@@ -90,7 +90,7 @@ internal sealed partial class GameSession
         PushActivities(now);
     }
 
-    /// <summary>One card of each kind makes one super soldier.</summary>
+    /// <summary>One card of each kind makes one super soldier, of level 1.</summary>
     [Call(1084)]
     void TrainSuperSoldier(List<object> args, int now)
     {
@@ -107,6 +107,9 @@ internal sealed partial class GameSession
         foreach (string id in cards)
             player.SuperSoldierCards[id]--;
         AddSoldiers(SuperSoldierType, 1);
+        // Its level (1: nothing researches it) goes with the soldiers' levels that the troops show.
+        if (!player.SoldierLevels.ContainsKey(SuperSoldierType))
+            player.SoldierLevels[SuperSoldierType] = 1;
         PushTrainInfo(now);
         PushActivities(now);
     }
