@@ -109,7 +109,7 @@ public class Email
             }
         }
 
-        if (emailType == EmailType.Email)
+        if (emailType == EmailType.Email && IsCanUpdateEmailUI())
         {
             EmailInbox.InitInbox();
         }

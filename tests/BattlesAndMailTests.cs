@@ -1,9 +1,10 @@
 // The battle, mail and chat jobs as the player runs them from the home base of a player further on
 // (soldiers standing at the barracks): a PVE stage won by soldiers put down by taps and its result,
-// the next stage lost by a retreat and fought again; a PVP search, the next base and the fight's
-// report; a fight's replay shared and played back from its report; mails of several types read,
-// an attachment taken once, feedback of a chosen type answered; the chat's invitations. Then the
-// branches of the game's own code that these rest on.
+// the next stage lost by a retreat and fought again, a won stage's stars on the stage screen; a PVP
+// search, the next base and the fight's report; a fight's replay shared and played back from its
+// report; mails of several types read, an attachment taken once, feedback of a chosen type
+// answered, a mail that came while the mail was closed listed when it opens; the chat's
+// invitations. Then the branches of the game's own code that these rest on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,6 +91,28 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Click(Stretch + "/FightDialog/JumpBtn");
         Assert.True(FramesUntil(() => GameObject.Find(Fight + "/autoai") != null && GameObject.Find(Pve) == null));
         Assert.Equal("关卡2", Text(Fight + "/header/fang/username"));
+    }
+
+    [Fact]
+    public void AWonStageShowsItsStarsOnTheStageScreenWhereTheNextIsOpen()
+    {
+        const string Chapter = Stretch + "/FightChoose/main/fb";
+        LogInWithSoldiers();
+        Click(InfoPanel + "/FightBtn");
+        Click(Chapter + "/content/View/fuben0");
+        Click(Stretch + "/FightDialog/JumpBtn");
+        Assert.True(FramesUntil(() => GameObject.Find(Fight + "/autoai") != null));
+        PutSoldiersDown(8);
+        Assert.True(FramesUntil(() => GameObject.Find(Pve + "/Button/Win") != null, 9000));
+
+        // From the result to the stage screen: the stage's three stars, the chapter's count, the
+        // second stage open.
+        Click(Pve + "/Button/Win/FightChoose");
+        Assert.True(FramesUntil(() => GameObject.Find(Chapter + "/star/curstar") != null && Text(Chapter + "/star/curstar") == "3/30"));
+        Assert.Equal("star_01", GameObject.Find(Chapter + "/content/View/fuben0/star/star3").GetComponent<UISprite>().spriteName);
+        Click(Chapter + "/content/View/fuben1");
+        Click(Stretch + "/FightDialog/JumpBtn");
+        Assert.True(FramesUntil(() => GameObject.Find(Fight + "/autoai") != null && Text(Fight + "/header/fang/username") == "关卡2"));
     }
 
     // ---------------------------------------------------------------- job 08: PVP
@@ -244,6 +267,22 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => InboxItem("调查反馈", "调查反馈") != null));
         UICamera.Click(InboxItem("调查反馈", "调查反馈").gameObject);
         Assert.True(FramesUntil(() => Text(Read + "/Content/Label") == "[00ff00]充值没有到账[-]\n[ff0000]您的充值问题已收到，我们会尽快处理。[-]"));
+    }
+
+    [Fact]
+    public void AMailThatCameWhileTheMailWasClosedIsListedWhenItOpens()
+    {
+        LogInWithSoldiers();
+        OpenMail();
+        Click(EmailPanel + "/ClassesBtns/ContactBtn");
+        GameObject.Find(EmailPanel + "/CenterPanel/Feedback/Content").GetComponent<UIInput>().value = "建筑升级太慢";
+        Click(EmailPanel + "/CenterPanel/Feedback/Reply");
+        // Sent, and the mail closed before its answer comes.
+        UICamera.Click(GameObject.Find(Alert + "/BtSure"));
+        UICamera.Click(GameObject.Find(EmailPanel + "/CloseBtn"));
+        Assert.True(FramesUntil(() => Email.EmailsSystem.Count == 2 && GameObject.Find(EmailPanel) == null));
+        OpenMail();
+        Assert.True(FramesUntil(() => InboxItem("调查反馈", "调查反馈") != null));
     }
 
     // ---------------------------------------------------------------- job 15: chat

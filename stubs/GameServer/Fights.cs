@@ -334,6 +334,8 @@ internal sealed partial class GameSession
             player.PveStars[f.Stage] = Math.Max(had, stars);
             if (win)
                 player.PveMax = Math.Max(player.PveMax, f.Stage);
+            // The stage screen takes its stars and the stages open from push 2001 alone.
+            PushPveStages();
             // As PveBattleResult.BattleResultBean takes them: [3] won, [5] stars, [6] the stage
             // fought, [7] the next (the same for the last: "已经是最后一关!"), [8] soldiers left
             // for another fight (1) or none (0); [4] the experience gained.
