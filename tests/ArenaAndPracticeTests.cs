@@ -1,10 +1,10 @@
 // The arena and the practice fights as the player meets them: the arena sign's top ten, the arena
 // screen with the player's place and the opponents above, the ranking's pages, buying fights, the
-// day's reward taken once, an arena fight to its result; the teaching lessons lost and won, the
-// exercise against the player's own base, and a challenge taken from another player's invitation
-// in the chat. The other players log in as their clients do, through the account server's
-// platform sign-in and the game server's login on a socket of their own (OtherPlayer), and send
-// what their clients send.
+// day's reward taken once, an arena fight to its result and the hall of fame after it; the teaching
+// lessons lost and won, the exercise against the player's own base, and a challenge taken from
+// another player's invitation in the chat, its replay shared and played. The other players log in
+// as their clients do, through the account server's platform sign-in and the game server's login
+// on a socket of their own (OtherPlayer), and send what their clients send.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -238,7 +238,7 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
     }
 
     [Fact]
-    public void AnArenaFightWonTakesTheOpponentsPlaceAndIsReported()
+    public void AnArenaFightWonTakesTheOpponentsPlaceInTheArenaAndTheHallOfFameAndIsReported()
     {
         Other("bob");
         LogInToTheHomeBase();
@@ -269,6 +269,22 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
         Assert.Equal("[51A3FF]您挑战了排名为 1 的[-] [FDE989]bob[-][51A3FF] , [-][51A3FF]挑战成功[-][51A3FF] , 排名[-] [FDE989]上升[-] [51A3FF]到[-] [FDE989]1",
             Text(Arena + "/arena_zhanbao/content/item0/label"));
         CloseTheArena();
+
+        // The hall of fame, whose lists come with the next login's activities: the arena's list
+        // in its new places.
+        LoginActivity.activityBeans.Clear();
+        Main.ClearUserData();
+        Main.ClearSceneMain(true);
+        Player.Reset();
+        BootScene.Build();
+        LogInToTheHomeBase();
+        Assert.True(FramesUntil(() => LoginActivity.activityBeans.ContainsKey("8")));
+        Click(InfoPanel + "/HuodongBtn");
+        Click(Stretch + "/LoginActivityPanel/Normal/Activity/8");
+        const string Fame = Stretch + "/RankingPanel/MidPart/FamouseList";
+        Click(Fame + "/Left/ArenaBtn");
+        Assert.Equal("player", Text(Fame + "/Right/ScrollParent/Famouse0/Label1"));
+        Assert.Equal("bob", Text(Fame + "/Right/ScrollParent/Famouse1/Label1"));
     }
 
     [Fact]
@@ -422,7 +438,7 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
     }
 
     [Fact]
-    public void AChallengeTakenFromTheChatFightsTheInvitersBaseToItsResult()
+    public void AChallengeTakenFromTheChatFightsTheInvitersBaseToItsResultWhoseReplayIsShared()
     {
         OtherPlayer bob = Other("bob");
         LogInToTheHomeBase();
@@ -440,8 +456,7 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
         Assert.True(Shown(Stretch + "/PvpBattleResult/Detail/Win"));
         Assert.Equal("x10", Text(Stretch + "/PvpBattleResult/xiaohao/SoldierList/0/Count"));
         Assert.Equal("0", Text(Stretch + "/PvpBattleResult/Detail/Res/Crystal"));
-        Click(Stretch + "/PvpBattleResult/Button/Win/Home");
-        Assert.True(FramesUntil(() => FightCtrl.instance == null && Shown(InfoPanel)));
+        ShareAndReplayFromTheChat("Win");
     }
 
     [Fact]

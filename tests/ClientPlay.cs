@@ -90,6 +90,33 @@ public abstract class ClientAgainstServer : IDisposable
         Player.Frames(30);
     }
 
+    /// <summary>From a fight's result, once its replay is uploaded: the share, the way home, and the
+    /// replay played to its end from the shared link in the world chat.</summary>
+    protected static void ShareAndReplayFromTheChat(string outcome)
+    {
+        string result = Stretch + "/PvpBattleResult/Button/" + outcome;
+        Assert.True(ClientPlay.FramesUntil(() => ClientPlay.Shown(result + "/Share/label") && ClientPlay.Text(result + "/Share/label") == "分享战况", 3000));
+        Click(result + "/Share");
+        Click(result + "/Home");
+        Assert.True(ClientPlay.FramesUntil(() => ClientPlay.Shown(InfoPanel + "/ChatBtn") && !FightCtrl.IsFighting()));
+        Click(InfoPanel + "/ChatBtn");
+        GameObject link = null;
+        Assert.True(ClientPlay.FramesUntil(() =>
+        {
+            GameObject chat = GameObject.Find(Stretch + "/Chat/Middle/ContentLists/WorldScrollParent/Content");
+            foreach (Transform t in chat == null ? new Transform[0] : chat.GetComponentsInChildren<Transform>())
+                if (t.name == "RichtextBtnFour")
+                    link = t.gameObject;
+            return link != null;
+        }), "no replay shared in the chat");
+        UICamera.Click(link);
+        const string Replay = "/TopUIRoot/Camera/Stretch/StretchPanel/ReplayPanel";
+        Assert.True(ClientPlay.FramesUntil(() => ClientPlay.Shown(Replay + "/ProgressBar") && !ClientPlay.Shown(Replay + "/Loading")));
+        Assert.True(ClientPlay.FramesUntil(() => ClientPlay.Shown(Replay + "/Finish/Btn")));
+        Click(Replay + "/Finish/Btn");
+        Assert.True(ClientPlay.FramesUntil(() => ClientPlay.Shown(InfoPanel + "/FightBtn")));
+    }
+
     protected static void LogInToTheHomeBase()
     {
         Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");

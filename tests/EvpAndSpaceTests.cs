@@ -1,7 +1,7 @@
 // The space fortress (EVP) and space as the player further on reaches them: the event button and
 // the lobby, a chapter fought to its end, repairs bought during one; the star systems map, the
-// space panel, a star won by a fight, held, collected and given up, another player's star taken,
-// transmit points bought. The server's clock is set to a Wednesday (the event runs Monday to
+// space panel, a star won by a fight, held, collected and given up, another player's star taken
+// and the fight's replay shared and played, transmit points bought. The server's clock is set to a Wednesday (the event runs Monday to
 // Friday) and moved on where an hour must pass.
 using System;
 using System.Collections.Generic;
@@ -362,7 +362,7 @@ public class EvpAndSpaceTests : ClientAgainstServer
     }
 
     [Fact]
-    public void AnotherPlayersStarIsTakenWithWhatItYielded()
+    public void AnotherPlayersStarIsTakenWithWhatItYieldedAndTheFightsReplayShared()
     {
         // The first player takes star 1 and holds it for an hour.
         LogInToTheHomeBase();
@@ -393,7 +393,7 @@ public class EvpAndSpaceTests : ClientAgainstServer
         AttackStar(1, 15);
         Assert.True(FramesUntil(() => Shown(Stretch + "/PvpBattleResult/Button/Win/Home"), 12000));
         Assert.True(FramesUntil(() => Text(Stretch + "/PvpBattleResult/Detail/Res/Gas") == "180"));
-        HomeFromTheResult("Win");
+        ShareAndReplayFromTheChat("Win");
         OpenSpace();
         Assert.Equal("rival", Text(Space + "/Stars/star_1/Name"));
     }

@@ -3,7 +3,8 @@
 // 2036 with his uid, a link in every open chat); one who takes it (message 13 [inviter's uid]) attacks the inviter's base, answered by 10 [inviter's uid, own army, the base, battle id].
 // A challenge robs nothing and loses no soldier ("约战战斗，不会有资源损失"); its end (message 7,
 // which Fights.cs hands to EndChallengeFight) is answered by 11 [soldiers sent by type, won, share
-// destroyed in percent]. The teaching fights and the exercise run in the client alone.
+// destroyed in percent], and a battle report in both players' mail (Reports.cs), whose replay may
+// be shared. The teaching fights and the exercise run in the client alone.
 using System;
 using System.Collections.Generic;
 
@@ -44,7 +45,11 @@ internal sealed partial class GameSession
             return false;
         challengeFight = null;
         double share = DestroyedShare(f);
-        send(TO_CHALLENGE_END, new List<object> { SentSoldiers(f), share >= 0.5 ? 1 : 0, (int)Math.Round(100 * share) });
+        bool win = share >= 0.5;
+        int percent = (int)Math.Round(100 * share);
+        // Its battle report (Reports.cs) keeps the replay that the result shares.
+        WriteFightReport(player, f.Opponent, f.OpponentId, f.Opponent.Nickname, f.BattleId, win, win ? 1 : 0, percent, 0, 0, 0, 0, SentSoldiers(f), now);
+        send(TO_CHALLENGE_END, new List<object> { SentSoldiers(f), win ? 1 : 0, percent });
         return true;
     }
 

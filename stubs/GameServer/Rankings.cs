@@ -111,18 +111,20 @@ internal sealed partial class GameSession
     }
 
     /// <summary>The hall of fame's lists: military merit (8), fighting power (20), the arena in its
-    /// order (22, as Arena.cs ranks: in the order players came) and money paid (23), each
+    /// order (22, Arena.cs's ranking) and money paid (23), each
     /// [uid, figure, nickname] ([uid, nickname] for the arena).</summary>
     [Activity]
     void HallOfFame(Dictionary<string, object> list, int now)
     {
-        List<Player> all = server.accounts.AllPlayers();
+        List<Player> arena;
+        lock (ArenaLock)
+            arena = ArenaOrder();
         list["8"] = ActivityEntry(now, 21, "军功榜", "军衔提升：按军功排名", FameList("按军功排名，军功越高排名越前",
             RankedBy(p => p.Jungong), p => new List<object> { p.Uid, p.Jungong, p.Nickname }));
         list["20"] = ActivityEntry(now, 22, "战神榜", "按战斗力排名", FameList("按战斗力排名：士兵和已装备武器的战斗力之和",
             RankedBy(FightingPower), p => new List<object> { p.Uid, FightingPower(p), p.Nickname }));
         list["22"] = ActivityEntry(now, 23, "竞技场霸主", "竞技场排名", FameList("竞技场排名",
-            all, p => new List<object> { p.Uid, p.Nickname }));
+            arena, p => new List<object> { p.Uid, p.Nickname }));
         list["23"] = ActivityEntry(now, 24, "土豪集结号", "按充值排名", FameList("按充值金额排名",
             RankedBy(p => p.ChargedAmount), p => new List<object> { p.Uid, p.ChargedAmount, p.Nickname }));
     }

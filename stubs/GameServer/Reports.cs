@@ -54,9 +54,10 @@ internal sealed partial class GameSession
 
     /// <summary>Writes the report of a fight's end into the attacker's mail and, when the defender
     /// is a player, into his (who may then strike back), and tells both their new mail if they are
-    /// on line. Any fight against a base ends so (the arena too): attacker, defender (null for a
-    /// base of no player, named by defenderId and defenderName), won, stars, share destroyed in
-    /// percent, resources robbed, merit won, soldiers sent (type to number).</summary>
+    /// on line. Any fight against a base ends so (the arena, a fight for another player's star and
+    /// a challenge too): attacker, defender (null for a base of no player, named by defenderId and
+    /// defenderName), won, stars, share destroyed in percent, resources robbed, merit won, soldiers
+    /// sent (type to number).</summary>
     internal void WriteFightReport(Player attacker, Player defender, string defenderId, string defenderName, string battleId, bool win, int stars,
         int percent, int cash, int mine, int dark, int merit, Dictionary<string, object> soldiers, int now)
     {

@@ -13,7 +13,8 @@
 // crystal, gas, dark matter taken, percent destroyed]: half the base destroyed (buildings counted
 // by size times level, as the client counts) wins the star, with what it yielded since its holder
 // last collected; a player holds one star (SpaceConsts.MAX_OCCUPY), so the one he held before is
-// given up. Soldiers that fell are lost.
+// given up. Soldiers that fell are lost. A fight for another player's star ends in a battle report
+// in both players' mail (Reports.cs), whose replay may be shared.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -319,6 +320,10 @@ internal sealed partial class GameSession
             PushChange(got[0], got[1], 0, got[2]);
             PushStar(row);
         }
+        // A fight for another player's star ends in a battle report, as any fight against his base
+        // (Reports.cs): its replay is kept and may be shared.
+        if (starHolder != null)
+            WriteFightReport(player, starHolder, f.OpponentId, starHolder.Nickname, f.BattleId, win, win ? 1 : 0, percent, got[0], got[1], got[2], 0, deployed, now);
         starHolder = null;
         send(TO_KUANGZHAN_END, new List<object> { deployed, win ? 1 : 0, got[0], got[1], got[2], percent });
         return true;
