@@ -2,9 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// Strikes one soldier at the soldier's attack pace while it stays within reach (attack radius plus
-/// the target's body radius). An enemy loses the attack value for its layer (air or ground) cut by
-/// defence and the counter factor (FightUtil.GetSoldier2SoldierAttack); a doctor's target on its own
-/// side is healed by that value instead. Ends when the target dies, is fully healed or gets away.
+/// the target's body radius) or in the soldier's attack sensor, which the orders that strike what
+/// the sensor holds (GuardOrder, GuardDefenseOrder) go by: the sensor feels the target's collider,
+/// which may reach a little farther than its body radius. An enemy loses the attack value for its
+/// layer (air or ground) cut by defence and the counter factor (FightUtil.GetSoldier2SoldierAttack);
+/// a doctor's target on its own side is healed by that value instead. Ends when the target dies, is
+/// fully healed or gets away.
 /// </summary>
 public class AttackSoldierAction : Action
 {
@@ -32,7 +35,7 @@ public class AttackSoldierAction : Action
             return;
         }
         float dist = (targetSoldier.GetV2Pos() - soldier.GetV2Pos()).magnitude;
-        if (dist > soldier.AttackRadius + targetSoldier.BodyRadius)
+        if (dist > soldier.AttackRadius + targetSoldier.BodyRadius && !soldier.InAttackRange(targetSoldier))
         {
             End();
             return;

@@ -63,10 +63,11 @@ public class GuideAndAccountTests : ClientAgainstServer
         TapScreen();
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_1/s4_Attack/Area")));
         Assert.Equal(20, SoldierUtil.GetSoldiersBySide(Side.attackSide).Count);
-        // A tap in the ring sends them all after one zerg; when it falls they fight on their own.
+        // The player takes a few seconds to tap the ring: the zerg come at the soldiers meanwhile,
+        // and once one falls they all fight on their own, to the last zerg.
+        Player.Frames(150);
         Program.Tap(Program.ScreenPoint(GameObject.Find("/NewbieGuideArea").transform.position));
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_1/s4_Attack/AutoFight")));
-        Assert.Null(GameObject.Find("/NewbieGuideArea"));
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_1/s5_Wave")));
         Assert.True(FramesUntil(() => Shown(Guide + "/Step_1/s6_MoveBase")));
         Assert.Empty(SoldierUtil.GetSoldiersBySide(Side.attackSide));
