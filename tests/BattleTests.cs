@@ -5,10 +5,20 @@ using UnityEngine;
 /// Battle rules through Soldier, its orders and actions, the deploy manager and the rob manager.
 /// The fight controller is present but inactive: Tick runs the fight frames as FightCtrl.SCUpdate
 /// does, so the number of frames is exact.
-public class BattleTests
+public class BattleTests : System.IDisposable
 {
     const string TYPE = "s900";
     const string DOCTOR = "s002";
+
+    // The game's own medic row, which the tests' doctor takes the place of while a test runs.
+    readonly object gameDoctorRow = ArmyNatureData.GetData()[DOCTOR + "_01"];
+
+    /// <summary>The soldier table is the game's, read by the tests that follow (the research panel
+    /// shows the medic's top level from it): the game's own medic row comes back.</summary>
+    public void Dispose()
+    {
+        ArmyNatureData.GetData()[DOCTOR + "_01"] = gameDoctorRow;
+    }
 
     // speed 3 units/s, hits 10 every 0.5 s within 2 units, 4 population
     static void FillSoldierTable()
