@@ -201,11 +201,7 @@ internal sealed partial class GameSession
             Push(1019, new List<object> { 0 });
             return;
         }
-        player.Mineral += reward[0];
-        player.Gas += reward[1];
-        player.Dark += reward[2];
-        player.Gold += reward[3];
-        PushChange(reward[0], reward[1], reward[3], reward[2]);
+        GiveResources(reward[0], reward[1], reward[3], reward[2]);
         Push(1019, new List<object> { 1 });
     }
 

@@ -99,13 +99,9 @@ internal sealed partial class GameSession
         int gas = m.Accessory.TryGetValue("mine", out v) ? v : 0;
         int gold = m.Accessory.TryGetValue("gold", out v) ? v : 0;
         int dark = m.Accessory.TryGetValue("dark", out v) ? v : 0;
-        player.Mineral += mineral;
-        player.Gas += gas;
-        player.Gold += gold;
-        player.Dark += dark;
+        GiveResources(mineral, gas, gold, dark);
         m.Read = true;
         m.AccessoryPicked = true;
-        PushChange(mineral, gas, gold, dark);
         Push(C_EMAIL_INFO, new List<object> { MailJson(m) });
     }
 

@@ -133,14 +133,12 @@ internal sealed partial class GameSession
         Push(2008, new List<object> { all });
     }
 
-    /// <summary>Gives a mission's reward: resources, experience, soldiers.</summary>
+    /// <summary>Gives a mission's reward: resources (up to the storage, as every reward), experience,
+    /// soldiers.</summary>
     void Reward(int mineral, int gas, int gold, int exp, string soldierType, int soldiers, int now)
     {
-        player.Mineral += mineral;
-        player.Gas += gas;
-        player.Gold += gold;
+        GiveResources(mineral, gas, gold, 0);
         player.Exp += exp;
-        PushChange(mineral, gas, gold, 0);
         PushUserData();
         if (!string.IsNullOrEmpty(soldierType) && soldiers > 0)
         {

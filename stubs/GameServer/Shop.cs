@@ -177,12 +177,7 @@ internal sealed partial class GameSession
         if (reward == null)
             return;
         int[] r = reward.Value.Key;
-        AddInStorage(r[0], r[1], r[3]);
-        if (r[2] != 0)
-        {
-            player.Gold += r[2];
-            PushChange(0, 0, r[2], 0);
-        }
+        GiveResources(r[0], r[1], r[2], r[3]);
         foreach (int[] p in reward.Value.Value)
         {
             int have;
@@ -191,5 +186,16 @@ internal sealed partial class GameSession
         }
         if (reward.Value.Value.Count > 0)
             Push(1053, new List<object> { PicturesJson() });
+    }
+
+    /// <summary>A reward's resources up to the storage (AddInStorage), and its gold.</summary>
+    void GiveResources(int mineral, int gas, int gold, int dark)
+    {
+        AddInStorage(mineral, gas, dark);
+        if (gold != 0)
+        {
+            player.Gold += gold;
+            PushChange(0, 0, gold, 0);
+        }
     }
 }
