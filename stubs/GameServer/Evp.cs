@@ -214,9 +214,7 @@ internal sealed partial class GameSession
             int[] r = EvpBases()[chapter].Resources;
             player.EvpChapter = chapter;
             player.EvpMax = Math.Max(player.EvpMax, chapter);
-            AddInStorage(r[0], r[1], r[3]);
-            player.Gold += r[2];
-            PushChange(0, 0, r[2], 0);
+            GiveResources(r[0], r[1], r[2], r[3]);
         }
         send(TO_EVP_END, new List<object> { win ? 1 : 0, now - evpStart });
         return true;
