@@ -325,7 +325,7 @@ internal sealed partial class GameSession
             for (int i = 0; i < 4 && i < list[0].Length; i++)
                 if (i != 2)
                     add[i] = (int)(double.Parse(list[0][i], System.Globalization.CultureInfo.InvariantCulture) * Storage(i + 1));
-            AddInStorage(add[0], add[1], add[3]);
+            AddInStorage(add[0], add[1], 0, add[3]);
         }
         if (extras.TryGetValue("soldierList", out list))
         {

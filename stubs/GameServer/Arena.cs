@@ -201,7 +201,7 @@ internal sealed partial class GameSession
             Push(1019, new List<object> { 0 });
             return;
         }
-        GiveResources(reward[0], reward[1], reward[3], reward[2]);
+        AddInStorage(reward[0], reward[1], reward[3], reward[2]);
         Push(1019, new List<object> { 1 });
     }
 

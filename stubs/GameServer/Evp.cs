@@ -214,7 +214,7 @@ internal sealed partial class GameSession
             int[] r = EvpBases()[chapter].Resources;
             player.EvpChapter = chapter;
             player.EvpMax = Math.Max(player.EvpMax, chapter);
-            GiveResources(r[0], r[1], r[2], r[3]);
+            AddInStorage(r[0], r[1], r[2], r[3]);
         }
         send(TO_EVP_END, new List<object> { win ? 1 : 0, now - evpStart });
         return true;

@@ -207,7 +207,7 @@ internal sealed partial class GameSession
         SettleCompassMonth(now);
         if (!Pay(new[] { 0, 0, CompassGold * count, 0 }, 0))
             return;
-        AddInStorage(0, CompassGas * count, 0);
+        AddInStorage(0, CompassGas * count, 0, 0);
         List<int> drawn = new List<int>();
         for (int i = 0; i < count; i++)
         {

@@ -99,7 +99,7 @@ internal sealed partial class GameSession
         int gas = m.Accessory.TryGetValue("mine", out v) ? v : 0;
         int gold = m.Accessory.TryGetValue("gold", out v) ? v : 0;
         int dark = m.Accessory.TryGetValue("dark", out v) ? v : 0;
-        GiveResources(mineral, gas, gold, dark);
+        AddInStorage(mineral, gas, gold, dark);
         m.Read = true;
         m.AccessoryPicked = true;
         Push(C_EMAIL_INFO, new List<object> { MailJson(m) });

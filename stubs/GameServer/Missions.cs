@@ -137,7 +137,7 @@ internal sealed partial class GameSession
     /// soldiers.</summary>
     void Reward(int mineral, int gas, int gold, int exp, string soldierType, int soldiers, int now)
     {
-        GiveResources(mineral, gas, gold, 0);
+        AddInStorage(mineral, gas, gold, 0);
         player.Exp += exp;
         PushUserData();
         if (!string.IsNullOrEmpty(soldierType) && soldiers > 0)

@@ -134,7 +134,7 @@ internal sealed partial class GameSession
         if (good.Type == GoodResource)
         {
             // One refill, whatever the amount asked (the shop asks for one).
-            AddInStorage(good.ResType == 1 ? refill[0] : 0, good.ResType == 2 ? refill[0] : 0, good.ResType == 3 ? refill[0] : 0);
+            AddInStorage(good.ResType == 1 ? refill[0] : 0, good.ResType == 2 ? refill[0] : 0, 0, good.ResType == 3 ? refill[0] : 0);
         }
         else if (good.RewardId > 0)
         {
@@ -154,16 +154,18 @@ internal sealed partial class GameSession
     }
 
     /// <summary>Adds resources up to their storage (what is held past it already stays), as the
-    /// client warns before a buy (您的晶体仓库不足,有可能无法获得资源).</summary>
-    void AddInStorage(int mineral, int gas, int dark)
+    /// client warns before a buy (您的晶体仓库不足,有可能无法获得资源), and gold, which no
+    /// storage holds: every reward's resources and gold.</summary>
+    void AddInStorage(int mineral, int gas, int gold, int dark)
     {
         mineral = Math.Max(0, Math.Min(mineral, Storage(1) - player.Mineral));
         gas = Math.Max(0, Math.Min(gas, Storage(2) - player.Gas));
         dark = Math.Max(0, Math.Min(dark, Storage(3) - player.Dark));
         player.Mineral += mineral;
         player.Gas += gas;
+        player.Gold += gold;
         player.Dark += dark;
-        PushChange(mineral, gas, 0, dark);
+        PushChange(mineral, gas, gold, dark);
     }
 }
 
@@ -177,7 +179,7 @@ internal sealed partial class GameSession
         if (reward == null)
             return;
         int[] r = reward.Value.Key;
-        GiveResources(r[0], r[1], r[2], r[3]);
+        AddInStorage(r[0], r[1], r[2], r[3]);
         foreach (int[] p in reward.Value.Value)
         {
             int have;
@@ -186,16 +188,5 @@ internal sealed partial class GameSession
         }
         if (reward.Value.Value.Count > 0)
             Push(1053, new List<object> { PicturesJson() });
-    }
-
-    /// <summary>A reward's resources up to the storage (AddInStorage), and its gold.</summary>
-    void GiveResources(int mineral, int gas, int gold, int dark)
-    {
-        AddInStorage(mineral, gas, dark);
-        if (gold != 0)
-        {
-            player.Gold += gold;
-            PushChange(0, 0, gold, 0);
-        }
     }
 }
