@@ -202,13 +202,30 @@ public class AllianceAndRankingTests : ClientAgainstServer
             Click(ChatPanel + "/Middle/ClassesBtns/LianmengBtn");
             Assert.Equal("指挥官还未加入联盟!", TipText());
             Click(ChatPanel + "/Middle/CloseBtn");
+            OpenAlliance();
+            WaitFor(Mid + "/Alliance List/List/Alliance Item 1/Name", "银河联盟");
+            Click(Mid + "/Alliance List/List/Alliance Item 1/ApplyBtn");
+            CloseAlliance();
 
-            // The founder is alone again, with the soldier given to her.
+            // The founder is alone again, with the soldier given to her, and lets him in again.
             LogInAs("alice");
             OpenAlliance();
             WaitFor(Mid + "/Alliance Info/Infos/Members/Value", "1/30");
             Assert.Equal(11, (int)UserData.Instance.GetSoldiers()["s001"]);
+            Click(AllianceMain + "/LeftPart/RequestBtn");
+            WaitFor(Mid + "/Request List/List/Alliance Request Item 0/Name", "bob");
+            Click(Mid + "/Request List/List/Alliance Request Item 0/ApproveBtn");
+            Assert.True(FramesUntil(() => GameObject.Find(Mid + "/Request List/List/Alliance Request Item 0") == null));
             CloseAlliance();
+
+            // Back in, his gifts to her count from none again.
+            LogInAs("bob");
+            Click(InfoPanel + "/ChatBtn");
+            Click(ChatPanel + "/Middle/ClassesBtns/LianmengBtn");
+            Assert.True(FramesUntil(() => TroopRequestOf(alice) != null));
+            Click(UtilUnity.GetFullPath(TroopRequestOf(alice).Find("DonateBtn")));
+            WaitFor(ChatPanel + "/TroopDonateListPanel/Icons/s001/Num", "9");
+            Assert.Equal("0/5", Text(ChatPanel + "/TroopDonateListPanel/Time"));
         });
     }
 

@@ -157,6 +157,11 @@ public class GuideAndAccountTests : ClientAgainstServer
         Assert.Equal("1001", MainSceneAccesories.Instance.CurrentTaskEntity.MissionId);
         Assert.False(Shown(InfoPanel));
         Assert.Equal("兵营", Text(Stretch + "/TrainPanel/Title/Name"));
+        // The supply depot gives the mission's five machine-gunners room.
+        for (int i = 0; i < 5; i++)
+            Click(Stretch + "/TrainPanel/SoldierList/AddSoldierItem0");
+        Assert.True(FramesUntil(() => Text(Stretch + "/TrainPanel/TrainList/Item0/Num") == "[b]X [FF0000]5"));
+        Assert.Equal("5/20", Text(Stretch + "/TrainPanel/Population/Num"));
         Click(Stretch + "/TrainPanel/CloseBtn");
         Assert.True(Shown(InfoPanel));
 

@@ -185,7 +185,6 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         Assert.False(Shown(MainTaskPanel));
 
         Build("b1007", 30, 20);
-        Build("b1004", 34, 20);
         BuildingBase barracks = CityBuildingCtrl.Instance.TypedBuildings["b1007"][0];
         TcpRpc.Call(1012, new List<object> { barracks.Uid, "s001", 5 });
         TcpRpc.Call(1014, new List<object> { barracks.Uid });
@@ -193,12 +192,11 @@ public class WeaponsAndTasksTests : ClientAgainstServer
 
         Click(InfoPanel + "/Horizontal/Btn7");
         Assert.Equal("领取奖励", Text(MainTaskPanel + "/TaskItem/GuideBtn/Label"));
-        // Its crystal fills the crystal store, and no further (a reward stays within the stores).
-        int capacity = CityBuildingCtrl.GetMineralTotalCapacity();
-        Assert.InRange(UserData.Instance.Mineral, capacity - 1000 + 1, capacity - 1);
+        // Its crystal comes whole: with no crystal store, the crystal is not full.
+        int mineral = UserData.Instance.Mineral;
         Click(MainTaskPanel + "/TaskItem/GuideBtn");
         Assert.True(FramesUntil(() => Text(MainTaskPanel + "/TaskItem/Name") == "【剧情关卡】通关关卡-初生的巢穴"));
-        Assert.Equal(capacity, UserData.Instance.Mineral);
+        Assert.True(FramesUntil(() => UserData.Instance.Mineral == mineral + 1000));
         Assert.Equal("指引我", Text(MainTaskPanel + "/TaskItem/GuideBtn/Label"));
         Click(MainTaskPanel + "/CloseBtn");
     }

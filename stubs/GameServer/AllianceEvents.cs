@@ -197,14 +197,13 @@ internal sealed partial class GameSession
     }
 
     /// <summary>To a member: the troops of a request, [receiver uid, population received, {the
-    /// member's uid: soldiers he gave the receiver} (empty when he gave none)] (Chat.OnTroopsGiven).</summary>
+    /// member's uid: soldiers he gave the receiver, 0 when none, so that the client forgets
+    /// what the server forgot}] (Chat.OnTroopsGiven).</summary>
     void PushTroopsGiven(Alliance a, Player to, Player receiver)
     {
         int given;
         a.Given.TryGetValue(new KeyValuePair<Player, Player>(to, receiver), out given);
-        Dictionary<string, object> gifts = new Dictionary<string, object>();
-        if (given > 0)
-            gifts[to.Uid.ToString()] = given;
+        Dictionary<string, object> gifts = new Dictionary<string, object> { { to.Uid.ToString(), given } };
         foreach (GameSession s in SessionsOf(to))
             s.Push(C_TROOPS_GIVEN, new List<object> { receiver.Uid, Received(a, receiver), gifts });
     }

@@ -86,7 +86,7 @@ internal sealed partial class GameSession
     /// as CityBuildingCtrl counts it).</summary>
     int Storage(int resType)
     {
-        string type = resType == 1 ? "b1004" : resType == 2 ? "b1005" : "b1006";
+        string type = StoreType(resType);
         int total = 0;
         foreach (Building b in player.Buildings.Values)
         {
@@ -95,6 +95,22 @@ internal sealed partial class GameSession
                 total += row.Capacity;
         }
         return total;
+    }
+
+    static string StoreType(int resType)
+    {
+        return resType == 1 ? "b1004" : resType == 2 ? "b1005" : "b1006";
+    }
+
+    /// <summary>The room for a resource: what its stores hold less what is held; a player with no
+    /// store of its kind has room for any amount, as the client counts such a resource as not
+    /// full (ResourceBuilding.IsMineralFull, IsGasFull, IsDarkMatterFull).</summary>
+    int Room(int resType, int held)
+    {
+        foreach (Building b in player.Buildings.Values)
+            if (b.Type == StoreType(resType))
+                return Storage(resType) - held;
+        return int.MaxValue;
     }
 
     /// <summary>What a refill good fills and its gold, as the client works them out (CashShop.GetResNum,
@@ -153,14 +169,14 @@ internal sealed partial class GameSession
         PushGoods(now);
     }
 
-    /// <summary>Adds resources up to their storage (what is held past it already stays), as the
-    /// client warns before a buy (您的晶体仓库不足,有可能无法获得资源), and gold, which no
+    /// <summary>Adds resources up to their storage (what is held past it already stays; no store
+    /// of a kind cuts nothing of it), as the client warns before a buy (您的晶体仓库不足,有可能无法获得资源), and gold, which no
     /// storage holds: every reward's resources and gold.</summary>
     void AddInStorage(int mineral, int gas, int gold, int dark)
     {
-        mineral = Math.Max(0, Math.Min(mineral, Storage(1) - player.Mineral));
-        gas = Math.Max(0, Math.Min(gas, Storage(2) - player.Gas));
-        dark = Math.Max(0, Math.Min(dark, Storage(3) - player.Dark));
+        mineral = Math.Max(0, Math.Min(mineral, Room(1, player.Mineral)));
+        gas = Math.Max(0, Math.Min(gas, Room(2, player.Gas)));
+        dark = Math.Max(0, Math.Min(dark, Room(3, player.Dark)));
         player.Mineral += mineral;
         player.Gas += gas;
         player.Gold += gold;

@@ -55,8 +55,10 @@ internal sealed partial class Player
         if (start == PlayerStart.New)
         {
             // The barracks where the guide's first mission (1001) trains its machine-gunners, below
-            // the home base, a free row between them.
+            // the home base, a free row between them, and a supply depot of level 1 on its left
+            // (a free column between them), which gives them room.
             AddBuilding("b1007", 1, 20, 25, now);
+            AddBuilding("b1003", 1, 16, 25, now);
             return;
         }
         FinishGuide(now);

@@ -57,7 +57,8 @@ public class SqliteDatabase
     /// </summary>
     public static void MakeFromScript(string file, string sql)
     {
-        string temp = file + ".tmp";
+        // Each process its own, so that hosts started together don't write into one another's.
+        string temp = file + "." + Environment.ProcessId + ".tmp";
         File.Delete(temp);
         using (SqliteConnection c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = temp, Pooling = false }.ToString()))
         {
