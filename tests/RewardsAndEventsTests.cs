@@ -182,13 +182,12 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.Equal(600, UserData.Instance.Gold);
         CloseDialog();
 
-        // Crystal, with no crystal store to hold it: as the shop's rewards, none past the stores.
+        // Crystal, with no crystal store: the crystal is not full, so all of it comes.
         int mineral = UserData.Instance.Mineral;
         GameObject.Find(Cdk + "/CdkInput").GetComponent<UIInput>().value = "ZHIHUIGUAN";
         Click(Cdk + "/RewardBt");
         See("兑换成功，获得水晶x5000", Dialog + "/Msg");
-        Player.Frames(30);
-        Assert.Equal(mineral, UserData.Instance.Mineral);
+        Assert.True(FramesUntil(() => UserData.Instance.Mineral == mineral + 5000));
     }
 
     // ---------------------------------------------------------------- events (job 25)
