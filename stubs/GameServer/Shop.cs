@@ -170,8 +170,9 @@ internal sealed partial class GameSession
     }
 
     /// <summary>Adds resources up to their storage (what is held past it already stays; no store
-    /// of a kind cuts nothing of it), as the client warns before a buy (您的晶体仓库不足,有可能无法获得资源), and gold, which no
-    /// storage holds: every reward's resources and gold.</summary>
+    /// of a kind cuts nothing of it), as the client warns before a buy
+    /// (您的晶体仓库不足,有可能无法获得资源), and gold, which no storage holds: every reward's
+    /// resources and gold.</summary>
     void AddInStorage(int mineral, int gas, int gold, int dark)
     {
         mineral = Math.Max(0, Math.Min(mineral, Room(1, player.Mineral)));
