@@ -74,6 +74,7 @@ public class AllianceCreation : MonoBehaviour
 
 		// Placeholder values for creation mode; UpdateDefaultValue replaces them with the real
 		// guild when editing.
+		var givenValue = defaultValue;
 		defaultValue = new AllianceDetail {
 			Id = 1,
 			Rank = UnityEngine.Random.Range (1, 99),
@@ -86,6 +87,8 @@ public class AllianceCreation : MonoBehaviour
 		defaultValue.Announcement = string.Empty;
 		defaultValue.Limitation = 0;
 		defaultValue.JungongLimit = 1000;
+		if (givenValue != null)
+			defaultValue = givenValue;
 
 		Reset ();
 	}
