@@ -119,8 +119,9 @@ public class AllianceDataStore : MonoBehaviour
         }
 
         var members = (List<object>) rpcData["members"];
-        // Members are only ever added here, never cleared first. Someone who left while no push
-        // arrived therefore stays in the list until the store is reset.
+        // The member list is rebuilt from this reply, so someone who left while no push arrived
+        // is dropped and every row carries the current values.
+        Alliance.Members.Clear();
         foreach (List<object> m in members)
         {
             if (IsDuplicateMember(Convert.ToInt32(m[0])))
