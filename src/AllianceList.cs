@@ -179,6 +179,8 @@ public class AllianceList : MonoBehaviour {
 
     isLoading = false;
     loading.gameObject.SetActive(false);
+
+    ApplyPermission();
   }
 
   /// <summary>
