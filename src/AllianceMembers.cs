@@ -159,6 +159,8 @@ public class AllianceMembers : MonoBehaviour
 	/// </summary>
 	public void DeleteMember (int id)
 	{
+        if (!isViewInited)
+            return;
 		var item = memberUiItems [memberUiItems.Count - 1];
 		Destroy (item.gameObject);
 		memberUiItems.RemoveAt (memberUiItems.Count - 1);
