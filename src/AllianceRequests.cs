@@ -115,7 +115,11 @@ public class AllianceRequests : MonoBehaviour
 
 	private void SpwanAllianceRequestItems ()
 	{
-		for (var i = 0; i < requestsDataSource.Count; i++) {
+		while (requestsUiItems.Count > requestsDataSource.Count) {
+			Destroy (requestsUiItems [requestsUiItems.Count - 1].gameObject);
+			requestsUiItems.RemoveAt (requestsUiItems.Count - 1);
+		}
+		for (var i = requestsUiItems.Count; i < requestsDataSource.Count; i++) {
 			AddRequestItem ();
 		}
 		ApplyData ();
@@ -143,8 +147,8 @@ public class AllianceRequests : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike the member list, this has no isViewInited guard, so a second call while active adds a
-	/// second set of rows.
+	/// Unlike the member list, this has no isViewInited guard; a second call while active resizes the
+	/// existing rows to the new list.
 	/// </summary>
 	public void InitView (List<AllianceRequest> requests)
     {
@@ -162,6 +166,8 @@ public class AllianceRequests : MonoBehaviour
 	/// </summary>
 	public void DeleteRequest (int id)
 	{
+        if (!isViewInited)
+            return;
 		var item = requestsUiItems [requestsUiItems.Count - 1];
 		Destroy (item.gameObject);
 		requestsUiItems.RemoveAt (requestsUiItems.Count - 1);
