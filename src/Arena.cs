@@ -1001,13 +1001,13 @@ public class Arena : MonoBehaviour
             return;
         }
 
-        if (!myui.transform.Find("arena_zhanbao"))
+        if (!myui.transform.Find("arena_reward"))
         {
             return;
         }
-        myui.transform.Find("arena_zhanbao/content/getreward").gameObject.GetComponent<BoxCollider>().enabled = false;
-        myui.transform.Find("arena_zhanbao/content/getreward/label").gameObject.GetComponent<UILabel>().text = "已领取";
-        myui.transform.Find("arena_zhanbao/content/getreward/sprite").gameObject.GetComponent<UISprite>().spriteName = "button_04";
+        myui.transform.Find("arena_reward/content/getreward").gameObject.GetComponent<BoxCollider>().enabled = false;
+        myui.transform.Find("arena_reward/content/getreward/label").gameObject.GetComponent<UILabel>().text = "已领取";
+        myui.transform.Find("arena_reward/content/getreward/sprite").gameObject.GetComponent<UISprite>().spriteName = "button_04";
     }
 
     private static void ArenaBgPressCallBack(GameObject go, bool state)

@@ -139,7 +139,7 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
     }
 
     [Fact]
-    public void TheDaysRewardIsTakenOnceAndASecondTakeIsRefused()
+    public void TheDaysRewardIsTakenOnceAndItsButtonIsGreyed()
     {
         Other("bob");
         LogInToTheHomeBase();
@@ -159,10 +159,9 @@ public class ArenaAndPracticeTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => UserData.Instance.Mineral == mineral + Convert.ToInt32(reward[0])));
         Assert.False(Shown(Arena + "/bg/Btn/reward/NewCount"));
 
-        // The button stays: a second take is refused by the server and told so.
-        Click(tab + "/content/getreward");
-        Assert.True(FramesUntil(() => TipText() == "领取失败!"));
-        Assert.Equal(mineral + Convert.ToInt32(reward[0]), UserData.Instance.Mineral);
+        // The button is greyed at once, so no second take is sent.
+        Assert.Equal("已领取", Text(tab + "/content/getreward/label"));
+        Assert.False(GameObject.Find(tab + "/content/getreward").GetComponent<BoxCollider>().enabled);
 
         // The arena opened again shows it taken.
         Click(Arena + "/bg/Btn/close");
