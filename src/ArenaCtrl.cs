@@ -56,6 +56,7 @@ public class ArenaCtrl
 		if (num == 1)
 		{
 			ArenaCtrl.Clear();
+			MainInfo.JustActive();
 		}
 		else
 		{
