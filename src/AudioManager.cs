@@ -63,18 +63,22 @@ public class AudioManager : MonoBehaviour {
         AudioSource audio = null;
         foreach (Transform t in mInstance.transform) {
             audio = t.GetComponent<AudioSource>();
-            // Background and effect sources are told apart only by child name, so a looping track
-            // whose id is not in bgAudioIds gets the effect volume on refresh.
+            // Background and effect sources are told apart only by child name, against bgAudioIds
+            // and the ids played through PlayForever.
             audio.volume = IsBgAudio(t.name) ? bgVolume : effectVolume;
         }
     }
 
     /// <summary>
-    /// These ids alone count as background music in RefreshAudioVolume. PlayVisitSceneBg's "m185"
-    /// is not listed.
+    /// These ids, together with any id played through PlayForever, count as background music in
+    /// RefreshAudioVolume.
     /// </summary>
     static string[] bgAudioIds = new string[]{"m143", "m144", "m145"};
+    static List<string> foreverAudioIds = new List<string>();
     static bool IsBgAudio(string audioId) {
+        if (foreverAudioIds.Contains(audioId)) {
+            return true;
+        }
         foreach (string id in bgAudioIds) {
             if (audioId == id) {
                 return true;
@@ -140,8 +144,8 @@ public class AudioManager : MonoBehaviour {
 
 	/// <summary>
 	/// Duplicates are dropped while an id is still queued, and a new id cuts off the previous
-	/// queued cue. The id leaves the list only through OnDelQueueAudio when its clip ends, so a
-	/// missing clip leaves its id in the list and blocks that cue from then on.
+	/// queued cue. The id leaves the list through OnDelQueueAudio when its clip ends, or through
+	/// StopAudioById and Clear; a missing clip leaves its id in the list and blocks that cue.
 	/// </summary>
 	public static void QueueOnce(string audioId) {
 		if (queueAudioList.Contains(audioId)) {
@@ -239,6 +243,9 @@ public class AudioManager : MonoBehaviour {
 		ret.clip = clip;
 		ret.loop = true;
         ret.volume = bgVolume;
+        if (!foreverAudioIds.Contains(audioId)) {
+            foreverAudioIds.Add(audioId);
+        }
 		ret.Play();
         return ret;
 	}
@@ -262,6 +269,7 @@ public class AudioManager : MonoBehaviour {
 		}
 
 		foreach (Transform t in tempList) {
+			queueAudioList.Remove(t.name);
 			Destroy(t.gameObject);
 		}
 	}
@@ -274,9 +282,10 @@ public class AudioManager : MonoBehaviour {
 			return;
 		}
 
-		// Destroy is deferred, so children stay enumerable this frame. The queue list and
-		// currentPlayingAudio are not reset here.
+		// Destroy is deferred, so children stay enumerable this frame. The ids of destroyed
+		// children leave the queue list; currentPlayingAudio is not reset here.
 		foreach (Transform t in mInstance.transform) {
+			queueAudioList.Remove(t.name);
 			Destroy(t.gameObject);
 		}
 	}
