@@ -199,8 +199,7 @@ public class BattleReportInfo : MonoBehaviour
 
     public static bool IsSomeoneAttackMe()
     {
-        // This loop has no empty-details guard, and an empty details map throws on the lookup with
-        // an empty key.
+        // Messages with an empty details map are skipped.
         List<System.Collections.Generic.Dictionary<string, object>> lists = Email.GetSortMailList(Email.EmailsBattle);
         int len = lists.Count;
         for (int i = 0; i < len; i++)
@@ -211,6 +210,10 @@ public class BattleReportInfo : MonoBehaviour
             {
                 System.Collections.Generic.Dictionary<string, object> details = message["details"] as System.Collections.Generic.Dictionary<string, object>;
                 string battleId = string.Empty;//得到key_Id
+                if (details.Keys.Count == 0)
+                {
+                    continue;
+                }
                 foreach (string key in details.Keys)
                 {//id(battle_id)given by server
                     battleId = key;
