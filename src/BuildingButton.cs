@@ -16,6 +16,8 @@ public class BuildingButton : MonoBehaviour {
 	
 	private float _delay;
 	
+	private bool _isActive = true;
+	
 	public Color DisableColor = new Color(111f/255, 111f/255, 111f/255, 128f/255);
 	public Color ActiveColor  = Color.white;
 	
@@ -38,6 +40,7 @@ public class BuildingButton : MonoBehaviour {
 		if (!box) {
 			box = transform.Find ("Main").gameObject.GetComponent<BoxCollider>();		
 		}
+		_isActive = isActive;
 		sprite.color = isActive ? ActiveColor : DisableColor;
 		box.enabled = isActive;
 	}
@@ -66,7 +69,7 @@ public class BuildingButton : MonoBehaviour {
 		
 		BoxCollider[] boxs = gameObject.GetComponentsInChildren<BoxCollider>();
 		foreach(BoxCollider box in boxs) {
-			box.enabled = true;
+			box.enabled = _isActive;
 		}
 	}
 	
