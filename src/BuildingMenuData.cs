@@ -72,7 +72,7 @@ public class BuildingMenuData : UnityEngine.ScriptableObject
 }},		{"b1018_01",new Dictionary<object,object>(){
 		{"Buttons",new object[]{"btn01","btn27"}},
 }},		{"b1004_05",new Dictionary<object,object>(){
-		{"Buttons",new object[]{"btn01","btn27","btn03","btn29","btn04"}},
+		{"Buttons",new object[]{"btn30","btn27","btn03","btn29","btn04"}},
 }},		{"b1002_01",new Dictionary<object,object>(){
 		{"Buttons",new object[]{"btn01","btn27","btn06"}},
 }},		{"b1018_05",new Dictionary<object,object>(){
