@@ -15,6 +15,7 @@ public class ChargeRewards : MonoBehaviour
     private static Dictionary<string, object> allReawardsStatus=new Dictionary<string, object>();
     private static bool canOpen=true;
     private static int leftTime=-1;
+    private static float leftTimeReceivedAt=0f;
     private static int chargedAmount=0;
 
     private static int schId = -1;
@@ -59,6 +60,7 @@ public class ChargeRewards : MonoBehaviour
         allReawardsStatus.Clear();
         
         leftTime=UtilMath.GetJsonInt(datalist[0]);
+        leftTimeReceivedAt=Time.realtimeSinceStartup;
         chargedAmount= UtilMath.GetJsonInt(datalist[1]);
         // The status map is keyed by 1-based tier index as a string ("1", "2", ...), matched in
         // UpdateOneRewardItem.
@@ -123,7 +125,10 @@ public class ChargeRewards : MonoBehaviour
     //清理界面
     public static void Clear()
     {
-        // Only resets the id; the schedule itself is removed in Close.
+        if (schId != -1)
+        {
+            TimeManager.RemoveSchedule(schId);
+        }
         schId = -1;
         chargeBtnTr = null;
         canOpen = true;
@@ -229,9 +234,8 @@ public class ChargeRewards : MonoBehaviour
             return;
         if (leftTime < 0)
             return;
-        // leftTime is compared with seconds since app start, so it counts down only if the
-        // server's value is on that same clock.
-        int remainTime = leftTime - (int)Time.realtimeSinceStartup;
+        // leftTime counts down by the seconds elapsed since the status was received.
+        int remainTime = leftTime - (int)(Time.realtimeSinceStartup - leftTimeReceivedAt);
         endTimeTr.Find("Time").GetComponent<UILabel>().text = string.Format(" 还剩下{0}:{1}结束", "[FF981A][-]", UtilMath.FormatColourCdTime(remainTime, "[00FF00]"));
     }
 
