@@ -186,6 +186,8 @@ public class CheckVersion : MonoBehaviour
             SELDENORDiffPatch.Apply(istream, () => {
                 return File.Open(decompressPath, FileMode.Open, FileAccess.Read, FileShare.Read);
             }, ostream);
+            ostream.Close();
+            istream.Close();
 
             Loading.EndShow();
 
