@@ -71,7 +71,14 @@ public class CompletedImmediately : MonoBehaviour
             MainInfo.JustActive();
         }
         //将下面的建筑菜单显示或者隐藏
-        StartCoroutine(ShowOrHideMenu(!visible));
+        if (visible)
+        {
+            StartCoroutine(ShowOrHideMenu(false));
+        }
+        else
+        {
+            BuildingMenu.Show();
+        }
         AudioManager.PlayFirstLevelBtnAudio();
     }
 
