@@ -188,6 +188,11 @@ public class DailyTask : MonoBehaviour
 
         if (isViewInited)
         {
+            foreach (var hidden in hiddenItems)
+            {
+                hidden.Revert();
+            }
+            hiddenItems.Clear();
             ApplyData();
             isLoading = false;
             loading.gameObject.SetActive(false);

@@ -242,6 +242,8 @@ public class WeaponsAndTasksTests : ClientAgainstServer
         Click(Daily + "/Head/UpdateBtn");
         Assert.True(FramesUntil(() => MissionCtrl.Instance.DailyTasks.IsManuallyRefreshed));
         Assert.Equal(gold, UserData.Instance.Gold);
+        // The claimed task's row, shrunk away, shows a task of the new list.
+        Assert.True(FramesUntil(() => GameObject.Find(row).transform.localScale.x > 0.9f));
         ClickAndConfirm(Daily + "/Head/UpdateBtn", "提示");
         Assert.True(FramesUntil(() => UserData.Instance.Gold == gold - 8));
 
