@@ -76,9 +76,9 @@ public class DeploySoldierPoint : MonoBehaviour {
 		
 		yield return new WaitForSeconds(_firstDelay);
 		
-		// The loop runs times+1 passes because of <=, and it reads the field rather than the
-		// _times copy, so a later StartDeploy changes the count of a running coroutine.
-		for(int i=0;i <= times ; i++) {
+		// The loop runs _times+1 passes because of <=, and it reads the saved _times copy, so a
+		// later StartDeploy does not change the count of a running coroutine.
+		for(int i=0;i <= _times ; i++) {
 			if (!FightCtrl.instance)
 				break;
 			FightCtrl.instance.fightLogic.DeploySoldier(_type,pos);
