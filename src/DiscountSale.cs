@@ -71,6 +71,7 @@ public class DiscountSale  {
     {
         UIManager.DestoryUI(rootTr);
         rootTr = null;
+        isInDrawing = false;
     }
 
     /////////////////////////////////////////////////////
