@@ -172,7 +172,7 @@ public class EffectManager : MonoBehaviour {
         }
 
         // A negative play time returns before Dequeue, so the instance just added stays pooled.
-        if (playTime < 0) {
+        if (playTime < 0 || fightEffectCache[effectId].Count == 0) {
             return;
         }
 
@@ -222,6 +222,7 @@ public class EffectManager : MonoBehaviour {
         GameObject ePrefab = GetEffectPrefab(effectId);
         if (ePrefab == null) {
             UtilLog.LogWarning(string.Format("{0} - {1}",effectId, EffectInfo.GetPath(effectId)));
+            return;
         }
 
         GameObject effectGo = (GameObject)GameObject.Instantiate(ePrefab, new Vector3(-1000,-1000,-1000), Quaternion.identity);
