@@ -201,7 +201,7 @@ public class EmailItemValue : MonoBehaviour
 
         // Status 2 is set locally right after the request, so the item shows as claimed without
         // waiting for the server.
-        status = 2;
+        ChangeStatusValue(2);
         setStatus();
         setNoExtraState();
     }
