@@ -89,7 +89,7 @@ public class FBDialogTableData : ScriptableObject {
 ,
 {35, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_35_01","fuben_35_02","fuben_35_03"} }} }
 ,
-{36, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_36_01","fuben_36_02","fuben_36_02"} }} }
+{36, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_36_01","fuben_36_02","fuben_36_03"} }} }
 ,
 {37, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_37_01","fuben_37_02","fuben_37_03","fuben_37_04","fuben_37_05"} }} }
 ,
@@ -97,7 +97,7 @@ public class FBDialogTableData : ScriptableObject {
 ,
 {39, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_39_01","fuben_39_02","fuben_39_03","fuben_39_04","fuben_39_05"} }} }
 ,
-{40, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_40_01","fuben_40_02","fuben_40_03","fuben_40_04","fuben_40_05","fuben_40_065"} }} }
+{40, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_40_01","fuben_40_02","fuben_40_03","fuben_40_04","fuben_40_05","fuben_40_06"} }} }
 ,
 {41, new Dictionary<object,object>() { {"dialog", new object[]{"fuben_41_01","fuben_41_02","fuben_41_03"} }} }
 ,
