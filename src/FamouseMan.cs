@@ -374,8 +374,8 @@ public class FamouseMan : MonoBehaviour
     public static void GetExploitData(LoginActivityBean reData)
     {
         Dictionary<string, System.Object> retmp = reData.data;
-        // Data is always stored, but the list is redrawn only if the panel is visible. Otherwise
-        // it is drawn on the next Open.
+        // Data is always stored, but the list is redrawn only if the panel is visible on this
+        // tab. Otherwise it is drawn when the tab is next shown.
         exploitDescText = (string)retmp["desc"];
         ExploitRank.myRank = Convert.ToInt32(retmp["my_rank"]);
         // Taken from local user data, not from the server reply.
@@ -388,7 +388,7 @@ public class FamouseMan : MonoBehaviour
             exploitData.Add(new ExploitRank(el));
         }
 
-        if (instance != null && instance.transform.gameObject.activeInHierarchy)
+        if (instance != null && instance.transform.gameObject.activeInHierarchy && curPos == TabPos.ExploitBtn)
             UpdateExploit();
     }
 
@@ -407,7 +407,7 @@ public class FamouseMan : MonoBehaviour
             fightGodData.Add(new FightGod(el));
         }
 
-        if (instance != null && instance.transform.gameObject.activeInHierarchy)
+        if (instance != null && instance.transform.gameObject.activeInHierarchy && curPos == TabPos.FightGadBtn)
             UpdateFightGod();
     }
 
@@ -485,7 +485,7 @@ public class FamouseMan : MonoBehaviour
             arenaData.Add(new ArenaRank(el));
         }
 
-        if (instance != null && instance.transform.gameObject.activeInHierarchy)
+        if (instance != null && instance.transform.gameObject.activeInHierarchy && curPos == TabPos.ArenaBtn)
             UpdateArena();
     }
 
@@ -501,7 +501,7 @@ public class FamouseMan : MonoBehaviour
             assemblyData.Add(new AssemblyRank(el));
         }
 
-        if (instance != null && instance.transform.gameObject.activeInHierarchy)
+        if (instance != null && instance.transform.gameObject.activeInHierarchy && curPos == TabPos.AssemblyBtn)
             UpdateAssembly();
     }
 }
