@@ -120,7 +120,7 @@ public class FightBuildingDataInfo {
     public static Vector3 GetShotPos(string type, int level) {
         string strId = UtilString.GetIdFromTypeLevel(type, level);
         var vec = FightBuildingData.GetValueByKey(strId, "shotPos");
-        vec = Json.Deserialize(vec.ToString()) as List<object>;
+        vec = vec == null ? null : Json.Deserialize(vec.ToString()) as List<object>;
         if (vec==null)
         {
             return CommonMacro.INVALID_VECTOR3;
@@ -131,7 +131,7 @@ public class FightBuildingDataInfo {
 
     public static Vector3 GetVector3(string strId, string key) {
         var vec = FightBuildingData.GetValueByKey(strId, key);
-        vec = Json.Deserialize(vec.ToString()) as List<object>;
+        vec = vec == null ? null : Json.Deserialize(vec.ToString()) as List<object>;
         if (vec == null) {
             return CommonMacro.INVALID_VECTOR3;
         }
@@ -142,7 +142,7 @@ public class FightBuildingDataInfo {
     public static Vector3 GetHpBarPos(string type, int level) {
         // The "hpPos" cell goes through the same JSON parse as shotPos.
         var vec = GetObjectByTypeLevelKey(type, level, "hpPos");
-        vec = Json.Deserialize(vec.ToString()) as List<object>;
+        vec = vec == null ? null : Json.Deserialize(vec.ToString()) as List<object>;
         if (vec == null) {
             return CommonMacro.INVALID_VECTOR3;
         }
@@ -169,7 +169,7 @@ public class FightBuildingDataInfo {
     public static List<Vector3> GetListVector3(string strId, string key) {
         var vec = FightBuildingData.GetValueByKey(strId, key);
         // Empty text means the building has no positions, so this gives null, not an empty list.
-        if (vec.ToString() == "") {
+        if (vec == null || vec.ToString() == "") {
             return null;
         }
         vec = Json.Deserialize(vec.ToString()) as List<object>;
