@@ -397,9 +397,9 @@ public class FightChooseCtrl
 	{
 		AudioManager.PlayOnce("m152");
 		FightCtrl.IntoPve(FightChoose.GetInstance().curselectedindex);
-		// This indexes the map directly, so the selected id must be a key in FubenFirstEnterMap.
-		// FirstFight checks ContainsKey before indexing.
-		if(FubenFirstEnterMap[FightChoose.GetInstance().curselectedindex])
+		// FirstFight checks ContainsKey before indexing, so an id missing from FubenFirstEnterMap
+		// does not set the guide.
+		if(FirstFight(FightChoose.GetInstance().curselectedindex))
 		{
 			FightGuide.SetFubenId(FightChoose.GetInstance().curselectedindex);
 		}
