@@ -252,7 +252,7 @@ public class FightCommonUI : MonoBehaviour
 	
 	/// <summary>
 	/// Reads from the reinforcement map while a reinforcement is selected, and from the troop map
-	/// otherwise. Returns empty only when both selections are null.
+	/// otherwise. Returns empty when both selections are null or the troop selection is null.
 	/// </summary>
 	public string GetSelectedSoldier()
 	{
@@ -262,7 +262,7 @@ public class FightCommonUI : MonoBehaviour
 		}
 		if (!supportsoldierselect)
 		{
-			return dicid[selectedbtn];
+			return selectedbtn == null ? string.Empty : dicid[selectedbtn];
 		}
 		else
 		{
@@ -944,7 +944,7 @@ public class FightCommonUI : MonoBehaviour
     private void soldier_onclick_callback(GameObject obj)
     {
         AudioManager.PlayOnce("m152");
-        if (supportsoldierselect || obj.gameObject != selectedbtn.gameObject)
+        if (supportsoldierselect || selectedbtn == null || obj.gameObject != selectedbtn.gameObject)
         {
             if (obj.transform.Find("icon").GetComponent<UISprite>().spriteName != string.Empty)
             {
@@ -962,7 +962,8 @@ public class FightCommonUI : MonoBehaviour
             if (obj.transform == selectedbtn)
             {
                 string icon = selectedbtn.Find("icon").GetComponent<UISprite>().spriteName;
-                string numStr = selectedbtn.Find("num").GetComponent<UILabel>().text.Substring(3);
+                string numLabel = selectedbtn.Find("num").GetComponent<UILabel>().text;
+                string numStr = numLabel.Length > 3 ? numLabel.Substring(3) : "0";
                 int num = System.Convert.ToInt32(numStr);
 
 				UtilLog.LogNormal(string.Format("~~~~~~icon:{0},numStr:{1},num:{2}",icon,numStr,num));
@@ -1018,7 +1019,7 @@ public class FightCommonUI : MonoBehaviour
         soldierlist_autoai.gameObject.SetActive(false);
         soldierlist_yuanbingbutton.gameObject.SetActive(false);
 
-        Transform unselectTf = soldierlist.transform.Find("UnselectSoldier");
+        Transform unselectTf = myui.transform.Find("UnselectSoldier");
         if (unselectTf != null)
         {
             unselectTf.gameObject.SetActive(false);
@@ -1034,7 +1035,7 @@ public class FightCommonUI : MonoBehaviour
     {
         soldierlist_autoai.gameObject.SetActive(false);
         soldierlist_yuanbingbutton.gameObject.SetActive(false);
-        Transform unselectTf = soldierlist.transform.Find("UnselectSoldier");
+        Transform unselectTf = myui.transform.Find("UnselectSoldier");
         if (unselectTf != null)
         {
             unselectTf.gameObject.SetActive(false);
@@ -1055,7 +1056,7 @@ public class FightCommonUI : MonoBehaviour
     {
         soldierlist_yuanbingbutton.gameObject.SetActive(false);
 
-        Transform unselectTf = soldierlist.transform.Find("UnselectSoldier");
+        Transform unselectTf = myui.transform.Find("UnselectSoldier");
         if (unselectTf != null)
         {
             unselectTf.gameObject.SetActive(false);
@@ -1068,7 +1069,7 @@ public class FightCommonUI : MonoBehaviour
     {
         soldierlist_selectall.gameObject.SetActive(false);
 
-        Transform unselectTf = soldierlist.transform.Find("UnselectSoldier");
+        Transform unselectTf = myui.transform.Find("UnselectSoldier");
         if (unselectTf != null)
         {
             unselectTf.gameObject.SetActive(false);
@@ -1082,7 +1083,7 @@ public class FightCommonUI : MonoBehaviour
     private void supportsoldier_onclick_callback(GameObject obj)
     {
         AudioManager.PlayOnce("m152");
-        if (!supportsoldierselect || obj.gameObject != supportselectedbtn.gameObject)
+        if (!supportsoldierselect || supportselectedbtn == null || obj.gameObject != supportselectedbtn.gameObject)
         {
             if (obj.transform.Find("icon").GetComponent<UISprite>().spriteName != string.Empty)
             {
@@ -1102,7 +1103,8 @@ public class FightCommonUI : MonoBehaviour
             if (obj.transform == supportselectedbtn)
             {
                 string icon = supportselectedbtn.Find("icon").GetComponent<UISprite>().spriteName;
-                string numStr = supportselectedbtn.Find("num").GetComponent<UILabel>().text.Substring(3);
+                string numLabel = supportselectedbtn.Find("num").GetComponent<UILabel>().text;
+                string numStr = numLabel.Length > 3 ? numLabel.Substring(3) : "0";
                 int num = System.Convert.ToInt32(numStr);
                 if (icon.Length != 0 && num > 0)
                 {
