@@ -493,6 +493,9 @@ public class FightCtrl : MonoBehaviour
         instance = null;
 
         FightCommonUI.Clear(); // will clear FightUI UIRoot
+        EffectManager.CleanFightEffects();
+        BulletManager.CleanFightBullets();
+        AudioManager.CleanFightAudio();
 
         Resources.UnloadUnusedAssets();
         System.GC.Collect();
