@@ -102,6 +102,7 @@ public class FightDialog : MonoBehaviour
         Transform t = FBDialogWnd.Find("JumpBtn");
         if (t)
         {
+            t.gameObject.SetActive(true);
             UIEventSender btnSender = t.gameObject.GetComponent<UIEventSender>();
             if (!btnSender)
             {
@@ -120,7 +121,7 @@ public class FightDialog : MonoBehaviour
 
     /// <summary>
     /// Uses a fixed speaker, portrait index "13", left side and a 512x620 portrait, and hides the
-    /// skip button afterwards because InitFBWnd does not change its active state.
+    /// skip button afterwards because InitFBWnd always shows it.
     /// </summary>
     public static void ShowMMDialog(UIEventManager.UIEventCallback jumpBtnCb, ButtonClickDelegate mclickedCb, string content)
     {
