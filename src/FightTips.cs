@@ -18,7 +18,8 @@ public class FightTips : MonoBehaviour {
             // AddComponent and reads myui, so myui must be assigned first.
             myui = UIManager.InstantiateToParent(MAIN_UI_PATH, "/UIRoot/Camera/Stretch/StretchPanel", "FightTips").gameObject;
 
-			if (!myui.GetComponent<FightTips>())
+			instance = myui.GetComponent<FightTips>();
+			if (!instance)
 			{
 				instance = myui.AddComponent<FightTips>();
 			}
