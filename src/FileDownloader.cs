@@ -71,6 +71,11 @@ public class FileDownloader : MonoBehaviour
         {
             www = new WWW(url);
             yield return www;
+            if (www.error != null)
+            {
+                error = www.error;
+                yield break;
+            }
             outStream.Write(www.bytes, 0, www.bytes.Length);
             this.totalBytes = www.bytes.Length;
             downloadedBytes = this.totalBytes;
