@@ -148,6 +148,7 @@ public class FirstCharge
     {
         // chargeBtnTr is not reset here; it is reassigned by Init before any later use.
         funcsBtnTr = null;
+        StopLeftTimeSchedule();
         if (rootTr)
         {
             UIManager.DestoryUI(rootTr);
@@ -200,9 +201,18 @@ public class FirstCharge
         funcsBtnTr.gameObject.SetActive(false);
 
         UIEventManager.RegisterClickEvent(UtilUnity.GetFullPath(rootTr.Find("FeedBack/FunctionBtn")), GoToCashShop);
-        // Each call starts a new half-second schedule and overwrites schId, so only the newest
-        // schedule is removed when time runs out.
+        // Any running schedule is removed before a new half-second schedule is started.
+        StopLeftTimeSchedule();
         schId = TimeManager.RunTimeEvery(0.5f, UpdateLeftTime);
+    }
+
+    private static void StopLeftTimeSchedule()
+    {
+        if (schId > 0)
+        {
+            TimeManager.RemoveSchedule(schId);
+        }
+        schId = NOT_INTIED;
     }
 
     private static void UpdateLeftTime(object args)
@@ -228,10 +238,7 @@ public class FirstCharge
             {
                 Close();
             }
-            if (schId > 0)
-            {
-                TimeManager.RemoveSchedule(schId);
-            }
+            StopLeftTimeSchedule();
         }
     }
 
