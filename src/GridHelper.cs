@@ -79,23 +79,25 @@ public class GridHelper : UIGrid
 
         Vector3 delLocalPos = delObject.transform.localPosition;
 
-        // Destroy is deferred to the end of the frame, so the deleted child is still counted by
-        // childCount and GetChild in the loop below.
+        // Destroy is deferred to the end of the frame, so the child is detached first to drop it
+        // from childCount and GetChild in the loop below.
+        delObject.transform.parent = null;
         Destroy(delObject);
 
         //调整所有的剩余物体位置顺序
-        for (int i = childIndex; i < cnt; ++i)
+        // Child 0 is the one AddItem expects, so the child at index i sits in cell i - 1.
+        for (int i = childIndex + 1; i < transform.childCount; ++i)
         {
             Transform childTrans = transform.GetChild(i);
 
             Vector3 chagePos=new Vector3 ();
             if (arrangement == Arrangement.Vertical)
             {
-                chagePos = new Vector3(0, -cellHeight * i, 0);
+                chagePos = new Vector3(0, -cellHeight * (i - 1), 0);
             }
             else
             {
-                chagePos= new Vector3(cellWidth * i, 0, 0);
+                chagePos= new Vector3(cellWidth * (i - 1), 0, 0);
             }
 
             childTrans.localPosition=chagePos;

@@ -29,6 +29,7 @@ public class NGUITests
         Assert.Equal(new Vector3(0, -160, 0), c.transform.localPosition);
 
         Assert.True(grid.DelItemByName("1"));
+        Assert.Equal(new Vector3(0, -80, 0), c.transform.localPosition); // moved up at once
         Assert.False(grid.DelItemByName("7"));
         Player.Frame(); // the grid lays out on Start; the deleted item goes at the frame's end
         grid.Reposition();
