@@ -1154,7 +1154,7 @@ public class GuideUiTransformData : ScriptableObject {
                         }
                     }                 }
                              );
-		dict.Add("/UIRoot/Camera/Stretch/StretchPanel/InfoPanel/ChatBtn                                               ", new Dictionary<object, object>() {
+		dict.Add("/UIRoot/Camera/Stretch/StretchPanel/InfoPanel/ChatBtn", new Dictionary<object, object>() {
                     {
                          "scale",
                          new object[] {
