@@ -136,15 +136,15 @@ public class LoginActivity : MonoBehaviour
     }
 
     /// <summary>
-    /// The argument is ignored: an existing panel is always shown. The scroll lists are filled only
+    /// An existing panel is shown or hidden according to the argument. The scroll lists are filled only
     /// when the panel is created, so a refresh needs Clear first.
     /// </summary>
     public static void Active(bool active)
     {
         if (loginActivityTr != null)
         {
-            // Close calls Active(false), which shows the panel rather than hiding it.
-            loginActivityTr.gameObject.SetActive(true);
+            // Close calls Active(false), which hides the panel.
+            loginActivityTr.gameObject.SetActive(active);
             return;
         }
 
