@@ -202,8 +202,11 @@ public class LoginReward : MonoBehaviour
             return true;
         }
         // Reached for any status other than 1 or 2 when the bean refuses, the status is not 0, or
-        // no draws remain; the alert shows even when isShowMsg is false.
-        AlertDialog.ShowDialog(null, null, "提示", "您今日领奖次数已经用完了！", new string[] { "确定" }, AlertDialog.Style.Error);
+        // no draws remain; the alert shows only when isShowMsg is true.
+        if (isShowMsg)
+        {
+            AlertDialog.ShowDialog(null, null, "提示", "您今日领奖次数已经用完了！", new string[] { "确定" }, AlertDialog.Style.Error);
+        }
         return false;
     }
 
