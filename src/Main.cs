@@ -223,13 +223,13 @@ public class Main : MonoBehaviour
     {
         foreach (string name in moduleNames)
         {
-            // Names are looked up as components on the root object itself, not on its child
-            // GameObjects. The component is destroyed and the GameObject stays.
-            MonoBehaviour mod = (MonoBehaviour)Main.mInstance.gameObject.GetComponent(name);
-            if (null == mod)
+            // Names are looked up as child GameObjects of the root object, as created by AddModule.
+            // The whole child GameObject is destroyed.
+            Transform child = Main.mInstance.transform.Find(name);
+            if (null == child)
                 continue;
 
-            Destroy(mod);
+            Destroy(child.gameObject);
         }
     }
 
