@@ -188,17 +188,24 @@ public class MainCamera : MonoBehaviour
         transform.localPosition = toPos;
     }
 
+    IEnumerator easeOutMoveRoutine;
+
     public void StartEaseOutMove(Vector3 toPos, float time)
     {
-        StartCoroutine(EaseOutMove(toPos, time));
+        StopEaseOutMove();
+        easeOutMoveRoutine = EaseOutMove(toPos, time);
+        StartCoroutine(easeOutMoveRoutine);
     }
 
 
     private void StopEaseOutMove()
     {
-        // Stopping by name only halts coroutines started by name; StartEaseOutMove starts it from
-        // an IEnumerator.
-        StopCoroutine("EaseOutMove");
+        // Stops the glide most recently started by StartEaseOutMove.
+        if (easeOutMoveRoutine != null)
+        {
+            StopCoroutine(easeOutMoveRoutine);
+            easeOutMoveRoutine = null;
+        }
     }
 
     public bool OnDragBegin(object param)
@@ -419,8 +426,8 @@ public class MainCamera : MonoBehaviour
             // With no camera the loop condition fails at once for any duration under 9999 s.
             runTime = 9999f;
         }
-        // tmpV is a copy of the position; the loop changes only the copy and never writes back to
-        // the transform.
+        // tmpV is a copy of the position; the loop changes the copy and writes it back to the
+        // transform.
         Vector3 tmpV = this.camera.transform.position;
         bool plus = true;
         //重复的次数
@@ -429,9 +436,15 @@ public class MainCamera : MonoBehaviour
             tmpV.x = tmpV.x + (plus ? range : -1f * range);
             tmpV.y = tmpV.y + (plus ? range : -1f * range);
             plus = !plus;
+            this.camera.transform.position = tmpV;
             yield return new WaitForSeconds(0.02f);
 
             runTime = runTime + 0.02f;
+        }
+        // An odd number of steps leaves the last +range applied; take it back.
+        if (!plus)
+        {
+            this.camera.transform.position -= new Vector3(range, range, 0);
         }
     }
 
