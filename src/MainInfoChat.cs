@@ -63,14 +63,14 @@ public class MainInfoChat : MonoBehaviour
         if (num > 1)
         {
             // A first line ending in the "[-]" colour close loses four characters before the
-            // ellipsis, otherwise one; a line shorter than three characters makes Substring throw.
-            if (array[0].Substring(array[0].Length - 3).Equals("[-]"))
+            // ellipsis, otherwise one where there is one to lose.
+            if (array[0].Length >= 4 && array[0].EndsWith("[-]", StringComparison.Ordinal))
             {
                 this.chatlist = array[0].Substring(0, array[0].Length - 4) + "...";
             }
             else
             {
-                this.chatlist = array[0].Substring(0, array[0].Length - 1) + "...";
+                this.chatlist = array[0].Substring(0, Math.Max(0, array[0].Length - 1)) + "...";
             }
         }
         else
