@@ -349,9 +349,8 @@ public class GuardArea
                 }
 
                 int gridKey = UtilMap.MakeGridKey(x, y);
-                // Dictionary.Add throws on a duplicate key, so footprints whose rings overlap
-                // raise an exception here.
-                Area.Add(gridKey, new Int2(x, y));
+                // Cells shared by footprints whose rings overlap are stored once.
+                Area[gridKey] = new Int2(x, y);
             }
         }
     }
