@@ -24,13 +24,18 @@ namespace NewbieGuide
         public string soldierId = "s001_01";
         public Vector2 position = Vector2.zero;
         int amount = 3;
+        bool isRefilling = false;
+        void OnEnable()
+        {
+            isRefilling = false;
+        }
         void Update()
         {
             targets = SoldierUtil.GetSoldiersBySide(Side.defenseSide);
-            // Runs every frame, and nothing checks whether a refill is already in progress.
-            // Several batches can start before the new soldiers appear.
-            if (targets.Count <= 3)
+            // Runs every frame, but only one refill batch runs at a time.
+            if (targets.Count <= 3 && !isRefilling)
             {
+                isRefilling = true;
                 StartCoroutine(DoAddDefSoldier());
             }
 
@@ -61,6 +66,7 @@ namespace NewbieGuide
 
                 yield return 2;
             }
+            isRefilling = false;
         }
     }
 }
