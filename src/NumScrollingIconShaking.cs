@@ -41,6 +41,7 @@ public class NumScrollingIconShaking : MonoBehaviour
         if(!gameObject.activeInHierarchy)
         {
             mValue = mCurValue = value;
+            mTotal = total;
             RefleshValue();
             return;
         }
