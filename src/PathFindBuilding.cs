@@ -79,9 +79,10 @@ public class PathFindBuilding
         }
 
         List<Vector2> path = new List<Vector2>();
-        // Sharing a row or column means both cells lie on the same side, so the straight move
+        // Sharing a border row or column means both cells lie on the same side, so the straight move
         // stays on the border.
-        if (start.x == end.x || start.y == end.y)// 在平行轴上
+        if ((start.x == end.x && (start.x == leftDown.x || start.x == rightUp.x)) ||
+            (start.y == end.y && (start.y == leftDown.y || start.y == rightUp.y)))// 在平行轴上
         {// 在平行边上直接直达
             path.Add(SimplePathFinder.GetPathPoint(end.x, end.y));
             return path;
