@@ -56,6 +56,10 @@ public class PositionDefenseOrder : Order
                 // has walked back.
                 if (dis > soldier.AttackRadius * 1.5f)
                 {
+                    if (soldier.action == null || soldier.action.actionType != ActionType.MoveTo)
+                    {
+                        soldier.action = new MoveToAction(soldier, new Vector2(soldier.originalPos.x, soldier.originalPos.z));
+                    }
                     return;
                 }
 
