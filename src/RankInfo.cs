@@ -151,7 +151,7 @@ public class RankInfo
        int index = low;
        // Reads level index+1, so the table must hold that key; when low ends at Count-1 this looks
        // up Count.
-       if( jungong > GetJungongByLevel( index + 1 ) )
+       if( jungong >= GetJungongByLevel( index + 1 ) )
        {
            index++;
        }
