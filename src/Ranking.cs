@@ -1014,6 +1014,10 @@ public class Ranking : MonoBehaviour {
             }
         }
 
+        if (!IsAllianceAppearing()) {
+            return;
+        }
+
         // The first response goes through OpenRankList, which shows the list for curPos.
         if (isFirst) {
             OpenRankList();
