@@ -169,7 +169,7 @@ public class ReplayBuilding : MonoBehaviour
             return;
        
         //射速限制
-        if (Time.time - lastAttackTime < attackInterval*Time.timeScale)
+        if (Time.time - lastAttackTime < attackInterval)
         {
             return;
         }
