@@ -47,9 +47,9 @@ public class ReplayBulletFlyStraight : MonoBehaviour
         Vector3 diff = target.position - transform.position;
         float moveDistance = speed*Time.deltaTime;
 
-        // Counts as a hit when within hitRadius or within one fixed step; a variable Update step
-        // longer than that can overshoot and come back the next frame.
-        if (diff.magnitude <= hitRadius || diff.magnitude < speed * Time.fixedDeltaTime)
+        // Counts as a hit when within hitRadius or within this frame's step, so a long
+        // frame step reaches the target instead of passing it.
+        if (diff.magnitude <= hitRadius || diff.magnitude <= moveDistance)
         {
             Destroy(this.gameObject);
             HitTargetCallBack(target);
