@@ -532,8 +532,8 @@ public class ReplayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs only ReplayClip1 playback. Any exception shows the error tip and schedules a reset, but
-    /// isPlayingBack stays true until OnPlayBackEnd runs.
+    /// Runs only ReplayClip1 playback. Any exception shows the error tip, clears isPlayingBack so
+    /// later ticks do nothing, and schedules a single reset.
     /// </summary>
     void Update()
     {
@@ -550,6 +550,7 @@ public class ReplayManager : MonoBehaviour
         {
             TinyTip.ShowTips("[FF0000]录像文件下载出错[-]");
             UtilLog.LogError(e.ToString());
+            isPlayingBack = false;
             if(instance != null)
             {
                 instance.StartCoroutine(instance.ResetOnException());
