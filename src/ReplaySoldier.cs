@@ -534,6 +534,7 @@ public class ReplaySoldier: MonoBehaviour
         string dieAudioId = ArmyNatureInfo.GetString(soldierId, "DieAudio");
         if (string.IsNullOrEmpty(dieEffectId) || string.IsNullOrEmpty(dieAudioId))
         {
+            Destroy(gameObject);
             return;
         }
         EffectManager.Play(dieEffectId, gameObject.transform, Vector3.zero, Quaternion.identity, Vector3.one, true);
