@@ -80,8 +80,8 @@ namespace Seldenor.Pathfinding
 
             // Clears a square of the same size as the outermost ring in ScanObstacle, then rescans
             // all remaining obstacles so shared rings get their weights back.
-            int x = ob.X - (Falloff - 1);
-            int y = ob.Y - (Falloff - 1);
+            int x = ob.X - FalloffInterval * (Falloff - 1);
+            int y = ob.Y - FalloffInterval * (Falloff - 1);
             int xs = ob.XSize + 2 * FalloffInterval * (Falloff - 1);
             int ys = ob.YSize + 2 * FalloffInterval * (Falloff - 1);
 
@@ -100,6 +100,7 @@ namespace Seldenor.Pathfinding
                 }
             }
 
+            obstacleCache.Clear();
             foreach(var obs in Obstacles)
             {
                 ScanObstacle(obs);
@@ -277,8 +278,8 @@ namespace Seldenor.Pathfinding
                     obstacleDict = new Dictionary<int, Obstacle> ();
                 }
                 
-                var x = ob.X - i;
-                var y = ob.Y - i;
+                var x = ob.X - FalloffInterval * i;
+                var y = ob.Y - FalloffInterval * i;
                 var xs = ob.XSize + 2 * FalloffInterval * i;
                 var ys = ob.YSize + 2 * FalloffInterval * i;
                 
