@@ -21,5 +21,11 @@ public class PathfindingTests
         Assert.Equal(2, found.Nodes[0].Y);
         Assert.DoesNotContain(found.Nodes, n => n.X == 5 && n.Y < 10);
         Assert.Contains(found.Nodes, n => n.Y >= 10);
+
+        // a start further along the same row is a route of its own, not the one found before
+        Path second = null;
+        astar.StartPath(new Int2(3, 2), new Int2(9, 2), 1, p => second = p);
+        Player.Frames(3);
+        Assert.Equal(3, second.StartNode.X);
     }
 }

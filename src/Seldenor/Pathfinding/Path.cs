@@ -120,13 +120,15 @@ namespace Seldenor.Pathfinding
         {
             float timeStamp = Time.realtimeSinceStartup;
             // Both ends are first moved to the nearest tile that fits the unit; if none is found
-            // the callback is never invoked.
+            // the callback gets the path in the Error state.
             StartNode = graph.GetCloestValidNode(StartNode, EndNode.Position, Weight);
 
             // invaild node
             if (StartNode == null)
             {
                 UtilLog.LogNormal("无效起始点");
+                State = PathState.Error;
+                this.Callback.Invoke(this);
                 return;
             }
 
@@ -135,6 +137,8 @@ namespace Seldenor.Pathfinding
             if (EndNode == null)
             {
                 UtilLog.LogNormal("无效终点");
+                State = PathState.Error;
+                this.Callback.Invoke(this);
                 return;
             }
 
@@ -260,13 +264,14 @@ namespace Seldenor.Pathfinding
             }
 
             State = PathState.Error;
+            this.Callback.Invoke(this);
         }
 
         internal int GenerateId()
         {
-            // Packs start, end and weight into one int. The parts overlap unless Index < 1024 and
-            // Weight < 1024, so different routes may share an id.
-            return StartNode.Index << 20 | EndNode.Index << 10 | Weight;
+            // Packs start x,y and end x,y (each below 64 on the 50 x 50 grid) and the weight (1-3)
+            // into one int, so each route has its own id.
+            return (((StartNode.X * 64 + StartNode.Y) * 64 + EndNode.X) * 64 + EndNode.Y) * 4 + Weight;
         }
 
         private int CalculateH(PathNode newNode)
