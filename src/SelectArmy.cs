@@ -364,6 +364,8 @@ public class SelectArmy : MonoBehaviour
 		List<GameObject> rangeList = new List<GameObject>();
 		for (int i = 0; i < selectedSoldiers.Count; i++)
 		{
+			if (selectedSoldiers[i] == null)
+				continue;
 			GameObject circle = Object.Instantiate(AttackRangeCircle) as GameObject;
             circle.transform.parent = selectedSoldiers[i].transform;
             circle.transform.localPosition = new Vector3(0, 0.09f, 0);
