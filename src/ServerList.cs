@@ -206,7 +206,15 @@ public class ServerList : MonoBehaviour {
 		int defaultServer = GetDefaultServer(tempRes);
         int loginServer = lastLoginServer > 0 ? lastLoginServer : defaultServer;
         Dictionary<int, ServerInfo> serverTable = GetServerTable(tempRes);
-		ServerInfo defaultServerInfo = serverTable[loginServer];
+		ServerInfo defaultServerInfo;
+		if (!serverTable.TryGetValue(loginServer, out defaultServerInfo) && !serverTable.TryGetValue(defaultServer, out defaultServerInfo))
+		{
+			foreach (ServerInfo info in serverTable.Values)
+			{
+				defaultServerInfo = info;
+				break;
+			}
+		}
         ShowDefaultServer(defaultServerInfo, serverTable);
     }
 
