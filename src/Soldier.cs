@@ -473,14 +473,13 @@ public class Soldier : FightUnit {
         BodyRadius = ArmyNatureInfo.GetSoldierSize(this.StrId) / 2.0f;
         AttackRadius = ArmyNatureInfo.GetAttackRadius(this.StrId);
         Defense = ArmyNatureInfo.GetInt(this.StrId, "defense");
+        attackType = (AttackType)ArmyNatureInfo.GetAttackType(this.StrId);
         if (attackType == AttackType.attackNear)
         {
-            // AttackRadius is widened by BodyRadius here only if attackType is already attackNear,
-            // because attackType is read from data only after this check. On a fresh unit the
-            // widening therefore depends on whatever value attackType held before Init.
+            // AttackRadius is widened by BodyRadius here only if attackType, read from data just
+            // above, is attackNear.
             AttackRadius += BodyRadius;
         }
-        attackType = (AttackType)ArmyNatureInfo.GetAttackType(this.StrId);
         int moveWayI = ArmyNatureInfo.GetMoveWay(this.StrId);
         this.moveWay = (MoveWay)moveWayI;
         attackInterval = ArmyNatureInfo.GetFloat(this.StrId, "attackInterval");
@@ -1191,7 +1190,7 @@ public class Soldier : FightUnit {
     {
         if (order.orderType == OrderType.Guard
             || order.orderType == OrderType.Heal
-            || (lastGiveOrderTime != 0 && lastGiveOrderTime < Time.realtimeSinceStartup + 0.5f))
+            || (lastGiveOrderTime != 0 && Time.realtimeSinceStartup < lastGiveOrderTime + 0.5f))
         {
             return;
         }
