@@ -234,6 +234,10 @@ public class SoldierInfoCtrl : MonoBehaviour
 
         // 展示士兵
         Transform posItem = rootTr.Find("Soldier");
+        if (soldierModelTr)
+        {
+            UIManager.DestoryUI(soldierModelTr);
+        }
         soldierModelTr = InitUISoldier(soldierId, posItem);
 
         // Particle effects on the model are switched off so they don't play inside the UI.
