@@ -23,12 +23,12 @@ public class SoldierUtil
 
 
     /// <summary>
-    /// Ids from IdBase start above 10000, so this holds only while fewer than 9999 soldiers have
+    /// Ids from IdBase start at 10000, so this holds only while fewer than 10000 soldiers have
     /// been created since startup.
     /// </summary>
     public static bool IsSoldierId(int id)
     {
-        return id > 10000 && id < 20000;
+        return id >= 10000 && id < 20000;
     }
 
     public static Object LoadSoldierPrefab(string path)
