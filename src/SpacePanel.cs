@@ -319,6 +319,8 @@ public class SpacePanel : MonoBehaviour {
 		int startX = viewCoor.x;
 		int startY = viewCoor.y;
 		float passTime = 0;
+		float lastMovedX = 0;
+		float lastMovedY = 0;
 
 		Transform starParentTr = this.transform.Find("Stars");
 
@@ -330,6 +332,10 @@ public class SpacePanel : MonoBehaviour {
 
 			float movedX = factor * move.x;
 			float movedY = factor * move.y;
+			float stepX = movedX - lastMovedX;
+			float stepY = movedY - lastMovedY;
+			lastMovedX = movedX;
+			lastMovedY = movedY;
 			int x = startX + (int)movedX;
 			int y = startY + (int)movedY;
 			// Uses the same limits as OnMoveView, so a tween never leaves the map area.
@@ -337,7 +343,7 @@ public class SpacePanel : MonoBehaviour {
 			viewCoor.y = Mathf.Clamp(y, -720, 720);
 
 			foreach(Transform starTr in starParentTr) {
-				starTr.localPosition = new Vector3(starTr.localPosition.x - movedX, starTr.localPosition.y - movedY, 0);
+				starTr.localPosition = new Vector3(starTr.localPosition.x - stepX, starTr.localPosition.y - stepY, 0);
 				if(Mathf.Abs(starTr.localPosition.x - viewCoor.x) > 480
 				|| Mathf.Abs(starTr.localPosition.y - viewCoor.y) > 180) {
 						UIManager.DestoryUI(starTr);
