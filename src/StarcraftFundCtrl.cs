@@ -27,6 +27,10 @@ public class StarcraftFundCtrl : MonoBehaviour
 
 	private List<StarcraftFundItem> items;
 
+	private bool itemsBuilt;
+
+	private bool itemsBuilding;
+
 	public static StarcraftFundCtrl Instance
 	{
 		get
@@ -155,9 +159,12 @@ public class StarcraftFundCtrl : MonoBehaviour
 		this.purchaseBtn.gameObject.SetActive(StarcraftFundDataStore.Data.State != StarcraftFundState.Buyed);
 		// Items are built once, over several frames. Later refreshes update them in place only if
 		// the counts match, so a changed item count leaves the old rows unchanged.
-		if (this.items == null)
+		if (!this.itemsBuilt)
 		{
-			base.StartCoroutine(this.InitItems());
+			if (!this.itemsBuilding && base.gameObject.activeInHierarchy)
+			{
+				base.StartCoroutine(this.InitItems());
+			}
 			return;
 		}
 		if (this.items.Count == StarcraftFundDataStore.Data.Items.Count)
@@ -176,16 +183,31 @@ public class StarcraftFundCtrl : MonoBehaviour
 	/// </summary>
 	private IEnumerator InitItems()
 	{
-		this.items = new List<StarcraftFundItem>();
-		int i = 0;
+		this.itemsBuilding = true;
+		if (this.items == null)
+		{
+			this.items = new List<StarcraftFundItem>();
+		}
+		for (int j = 0; j < this.items.Count && j < StarcraftFundDataStore.Data.Items.Count; j++)
+		{
+			this.items[j].ApplyData(StarcraftFundDataStore.Data.Items[j]);
+		}
+		int i = this.items.Count;
 		while (i < StarcraftFundDataStore.Data.Items.Count)
 		{
 			this.InitSingleItem(StarcraftFundDataStore.Data.Items[i]);
 			yield return null;
 			i++;
 		}
+		this.itemsBuilding = false;
+		this.itemsBuilt = true;
 		this.ShowLoading(false);
 		yield break;
+	}
+
+	private void OnDisable()
+	{
+		this.itemsBuilding = false;
 	}
 
 	private void InitSingleItem(StarcraftFundItemData data)
