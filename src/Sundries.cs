@@ -15,14 +15,14 @@ public class Sundries : MonoBehaviour {
         {
             return mInfo;
         }
-        // Each assignment adds another click handler, so setting MyInfo twice makes one click open
-        // the UI twice.
+        // The click handler is registered once, however often MyInfo is set.
         set
         {
             mInfo = value;
             //set these values
             transform.position = mInfo.position;
             transform.parent = SundriesManager.SundriesRoot;
+            UIEventListener.Get(gameObject).onClick -= OpenThisSundriesUI;
             UIEventListener.Get(gameObject).onClick += OpenThisSundriesUI;
         }
     }
