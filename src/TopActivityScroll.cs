@@ -23,6 +23,7 @@ public class TopActivityScroll : MonoBehaviour
     private bool mManualMoving;
 
     private float mLastMoveTime = -1f;
+    private Coroutine mAutoMoveCoroutine;
 
     private void Start()
     {
@@ -67,7 +68,7 @@ public class TopActivityScroll : MonoBehaviour
         if(CanAutoMove())
         {
             mAutoMoving = true;
-            StartCoroutine(Move(1, MOVE_TIME));
+            mAutoMoveCoroutine = StartCoroutine(Move(1, MOVE_TIME));
         }
     }
 
@@ -228,9 +229,12 @@ public class TopActivityScroll : MonoBehaviour
     {
         if (mAutoMoving)
         {
-            // Move is started with an IEnumerator, so stopping it by name may not end it. The
-            // flags it clears at the end can still be reset later.
-            StopCoroutine("Move");
+            // Stops the running auto move through its handle before the manual move starts.
+            if (mAutoMoveCoroutine != null)
+            {
+                StopCoroutine(mAutoMoveCoroutine);
+                mAutoMoveCoroutine = null;
+            }
             mAutoMoving = false;
         }
         if (mManualMoving)
@@ -302,6 +306,16 @@ public class TopActivityScroll : MonoBehaviour
             return;
         }
         // 点击了非中间元素
+        if (mAutoMoving)
+        {
+            // Stops the running auto move through its handle before the click's move starts.
+            if (mAutoMoveCoroutine != null)
+            {
+                StopCoroutine(mAutoMoveCoroutine);
+                mAutoMoveCoroutine = null;
+            }
+            mAutoMoving = false;
+        }
         int count = mSortedBeans.Count;
         int targetIndex = 0;
         foreach (LoginActivityBean b in mSortedBeans)
@@ -313,11 +327,9 @@ public class TopActivityScroll : MonoBehaviour
             targetIndex++;
         }
         int halfCount = count / 2;
-        int leftIndex = (mCurIndex - halfCount + count) % count;
-        int rightIndex = (mCurIndex - 1 + count) % count;
-        // This compares raw indices, which can fail when the left range wraps past zero. Targets
+        // This compares the wrapped distance to the left of the centre. Targets
         // in that range call Next, which moves by -1.
-        if (targetIndex >= leftIndex && targetIndex <= rightIndex)
+        if ((mCurIndex - targetIndex + count) % count <= halfCount)
         {
             Next(1);
         }
