@@ -266,8 +266,8 @@ public class TroopReview
         }
         int index = 0;
         int baixiaobiao = 0;
-        // Tower rows start after the soldier rows and always fill up to the end of troopItems, so
-        // every row made is shown.
+        // Tower rows start after the soldier rows and run to the end of troopItems; rows beyond
+        // the last tower are hidden.
         for (int i = GetFightTroopNum(); i < troopItems.Count; i++)
         {
             baixiaobiao = i - GetFightTroopNum();
@@ -276,6 +276,11 @@ public class TroopReview
             else
                 index = baixiaobiao * 2;
             itemTr = troopItems[i];
+            if (index >= defendBuildings.Count)
+            {
+                itemTr.gameObject.SetActive(false);
+                continue;
+            }
             itemTr.gameObject.SetActive(true);
             itemComponent = itemTr.gameObject.GetComponent<TroopItem>();
             // The last tower row may hold a single tower; a null building is passed for the empty
