@@ -11,7 +11,7 @@ public class UtilString : UnityEngine.Object
 	/// </summary>
 	public static string GetChildPath(string path)
 	{
-		if (path == null)
+		if (string.IsNullOrEmpty(path))
 		{
 			return string.Empty;
 		}
