@@ -64,7 +64,7 @@ public static class UtilTime
 	{
 		DateTime dt = GetNextDateTime(hour, minute, second);
 		
-		return (GetTimeStamp(dt));
+		return (GetTimeStamp(dt.ToUniversalTime()));
 	}
 	
 	public static DateTime GetServerDateTime()
