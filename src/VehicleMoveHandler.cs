@@ -58,7 +58,7 @@ public class VehicleMoveHandler : MoveHandler
 
     /// <summary>
     /// Repulsion falls off with distance and grows with the square of the size ratio; a neighbour
-    /// at the same position gives a zero-length diff and a divide by zero.
+    /// at the same position gives no force.
     /// </summary>
     Vector2 SteerOneNeighbor(Soldier neighbor)
     {
@@ -71,6 +71,10 @@ public class VehicleMoveHandler : MoveHandler
 
         Vector2 diff = selfV2 - v2;
         float distance = diff.magnitude;
+        if (distance <= 0f)
+        {
+            return Vector2.zero;
+        }
         // normalized / distance gives magnitude 1/distance, e.g. distance 2 and equal radii gives
         // 0.5.
         return diff.normalized / distance * scale * scale;
