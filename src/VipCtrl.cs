@@ -405,7 +405,7 @@ public class VipCtrl : MonoBehaviour
 	private static int GetGiftPageNum()
 	{
 		// Rounds the page count up at six items per page: 13 ids give 3 pages, 12 give 2.
-		return vipIds.Count % 6 == 0 ? vipIds.Count / 6 : vipIds.Count / 6 + 1; 
+		return vipData.Count % 6 == 0 ? vipData.Count / 6 : vipData.Count / 6 + 1; 
 	}
 	
 	private static void PageLeft(object args)
@@ -418,7 +418,7 @@ public class VipCtrl : MonoBehaviour
 				break;
 				
 			case VipUIState.VIP_GIFT:
-				// Decrementing before the modulo keeps the page in range: with 12 vip ids there
+				// Decrementing before the modulo keeps the page in range: with 12 gifts there
 				// are 2 pages, so page 1 goes to 0. C# % keeps the sign, so a negative result
 				// would stay negative; readers always take Mathf.Abs.
 				giftPage = --giftPage % GetGiftPageNum();
