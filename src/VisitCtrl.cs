@@ -242,7 +242,9 @@ public class VisitCtrl : MonoBehaviour {
   /// The panel is created in Awake, before Start runs _StartVisit, which fills its labels.
   /// </summary>
   void Awake () {
-
+    if (myui) {
+      UnityEngine.Object.Destroy (myui);
+    }
     myui = UIManager.InstantiateToParent (MAIN_UI_PATH, "/UIRoot/Camera/Stretch/StretchPanel", "VisitPanel").gameObject;
     UIEventManager.RegisterClickEvent (UtilUnity.GetFullPath (myui.transform.Find ("CreateBtn")), HomeClickCallBack);
   }
@@ -320,8 +322,8 @@ public class VisitCtrl : MonoBehaviour {
   }
     
   /// <summary>
-  /// A tap off any building clears every selection and still consumes the tap; a tap that misses
-  /// the build area falls through to other handlers.
+  /// A tap off any building, or off the build area, clears every selection and consumes
+  /// the tap; GetHitInfo gives a building only after a build-area hit, so the !hit check is a guard.
   /// </summary>
   bool OnTap (object param) {
     if (UIManager.IsUITouched ()) {
