@@ -5,6 +5,7 @@ using System.Collections.Generic;
 public class AttackCircleDestoryer : MonoBehaviour {
 
 	List<GameObject> tempTarget = new List<GameObject>();
+	IEnumerator weakEffectRoutine;
 	
 	/// <summary>
 	/// Sends any earlier targets to the batched destroyer right away, then schedules these targets
@@ -12,14 +13,18 @@ public class AttackCircleDestoryer : MonoBehaviour {
 	/// </summary>
 	public void PlayEffect(List<GameObject> go, float t) 
 	{
-		StopCoroutine("WeakEffect");
+		if (weakEffectRoutine != null)
+		{
+			StopCoroutine(weakEffectRoutine);
+		}
 		if (tempTarget != null)
 		{
             StartCoroutine(Destroyer(tempTarget));
 		}
 
 		tempTarget = go;
-		StartCoroutine(WeakEffect(go,t));
+		weakEffectRoutine = WeakEffect(go,t);
+		StartCoroutine(weakEffectRoutine);
 	}
 
 	
