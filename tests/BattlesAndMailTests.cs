@@ -50,7 +50,7 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         }
     }
 
-    // ---------------------------------------------------------------- job 07: PVE
+    // ---------------------------------------------------------------- PVE
 
     /// <summary>The login, until the soldiers standing in the base are there.</summary>
     static void LogInWithSoldiers()
@@ -115,7 +115,7 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => GameObject.Find(Fight + "/autoai") != null && Text(Fight + "/header/fang/username") == "关卡2"));
     }
 
-    // ---------------------------------------------------------------- job 08: PVP
+    // ---------------------------------------------------------------- PVP
 
     const string Alert = "/TopUIRoot/Camera/Stretch/StretchPanel/AlertDialog/Main/Content";
 
@@ -155,7 +155,7 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => Email.EmailsBattle.Count == 1));
     }
 
-    // ---------------------------------------------------------------- job 13: replay
+    // ---------------------------------------------------------------- replay
 
     const string Replay = "/TopUIRoot/Camera/Stretch/StretchPanel/ReplayPanel";
     const string WorldChat = Stretch + "/Chat/Middle/ContentLists/WorldScrollParent/Content";
@@ -225,7 +225,7 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => GameObject.Find(InfoPanel + "/FightBtn") != null));
     }
 
-    // ---------------------------------------------------------------- job 14: mail
+    // ---------------------------------------------------------------- mail
 
     const string Read = EmailPanel + "/CenterPanel/EmailRead";
 
@@ -285,7 +285,7 @@ public class BattlesAndMailTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => InboxItem("调查反馈", "调查反馈") != null));
     }
 
-    // ---------------------------------------------------------------- job 15: chat
+    // ---------------------------------------------------------------- chat
 
     [Fact]
     public void TheChatSubmenuInvitesToVisitAndToFightAndRefusesAnAllianceInvitationWithoutOne()

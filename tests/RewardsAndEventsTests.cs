@@ -69,7 +69,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Click(Dialog + "/BtSure");
     }
 
-    // ---------------------------------------------------------------- login rewards (job 24)
+    // ---------------------------------------------------------------- login rewards
 
     [Fact]
     public void TodaysSignInIsTakenOnceAndASecondTakeIsRefused()
@@ -190,7 +190,7 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.True(FramesUntil(() => UserData.Instance.Mineral == mineral + 5000));
     }
 
-    // ---------------------------------------------------------------- events (job 25)
+    // ---------------------------------------------------------------- events
 
     [Fact]
     public void TheFirstChargeOffersItsPrizeAndLeadsToTheCharge()
