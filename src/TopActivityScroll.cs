@@ -225,11 +225,13 @@ public class TopActivityScroll : MonoBehaviour
         mManualMoving = false;
     }
 
-    private void OnDrag(Vector2 delta)
+    /// <summary>
+    /// Stops the running auto move through its handle before a manual move starts.
+    /// </summary>
+    private void StopAutoMove()
     {
         if (mAutoMoving)
         {
-            // Stops the running auto move through its handle before the manual move starts.
             if (mAutoMoveCoroutine != null)
             {
                 StopCoroutine(mAutoMoveCoroutine);
@@ -237,6 +239,11 @@ public class TopActivityScroll : MonoBehaviour
             }
             mAutoMoving = false;
         }
+    }
+
+    private void OnDrag(Vector2 delta)
+    {
+        StopAutoMove();
         if (mManualMoving)
         {
             return;
@@ -306,16 +313,7 @@ public class TopActivityScroll : MonoBehaviour
             return;
         }
         // 点击了非中间元素
-        if (mAutoMoving)
-        {
-            // Stops the running auto move through its handle before the click's move starts.
-            if (mAutoMoveCoroutine != null)
-            {
-                StopCoroutine(mAutoMoveCoroutine);
-                mAutoMoveCoroutine = null;
-            }
-            mAutoMoving = false;
-        }
+        StopAutoMove();
         int count = mSortedBeans.Count;
         int targetIndex = 0;
         foreach (LoginActivityBean b in mSortedBeans)
