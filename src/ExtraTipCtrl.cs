@@ -56,11 +56,11 @@ public class ExtraTipCtrl : MonoBehaviour
 
 				if(newLevel != oldLevel || (newLevel == oldLevel && rankRewardStatus.CanPicked))
 				{
-					args.Add(false);
+					args.Add(true);
 				}
 				else
 				{
-					args.Add(true);
+					args.Add(false);
 				}
 
 				// The args order is [level, isSkillEffect], and RankTipByLevel casts them in that

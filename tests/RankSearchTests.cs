@@ -121,6 +121,8 @@ public class RankSearchTests : ClientAgainstServer, IDisposable
         Assert.True(FramesUntil(() => Shown(Stretch + "/RankTip")));
         Assert.Equal("[00FF00]" + RankInfo.GetNameByLevel(2), Text(Stretch + "/RankTip/level"));
         Assert.Equal(RankInfo.GetNameByLevel(3), Text(Stretch + "/RankTip/nextviplevel"));
+        // The new rank's first-time reward (the reward table's 240).
+        Assert.Equal("[00FF00]军费x50", Text(Stretch + "/RankTip/firstreward"));
         Click(Stretch + "/RankTip/CertainBtn");
         Assert.False(Shown(Stretch + "/RankTip"));
 
