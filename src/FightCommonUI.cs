@@ -389,7 +389,7 @@ public class FightCommonUI : MonoBehaviour
 
     public void SetHasResourceVisible(bool visible)
     {
-        hasresource.SetActive(false);
+        hasresource.SetActive(visible);
     }
 
     public void SetHeaderVisible(bool visible)
