@@ -2,7 +2,7 @@ public class MilitaryRankPrizeInfo
 {
     public static object GetCellValue(string id, string key)
     {
-        return MilitaryRankPrizeData.GetValueByKey(id, key);
+        return MilitaryRankPrizeData.GetValueByKey(System.Convert.ToInt32(id), key);
     }
 
     /// <summary>
