@@ -216,7 +216,8 @@ public class SingledayConsume : MonoBehaviour {
 
     public static void OnCardsClicked(object args)
     {
-		// Clicks are ignored while the countdown runs, so the flipped cards cannot be picked over.
+		// Clicks are ignored from the third pick until the countdown ends, so the flipped cards
+		// cannot be picked over and the reward is asked for once.
 		if (isCountingDown)
 		{
 			return;
@@ -246,6 +247,7 @@ public class SingledayConsume : MonoBehaviour {
 
             if (selectedCard.Count >= 3)
             {
+                isCountingDown = true;
                 SendGetRewardSuccessed();
                 return;
             }

@@ -421,6 +421,8 @@ public class RewardsAndEventsTests : ClientAgainstServer
         Assert.Equal("您有[FF0000]1[-]轮翻牌机会\n连续点击翻开3张牌获得大奖", Text(Panel + "/NeedMoney"));
         foreach (int card in new[] { 0, 4, 8 })
             UICamera.Click(GameObject.Find(Panel + "/Cards/Card_" + card));
+        // A fourth card touched as the cards turn asks for nothing more (counted at the end).
+        UICamera.Click(GameObject.Find(Panel + "/Cards/Card_2"));
         Assert.True(FramesUntil(() => Sent("[2107,[1,")));
         Assert.True(FramesUntil(() => Shown(Dialog) && Text(Dialog + "/Msg").StartsWith("恭喜您获得[ffd200]"), 600));
         string got = Text(Dialog + "/Msg");
