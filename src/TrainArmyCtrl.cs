@@ -201,8 +201,12 @@ public class TrainArmyCtrl : MonoBehaviour
 
         UpdateTrainUI();
         rootTr.gameObject.SetActive(true);
-        // The timer id from the previous Open is overwritten without being removed. CloseOnly only
-        // removes the most recent one.
+        // The timer of an earlier Open that no CloseOnly ended (the panel hidden or opened again)
+        // is removed first, so only one runs.
+        if (scheduleId != -1)
+        {
+            TimeManager.RemoveSchedule(scheduleId);
+        }
         scheduleId = TimeManager.RunTimeEvery(0.25f, SlowerUpdate, null);
         // Puts the scroll view back at the position saved in Init. Any SpringPosition left from an
         // earlier drag is destroyed so it does not move the view again.
@@ -250,6 +254,10 @@ public class TrainArmyCtrl : MonoBehaviour
 
 
         curbuildLogic = null;
+        if (scheduleId != -1)
+        {
+            TimeManager.RemoveSchedule(scheduleId);
+        }
         scheduleId = -1;
         costPopulation = 0;
 
