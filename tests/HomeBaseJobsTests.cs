@@ -329,8 +329,14 @@ public class HomeBaseJobsTests : ClientAgainstServer
     public void AStoreAtItsTopLevelShowsItsStockAgainstItsOwnCapacity()
     {
         LogInAs(PlayerStart.Further);
+        // The laser's panel first, with its next level's gain, which the store's must not keep.
+        Select(Laser);
+        Click(Menu + "btn01/Main");
+        Assert.Equal("[00FF00]+100[-]", Text(Stretch + "/BuildingInfoPanel/Infos/Hp/PlusValue"));
+        Click(Stretch + "/BuildingInfoPanel/CloseBtn");
         Select(MineralStore);
         Click(Menu + "btn01/Main");
+        Assert.Equal(string.Empty, Text(Stretch + "/BuildingInfoPanel/Infos/Hp/PlusValue"));
         string capacity = Stretch + "/BuildingInfoPanel/Infos/Capacity/";
         ResourceBuilding store = (ResourceBuilding)Building(MineralStore);
         Assert.Equal(store.Resources[CapacityType.Mineral] + "/200000", Text(capacity + "Value"));
