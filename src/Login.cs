@@ -52,6 +52,8 @@ public class Login : MonoBehaviour
 	public static string BlockTips 				= string.Empty;
 	
 	public static string tokenKey;
+	// The host name being looked up; OnGetHost runs on the main thread once it is done.
+	private static IAsyncResult hostLookup = null;
 
 	#region Unity Event Function
 	public static void Init(bool relogin)
@@ -76,6 +78,7 @@ public class Login : MonoBehaviour
 
 	void Update()
 	{
+		CheckHost();
 		CheckConnect();
 		UpdateBeAttack();
 	}
@@ -105,6 +108,17 @@ public class Login : MonoBehaviour
 	#endregion
 
 	#region Login
+	void CheckHost()
+	{
+		if(hostLookup == null || !hostLookup.IsCompleted)
+		{
+			return;
+		}
+		IAsyncResult ar = hostLookup;
+		hostLookup = null;
+		OnGetHost(ar);
+	}
+
 	void CheckConnect()
 	{
 		if(state != LoginState.WaitConnect)
@@ -608,6 +622,11 @@ public class Login : MonoBehaviour
 		UtilLog.LogNormal("OnGetServerList=" + www.text);
 		
 		Dictionary<string, object> dic = (Dictionary<string, object>)HttpRpc.GetJsonResult(www);
+		if(null == dic)
+		{
+			AlertMsg("获取服务器列表异常");
+			return;
+		}
 		int result = Convert.ToInt32(dic["result"]);
 		string message = (string)dic["message"];
 		if(result == 0)
@@ -637,7 +656,7 @@ public class Login : MonoBehaviour
 			arr.Add(address);
 			arr.Add(port);
 			state = LoginState.WaitGetHost;
-			Dns.BeginGetHostAddresses(address, new AsyncCallback(OnGetHost), arr);
+			hostLookup = Dns.BeginGetHostAddresses(address, null, arr);
 		}
 		else
 		{
@@ -771,19 +790,28 @@ public class Login : MonoBehaviour
 		arr.Add(port);
 		
 		state = LoginState.WaitGetHost;
-		Dns.BeginGetHostAddresses(address, new AsyncCallback(OnGetHost), arr);
+		hostLookup = Dns.BeginGetHostAddresses(address, null, arr);
 	}
 
 	public static void OnGetHost(IAsyncResult ar)
 	{
 		ArrayList param = (ArrayList)ar.AsyncState;
 
-		IPAddress[] ips = Dns.EndGetHostAddresses(ar);
+		IPAddress[] ips = new IPAddress[0];
+		try
+		{
+			ips = Dns.EndGetHostAddresses(ar);
+		}
+		catch(Exception e)
+		{
+			UtilLog.LogError("dns error:" + e.Message);
+		}
 
 		if (ips.Length <= 0)
 		{
 			string address = (string)param[0];
 			UtilLog.LogError("no dns addr of:" + address);
+			OnSocketErrorMsg("暂时无法连接服务器");
 			return ;
 		}
 

@@ -64,6 +64,35 @@ public class StartServerTests : ClientAgainstServer
         Assert.Equal("http://127.0.0.1:" + server.Port, LoginedServerInfo.replayURL);
     }
 
+    /// <summary>A chosen server whose name does not resolve, then a server list that does not
+    /// come: each ends in the login's error dialog, whose first button logs in again.</summary>
+    [Fact]
+    public void AServerNameThatDoesNotResolveAndAServerListThatFailsEndInTheErrorDialog()
+    {
+        const string Dialog = TopStretch + "/AlertDialog/Main/Content";
+        string listURL = Config.serverListURL;
+        try
+        {
+            Click(Stretch + "/LoginPanel/SDKLoginCtrl/LoginBt");
+            Assert.True(FramesUntil(() => Shown(TopStretch + "/ServerListPanel/Default/BeginGameBtn")));
+            // As the list's begin button hands on a server, here one under a name that no DNS knows.
+            Login.OnChooseServer(1, "nowhere.invalid", server.Port);
+            Assert.True(FramesUntil(() => Text(Dialog + "/Msg") == "暂时无法连接服务器"));
+
+            Config.serverListURL = "http://127.0.0.1:1/api/v1/c/get_server_list/";
+            Click(Dialog + "/BtSure");
+            Assert.True(FramesUntil(() => Text(Dialog + "/Msg") == "获取服务器列表异常"));
+
+            Config.serverListURL = listURL;
+            Click(Dialog + "/BtSure");
+            Assert.True(FramesUntil(() => Shown(TopStretch + "/ServerListPanel/Default/BeginGameBtn")));
+        }
+        finally
+        {
+            Config.serverListURL = listURL;
+        }
+    }
+
     [Fact]
     public void TrainedSoldiersStandInTheBaseAndTheFightButtonOpensTheStages()
     {
