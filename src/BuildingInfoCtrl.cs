@@ -381,17 +381,20 @@ public class BuildingInfoCtrl : MonoBehaviour
         int hpNextValue = FightBuildingDataInfo.GetHp(type, nextLevel == 0 ? nextLevel + 1 : nextLevel);
         int hpMaxValue = FightBuildingDataInfo.GetHp(type, maxLevel);
         
+        // Every gain label is cleared first, so none is left from the previously shown building.
+        RefreshPlusValue(HpValue.transform, string.Empty);
+        RefreshPlusValue(AtkGroundValue.transform, string.Empty);
+        RefreshPlusValue(AtkAirValue.transform, string.Empty);
+        RefreshPlusValue(TempRepositoryValue.transform, string.Empty);
+        RefreshPlusValue(PopulationValue.transform, string.Empty);
+        RefreshPlusValue(CapacityValue.transform, string.Empty);
+
         HpValue.text = string.Format("{0}", hpValue);
-        // The gain label is written only when a next level exists and the value actually changes,
-        // and is cleared otherwise.
+        // The gain label is written only when a next level exists and the value actually changes.
         // For example, hp 500 going to 650 shows "+150".
         if (nextLevel != level && hpNextValue != hpValue)
         {            
             RefreshPlusValue(HpValue.transform, string.Format("[00FF00]+{0}[-]", (hpNextValue - hpValue).ToString()));
-        }
-        else
-        {
-            RefreshPlusValue(HpValue.transform, string.Empty);
         }
         // Bars are fractions of the max-level value. For example, 500 hp against a max of 2000
         // gives 0.25.
@@ -719,10 +722,6 @@ public class BuildingInfoCtrl : MonoBehaviour
         {           
             RefreshPlusValue(AtkGroundValue.transform, string.Format("[00FF00]+{0}[-]", (landAttackRoundNext - landAttackRound).ToString()));
         }
-        else
-        {
-            RefreshPlusValue(AtkGroundValue.transform, string.Empty);
-        }
         
         // Adding 0.1 to the max keeps the division finite when the max attack is 0, so the bar
         // reads 0. With a max of 100, an attack of 50 gives 50/100.1 ≈ 0.4995, a little short of
@@ -738,10 +737,6 @@ public class BuildingInfoCtrl : MonoBehaviour
         {
 
             RefreshPlusValue(AtkAirValue.transform, string.Format("[00FF00]+{0}[-]", (airAttackRoundNext - airAttackRound).ToString()));
-        }
-        else
-        {
-            RefreshPlusValue(AtkAirValue.transform, string.Empty);
         }
         AtkAirProgress.value = airAttackRound * 1F / (airAttackRoundMax + 0.1f);
         AtkAirProgress2.gameObject.SetActive(!(nextLevel == level));
@@ -844,10 +839,6 @@ public class BuildingInfoCtrl : MonoBehaviour
                 {
                     RefreshPlusValue(TempRepositoryValue.transform, string.Format("[00FF00]+{0}[-]", (nextCapacity - curCapacity)));
                 }
-                else
-                {
-                    RefreshPlusValue(TempRepositoryValue.transform, string.Empty);
-                }
                 TempRepositoryProgress.value = curCapacity * 1F / maxCapacity;
                 TempRepositoryProgress2.gameObject.SetActive(!(nextLevel == level));
                 TempRepositoryProgress2.value = nextCapacity * 1F / maxCapacity;
@@ -866,10 +857,6 @@ public class BuildingInfoCtrl : MonoBehaviour
             if (nextLevel != level && nextCapacity != curCapaticy)
             {
                 RefreshPlusValue(PopulationValue.transform, string.Format("[00FF00]+{0}[-]", (nextCapacity - curCapaticy).ToString()));
-            }
-            else
-            {
-                RefreshPlusValue(PopulationValue.transform, string.Empty);
             }
             PopulationProgress.value = curCapaticy * 1F / maxCapacity;
             PopulationProgress2.gameObject.SetActive(!(nextLevel == level));
@@ -891,10 +878,6 @@ public class BuildingInfoCtrl : MonoBehaviour
                 if (nextLevel != level)
                 {
                     RefreshPlusValue(CapacityValue.transform, string.Format("[00FF00]+{0}[-]", (nextCapacity - maxcap)));
-                }
-                else
-                {
-                    RefreshPlusValue(CapacityValue.transform, string.Empty);
                 }
 
                 // Fill equals stored resources divided by capacity. For example, 300 stored of
